@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AudioSourceOnEnable : AudioSourceComponent
+{
+    private void OnEnable()
+    {
+        Play();
+    }
+}

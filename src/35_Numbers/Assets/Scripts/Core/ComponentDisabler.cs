@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ComponentDisabler : MonoBehaviour
+{
+    [SerializeField] private MonoBehaviour component;
+
+    private void OnDisable()
+    {
+        component.enabled = false;
+    }
+}

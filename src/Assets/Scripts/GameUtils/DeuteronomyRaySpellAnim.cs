@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DeuteronomyRaySpellAnim : MonoBehaviour
+{
+    public void OnBeginGenesis()
+    {
+    }
+
+    public void OnDestroyGenesis()
+    {
+    }
+}

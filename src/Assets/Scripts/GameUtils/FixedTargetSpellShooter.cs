@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FixedTargetSpellShooter : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

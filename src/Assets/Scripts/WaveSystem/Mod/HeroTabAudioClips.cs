@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class HeroTabAudioClips {
+    public RandomAudioClip equipHero;
+    public AudioClip slotUnlock;
+}

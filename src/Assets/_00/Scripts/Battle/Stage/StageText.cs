@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StageText : MonoBehaviour
+{
+	void Start()
+    {
+		GetComponent<Text>().text = "Stage " + PlayerPrefs.GetInt("CurrentStage").ToString();
+    }
+}

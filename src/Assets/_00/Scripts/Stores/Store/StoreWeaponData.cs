@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "New WeaponPurchase", menuName = "Store/WeaponPurchase")]
+public class StoreWeaponData : StoreRarityItemData<WeaponPurchase>
+{
+}

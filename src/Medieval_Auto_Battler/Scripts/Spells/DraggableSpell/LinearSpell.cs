@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LinearSpell : DraggableSpell
+{
+    void Update()
+    {
+        base.Update();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EnemyContent : MonoBehaviour
+{
+    public EnemyPool.ID id;
+    public RandomAudioClip battleCryAudio;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BossHitState : EnemyIdleState
+{
+    protected override void OnIdleEnter()
+    {
+        anim.SetTrigger("Hit");
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RunTimeInitializer : MonoBehaviour
+{
+    [SerializeField] GameObject prefab;
+    void Start()
+    {
+        Instantiate(prefab, transform, false);
+        Destroy(this);
+    }
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class SpellLoadoutUI : MonoBehaviour, 
+    IPointerEnterHandler, 
+    IPointerExitHandler
+{
+    [SerializeField] private GameObject lockChild;
+    private bool locked;
+    
+    public SPELL id;
+    public int slotNo;
+
+    private UnityAction<int> PointerEnter;
+    private UnityAction<int> PointerExit;
+
+    void Awake()
+    {
+        lockChild.SetActive(false);
+    }
+
+    public bool IsLocked()
+    {
+        return locked;
+    }
+    
+    public void SetLocked(bool locked)
+    {
+        this.locked = locked;
+
+        Button button = GetComponent<Button>();
+        EventTrigger eventTrigger = GetComponent<EventTrigger>();
+        button.enabled = !locked;
+        eventTrigger.enabled = !locked;
+        lockChild.SetActive(locked);
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        if (PointerEnter != null)
+            PointerEnter(slotNo);
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        if (PointerExit != null)
+            PointerExit(slotNo);
+    }
+
+    public void CreateEventTriggers(
+        UnityAction<BaseEventData> BeginDrag,
+        UnityAction<int> OnEnter, 
+        UnityAction<int> OnExit)
+    {
+        EventTrigger trigger = GetComponent<EventTrigger>();
+
+        EventTrigger.Entry entryPD = new EventTrigger.Entry();
+        entryPD.eventID = EventTriggerType.BeginDrag;
+        entryPD.callback.AddListener(BeginDrag);
+        trigger.triggers.Add(entryPD);
+
+        PointerEnter = OnEnter;
+        PointerExit = OnExit;
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class LuciferMovementState : EnemyRangedMovementState
+{
+    [SerializeField] private LuciferAttackState attackState;
+
+    public override void OnStateEnter()
+    {
+        base.OnStateExit();
+
+        anim.SetBool("Move", true);
+    }
+
+    public override void OnStateExit()
+    {
+        base.OnStateExit();
+
+        anim.SetBool("Move", false);
+        attackState.ResetFrenzy();
+    }
+}

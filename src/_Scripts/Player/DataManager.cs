@@ -1,0 +1,5 @@
+public abstract class DataManager {
+	public abstract void Reset();
+	public abstract void Load();
+	public abstract void Save();
+}
