@@ -166,7 +166,7 @@ public class WeaponCrate : MonoBehaviour
         openButton.SetButton(true);
         storeButton.interactable = closeButton.interactable = true;
         revealAnim.SetWeapon(GameDirectory.weapon.Get(id));
-        revealAnim.OnAnimBegin(revealImmediately: false);
+        revealAnim.OnAnimBegin(true);
         GameData.resource.Save();
         tab.AddWeapon(id);
         quest.OnUpdate(QUEST.OPEN_CRATES);

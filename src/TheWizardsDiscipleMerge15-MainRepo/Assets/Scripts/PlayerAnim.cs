@@ -7,7 +7,7 @@ public class PlayerAnim : MonoBehaviour
     [System.Serializable]
     public enum AnimState { Run, Idle, Bow, Bow_Undraw, Stab, Unstab, };    
     [System.Serializable]
-    public enum AnimType { Default, Bow, };
+    public enum AnimType { Default, Bow, Hadez };
     [System.Serializable]
     public class PlayerArms
     {

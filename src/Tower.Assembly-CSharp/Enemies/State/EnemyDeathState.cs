@@ -8,7 +8,7 @@ public class EnemyDeathState : EnemyState
 
     public int GetGold(int stageNo)
     {
-        if (pickupType == Resource.Res_Gold)
+        if (pickupType == Resource.GOLD)
             return GetPickup(stageNo);
 
         return 0;

@@ -62,7 +62,7 @@ public class WeaponTab : ShopTab
 
 		weapon = GameData.weapon;
 		directory = GameDirectory.weapon;
-		for (int i = 0; i < weapon.data.weaponList.Length; i++)
+		for (int i = 0; i < weapon.data.weaponList.Count; i++)
 		{
 			AddWeaponUI(weapon.data.weaponList[i]);
 		}
@@ -96,7 +96,7 @@ public class WeaponTab : ShopTab
 		
 		weaponSlot.Load(weapon.data.GetNumSlots());
 		weaponSlot.SetExpandable(!weapon.data.IsMaxSlots());
-		for (int i = 0; i < weapon.data.weaponList.Length; i++)
+		for (int i = 0; i < weapon.data.weaponList.Count; i++)
 		{
 			AddWeaponUI(weapon.data.weaponList[i]);
 		}

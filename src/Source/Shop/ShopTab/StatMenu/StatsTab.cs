@@ -1,5 +1,4 @@
 using UnityEngine;
-using SaveSystem;
 using UnityEngine.Events;
 
 public class StatsTab : ShopTab

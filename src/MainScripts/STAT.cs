@@ -1,0 +1,5 @@
+public enum STAT
+{
+    Damage, FireRate, CriticalRate, CriticalDamage, ProjectileCount, Knockback, Health, Mana,
+    Null
+}

@@ -1,0 +1,4 @@
+public enum RARITY
+{
+    Common, Rare, Epic, Legendary, God
+}
