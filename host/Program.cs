@@ -7,8 +7,7 @@ public static class Program
     public static int Main(string[] args)
     {
         Application.persistentDataPath = args.Length > 0 ? args[0] : "save";
-        var game = StandIn.Build("GameData", typeof(GameData), typeof(GameDirectory), typeof(GameplayStatistics));
-        game.SetActive(true);
+        Content.BootGame();
         StandIn.Step();
         Console.WriteLine($"Day {GameData.resource.data.stage}, gold {GameData.resource.data.gold}");
         StandIn.Quit();
