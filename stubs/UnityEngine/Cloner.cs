@@ -30,7 +30,7 @@ namespace UnityEngine
 
         static GameObject CopyObjects(GameObject source, Dictionary<object, object> map, List<(Component, Component)> pairs)
         {
-            var go = new GameObject(true) { name = source.name, layer = source.layer, tag = source.tag, activeSelf = source.activeSelf };
+            var go = new GameObject(true) { name = source.name, layer = source.layer, tag = source.tag, activeSelf = source.activeSelf || source.prefab };
             map[source] = go;
             foreach (var c in source.components)
             {

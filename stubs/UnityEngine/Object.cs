@@ -66,6 +66,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf = true;
+        internal bool prefab;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
 
@@ -82,7 +83,7 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => !destroyed && !prefab && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
@@ -99,6 +100,7 @@ namespace UnityEngine
         internal Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type);
+            if (c is MonoBehaviour) JsonUtility.InitSerialized(c);
             c.gameObject = this;
             components.Add(c);
             if (activeInHierarchy) Scene.Wake(c);

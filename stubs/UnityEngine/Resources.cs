@@ -45,6 +45,28 @@ namespace UnityEngine
         internal static IEnumerable<FieldInfo> SerializedFields(Type type) =>
             Cloner.Fields(type).Where(f => !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)));
 
+        // As Unity's serializer leaves them: no serialized field holds null data (a [Serializable] class,
+        // array, list or string); engine object references may be empty.
+        internal static void InitSerialized(object target, int depth = 0)
+        {
+            if (depth > 8) return;
+            foreach (var f in SerializedFields(target.GetType()))
+            {
+                var type = f.FieldType;
+                if (f.GetValue(target) != null || typeof(Object).IsAssignableFrom(type) || type.IsValueType) continue;
+                if (type == typeof(string)) f.SetValue(target, "");
+                else if (type.IsArray) f.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
+                else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(type));
+                else if (type.IsDefined(typeof(SerializableAttribute), false) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
+                         && !typeof(Delegate).IsAssignableFrom(type))
+                {
+                    var value = Activator.CreateInstance(type);
+                    InitSerialized(value, depth + 1);
+                    f.SetValue(target, value);
+                }
+            }
+        }
+
         static void Fill(JsonElement json, object target)
         {
             var fields = SerializedFields(target.GetType()).ToList();
@@ -87,6 +109,7 @@ namespace UnityEngine
             if (json.ValueKind != JsonValueKind.Object) return null;
             Type concrete = json.TryGetProperty("$type", out var t) ? FindType(t.GetString()) : type;
             object value = Activator.CreateInstance(concrete, true);
+            if (!concrete.IsValueType) InitSerialized(value);
             Fill(json, value);
             return value;
         }

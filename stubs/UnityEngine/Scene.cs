@@ -40,7 +40,7 @@ namespace UnityEngine
         internal static void SendMessage(GameObject go, string message, params object[] args)
         {
             foreach (var c in go.components.ToArray())
-                if (c is MonoBehaviour b && b.isActiveAndEnabled) Send(c, message, args);
+                if (c is MonoBehaviour) Send(c, message, args);
         }
 
         internal static IEnumerable<GameObject> Hierarchy(GameObject root)

@@ -50,13 +50,13 @@ namespace UnityEngine
             throw new System.MissingFieldException(target.GetType().Name, field);
         }
 
-        // Reads a field the same way (for a check).
+        // Reads a field the same way (for a check); a Type reads a static field.
         public static object Get(object target, string field)
         {
-            for (var t = target.GetType(); t != null; t = t.BaseType)
+            for (var t = target as System.Type ?? target.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) return f.GetValue(target);
+                if (f != null) return f.GetValue(target is System.Type ? null : target);
             }
             throw new System.MissingFieldException(target.GetType().Name, field);
         }
@@ -66,6 +66,16 @@ namespace UnityEngine
         {
             var go = new GameObject { name = name };
             go.activeSelf = false;
+            foreach (var c in components) go.AddComponent(c);
+            return go;
+        }
+
+        // A prefab: an object outside the scene that Instantiate copies; its components wake in the copies.
+        public static GameObject Prefab(string name, params System.Type[] components)
+        {
+            var go = new GameObject { name = name };
+            Scene.objects.Remove(go);
+            go.prefab = true;
             foreach (var c in components) go.AddComponent(c);
             return go;
         }

@@ -30,6 +30,7 @@ public class SpellTrigger : MonoBehaviour
 
     public virtual void SetStats(SpellStatsheet stats)
     {
+        this.stats = stats;
         this.damage = (stats.GetStat("damage") * stats.baseDamage);
     }
     public float GetStat(string statName)
