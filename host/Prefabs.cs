@@ -135,11 +135,12 @@ public static class Prefabs
     }
 
     // A hero: fires its shooter on the action clip's event.
-    public static GameObject Hero<T>(GameObject projectile) where T : AIController
+    public static GameObject Hero<T>(GameObject projectile, HeroContent content) where T : AIController
     {
-        var p = StandIn.Prefab("Hero", typeof(Shooter), typeof(T));
+        var p = StandIn.Prefab(content.heroName, typeof(Shooter), typeof(T));
         Animator(p, ("Action", Clip(0.2f, "Shoot")));
         StandIn.Set(p.GetComponent<Shooter>(), "projectilePrefab", projectile);
+        StandIn.Set(p.GetComponent<T>(), "heroContent", content);
         return p;
     }
 

@@ -67,9 +67,18 @@ namespace UnityEngine
                     foreach (var c in g.components.ToArray()) Wake(c);
         }
 
+        // The root and the descendants that were active under it.
+        static IEnumerable<GameObject> ActiveUnder(GameObject root)
+        {
+            yield return root;
+            foreach (var child in root.transform.children.ToArray())
+                if (child.gameObject.activeSelf)
+                    foreach (var g in ActiveUnder(child.gameObject)) yield return g;
+        }
+
         internal static void Deactivate(GameObject root)
         {
-            foreach (var g in Hierarchy(root).ToArray())
+            foreach (var g in ActiveUnder(root).ToArray())
                 foreach (var c in g.components.ToArray())
                 {
                     if (c is MonoBehaviour mb) mb.StopAllCoroutines();

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+// A test in the battle scene that the start builds.
+public abstract class BattleGame : Game
+{
+    protected Battle battle;
+
+    // The scene for a day (day 4 has no cinematic and no boss), loaded after the test's own changes to the save.
+    protected Battle Day(int day = 4, System.Action prepare = null)
+    {
+        battle = new Battle();
+        GameData.resource.data.stage = day;
+        GameData.statistic.data.maxStage = day;
+        prepare?.Invoke();
+        return battle.Start();
+    }
+
+    // Frames until the day's first wave is out.
+    protected void UntilFirstWave()
+    {
+        for (int i = 0; i < 200 && EnemyBase.count == 0; i++) StandIn.Step(0.1f);
+    }
+
+    protected static T Field<T>(object target, string name) => (T)StandIn.Get(target, name);
+}

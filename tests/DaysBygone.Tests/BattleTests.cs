@@ -1,0 +1,99 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// B1-B4: entering the battle, playing a day, enemies reaching the base, damage, death and loot.
+public class BattleTests : BattleGame
+{
+    [Fact]
+    public void TheFirstDayPlaysItsCinematicThenLoadsWeaponHeroSpellStageMusicAndTutorial()
+    {
+        Day(1, () =>
+        {
+            GameData.hero.data.heroList[0] = new HeroData { level = 1 };
+            GameData.hero.data.equippedHeroes[0] = 0;
+            GameData.spell.data.equippedSpells[0] = SPELL.Orion;
+        });
+        StandIn.Run(1f, 0.1f);
+        Assert.True(Field<Canvas>(battle.cinematic, "canvas").enabled);
+        Assert.Null(Field<Stage>(battle.stage, "stage"));
+
+        battle.cinematic.OnClick();
+        StandIn.Run(40f, 0.1f);
+
+        Assert.NotNull(Field<Stage>(battle.stage, "stage"));
+        Assert.True(GameStateHandler.IsState(GameStateHandler.State.Game));
+        Assert.NotNull(Field<Transform>(battle.player, "shooterParent").GetChild(0).GetComponent<PlayerController>());
+        Assert.NotNull(Field<Transform[]>(battle.loader, "heroParent")[0].GetChild(0).GetComponent<AIController>());
+        Assert.Equal(1, battle.spellHUD.transform.childCount);
+        Assert.True(Field<AudioSourceController>(battle.stageBGM, "stageBGM").IsPlaying());
+        var hint = Field<GameObject>(Field<TutorialManager>(battle.loader, "tutorial"), "shootHint");
+        Assert.True(hint.activeInHierarchy);
+        StandIn.PointerAtWorld(new Vector3(3, 0, 0), true);
+        StandIn.Step(0.1f);
+        Assert.False(hint.activeInHierarchy);
+    }
+
+    [Fact]
+    public void ADaySpawnsItsWavesFillsTheBarAndFastForwardSpawnsTheNextWaveEarly()
+    {
+        Day();
+        UntilFirstWave();
+        var stage = Field<Stage>(battle.stage, "stage");
+        Assert.IsType<StageGenerator>(stage);
+        Assert.Equal(1, battle.WavesSpawned);
+        var nodes = Field<System.Collections.Generic.List<StageProgressBarNode>>(battle.progressBar, "node");
+        Assert.Equal(((StageGenerator)stage).GetWaveCount(4), nodes.Count);
+        StandIn.Run(2f, 0.1f);
+        float fill = Field<UnityEngine.UI.Image>(nodes[0], "fill").fillAmount;
+        Assert.InRange(fill, 0.01f, 0.99f);
+
+        int enemies = EnemyBase.count;
+        battle.fastForward.FastForward();
+        Assert.Equal(2, battle.WavesSpawned);
+        Assert.True(EnemyBase.count > enemies);
+        Assert.Equal(1f, Field<UnityEngine.UI.Image>(nodes[0], "fill").fillAmount);
+    }
+
+    [Fact]
+    public void EnemiesWalkToTheBaseAndHitItWhileManaRegenerates()
+    {
+        Day();
+        UntilFirstWave();
+        var enemy = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBase>();
+        float startX = enemy.transform.position.x;
+        Base.UseMana(50);
+        float mana = Base.GetMana();
+        StandIn.Run(1f, 0.1f);
+        Assert.True(enemy.transform.position.x < startX);
+        Assert.True(Base.GetMana() > mana);
+
+        for (int i = 0; i < 300 && Base.GetHealth() == Base.GetTotalHealth(); i++) StandIn.Step(0.1f);
+        Assert.IsType<EnemyAttackState>(enemy.activeState);
+        Assert.True(Base.GetHealth() < Base.GetTotalHealth());
+    }
+
+    [Fact]
+    public void AKilledEnemyShowsDamageDropsACoinThatPaysGoldAndDespawns()
+    {
+        Day();
+        UntilFirstWave();
+        var enemy = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBase>();
+        StandIn.Run(3f, 0.1f);
+        int gold = GameData.resource.data.gold;
+
+        Assert.True(enemy.OnProjectileHit(1f));
+        Assert.NotNull(enemy.GetHealthBar());
+        Assert.True(enemy.OnProjectileHit(enemy.GetTotalHealth()));
+        Assert.True(enemy.IsDead());
+        var coin = GameObject.FindGameObjectsWithTag("Coin").Single();
+        Assert.False(enemy.OnProjectileHit(1f));
+
+        StandIn.Run(1f, 0.1f);
+        Assert.False(enemy.gameObject.activeInHierarchy);
+        Assert.Equal(1, GameplayStatistics.mobsKilled);
+        StandIn.Run(5f, 0.1f);
+        Assert.True(coin == null || !coin.activeInHierarchy);
+        Assert.True(GameData.resource.data.gold > gold);
+    }
+}
