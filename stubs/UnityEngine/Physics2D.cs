@@ -68,7 +68,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     var a = colliders[i]; var b = colliders[j];
-                    if (a.gameObject != b.gameObject && a.bounds.Intersects(b.bounds)) now.Add((a, b));
+                    if (!SameBody(a.transform, b.transform) && a.bounds.Intersects(b.bounds)) now.Add((a, b));
                 }
             foreach (var pair in touching.ToArray())
                 if (!now.Contains(pair))
@@ -78,6 +78,14 @@ namespace UnityEngine
                 }
             foreach (var pair in now)
                 Notify(pair, touching.Add(pair) ? "OnTriggerEnter2D" : "OnTriggerStay2D");
+        }
+
+        // Colliders of one object or of an object and its children make one body, which does not touch itself.
+        static bool SameBody(Transform a, Transform b)
+        {
+            for (var t = a; t != null; t = t.parent) if (t == b) return true;
+            for (var t = b; t != null; t = t.parent) if (t == a) return true;
+            return false;
         }
 
         static void Notify((Collider2D a, Collider2D b) pair, string message)
