@@ -72,7 +72,7 @@ public class Battle
         pickups[(int)Resource.CRATE] = Prefabs.Coin(Resource.CRATE);
         var shooter = Prefabs.WeaponShooter(Prefabs.Projectile<Projectile>());
         for (int i = 0; i < 5; i++) GameDirectory.weapon.Get(i).shooterPrefab = shooter;
-        for (int i = 0; i < 4; i++) GameDirectory.hero.Get(i).prefab = Prefabs.Hero<AIController>(Prefabs.Projectile<Projectile>(), GameDirectory.hero.Get(i));
+        for (int i = 0; i < 4; i++) GameDirectory.hero.Get(i).prefab = Prefabs.Hero(typeof(AIController), typeof(Shooter), Prefabs.Projectile<Projectile>(), GameDirectory.hero.Get(i));
         for (int i = 0; i < 15; i++) GameDirectory.spell.Get(i).prefab = Prefabs.Spell<AoETrigger>();
 
         foreach (var c in singletons) wire.Fill(c);

@@ -69,6 +69,7 @@ public static class Prefabs
         var p = StandIn.Prefab(id.ToString(), typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(EnemyContent),
             typeof(EnemyBase), typeof(EnemyMoveToAttackState), typeof(EnemyAttackState), typeof(EnemyDeathState));
         p.tag = "Enemy";
+        p.layer = 10;   // the enemies' layer
         Animator(p, ("Attack", Clip(0.3f, "OnEnemyAttack")), ("Death", Clip(0.5f, "OnEnemyDeathAnimEnd")));
         Content.Fill(p.GetComponent<EnemyContent>(), "Enemies/" + id);
         Content.Fill(p.GetComponent<EnemyBase>(), "Enemies/" + id);
@@ -135,12 +136,12 @@ public static class Prefabs
     }
 
     // A hero: fires its shooter on the action clip's event.
-    public static GameObject Hero<T>(GameObject projectile, HeroContent content) where T : AIController
+    public static GameObject Hero(System.Type controller, System.Type shooter, GameObject projectile, HeroContent content)
     {
-        var p = StandIn.Prefab(content.heroName, typeof(Shooter), typeof(T));
-        Animator(p, ("Action", Clip(0.2f, "Shoot")));
+        var p = StandIn.Prefab(content.heroName, shooter, controller);
+        Animator(p, ("Action", Clip(0.2f, "Shoot")), ("Frenzy", Clip(0.1f, "FrenzyShoot")));
         StandIn.Set(p.GetComponent<Shooter>(), "projectilePrefab", projectile);
-        StandIn.Set(p.GetComponent<T>(), "heroContent", content);
+        StandIn.Set(p.GetComponent<AIController>(), "heroContent", content);
         return p;
     }
 
