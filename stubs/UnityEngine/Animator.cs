@@ -38,6 +38,9 @@ namespace UnityEngine
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
         public void SetLayerWeight(int layer, float weight) => layerWeights[layer] = weight;
 
+        // Enabled again (as a pooled object is): back to the entry state.
+        internal void Rewind() { playing = null; state = ""; elapsed = -1; }
+
         void Play(string name)
         {
             if (!clips.TryGetValue(name, out var clip)) return;

@@ -57,7 +57,11 @@ namespace UnityEngine
                 awake.Add(c);
                 Send(c, "Awake");
             }
-            if (c is Behaviour b && b.enabled && !c.destroyed && c.gameObject.activeInHierarchy) Send(c, "OnEnable");
+            if (c is Behaviour b && b.enabled && !c.destroyed && c.gameObject.activeInHierarchy)
+            {
+                if (c is Animator animator) animator.Rewind();
+                Send(c, "OnEnable");
+            }
         }
 
         internal static void Activate(GameObject root)
