@@ -2,6 +2,7 @@
 // object (saved data, directories), the scene's singletons, and the prefabs a day needs.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class Battle
@@ -21,6 +22,7 @@ public class Battle
     public StageProgressBar progressBar;
     public EnemyPool enemyPool;
     public WorldCanvas worldCanvas;
+    public Dictionary<EnemyPool.ID, GameObject> enemies;
     public ParticlesManager particles;
 
     public T Add<T>(string name, GameObject parent = null) where T : Component
@@ -53,9 +55,10 @@ public class Battle
         StandIn.Set(playerBase, "_border", -5.5f);
         StandIn.Set(progressBar, "barPrefab", Prefabs.ProgressBarNode());
         StandIn.Set(spellHUD, "hudPrefab", Prefabs.SpellHUD());
-        StandIn.Set(stage, "stagePool", Pool(Prefabs.Stage()));
-        StandIn.Set(stage, "bossStagePool", Pool(Prefabs.BossStage()));
-        StandIn.Set(enemyPool, "prefab", new[] { Prefabs.Enemy(EnemyPool.ID.Dino).GetComponent<EnemyContent>(), Prefabs.Boss().GetComponent<EnemyContent>() });
+        enemies = Prefabs.Enemies();
+        StandIn.Set(stage, "stagePool", Pool(Prefabs.Stage(enemies[EnemyPool.ID.Dino])));
+        StandIn.Set(stage, "bossStagePool", Pool(Prefabs.BossStage(enemies[EnemyPool.ID.Caveman])));
+        StandIn.Set(enemyPool, "prefab", enemies.Values.Select(e => e.GetComponent<EnemyContent>()).ToArray());
         var canvas = worldCanvas;
         StandIn.Set(canvas, "goldText", Prefabs.Text());
         StandIn.Set(canvas, "crateText", Prefabs.Text());
@@ -64,7 +67,7 @@ public class Battle
         foreach (var pool in new[] { "sparkPool", "bloodPool", "freezePool" })
         {
             var objectPool = Add<ObjectPool>(pool, particles.gameObject);
-            objectPool.SetPrefab(Prefabs.Particle());
+            objectPool.SetPrefab(Prefabs.Particle(pool == "freezePool"));
             StandIn.Set(particles, pool, objectPool);
         }
         var pickups = (GameObject[])StandIn.Get(gold, "pickupPrefab");
@@ -85,6 +88,14 @@ public class Battle
         var pool = Add<StagePool>("StagePool");
         StandIn.Set(pool, "defaultStage", stagePrefab);
         return pool;
+    }
+
+    // The days' mobs, or the boss of every fifth day, are of this kind.
+    public void UseEnemy(EnemyPool.ID id)
+    {
+        var stagePrefab = (GameObject)StandIn.Get(StandIn.Get(stage, id >= EnemyPool.ID.Caveman ? "bossStagePool" : "stagePool"), "defaultStage");
+        if (id >= EnemyPool.ID.Caveman) StandIn.Set(stagePrefab.GetComponent<BossStage>(), "enemy", enemies[id]);
+        else ((EnemyGenerator.Enemy[])StandIn.Get(StandIn.Get(stagePrefab.GetComponent<StageGenerator>(), "enemyGen"), "enemy"))[0].prefab = enemies[id];
     }
 
     public int WavesSpawned => (int)StandIn.Get(StandIn.Get(stage, "stage"), "currentWave");

@@ -1,5 +1,7 @@
 // The prefabs a day needs, built plainly with blank art: the same components, colliders and animator clips
 // (whose events call the game's methods) that the game's prefabs carry; their values are the shipped content.
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -33,9 +35,10 @@ public static class Prefabs
         return p;
     }
 
-    public static GameObject Particle()
+    public static GameObject Particle(bool follows)
     {
-        var p = StandIn.Prefab("Particle", typeof(FosterChild), typeof(PooledObjectTimedDestroy));
+        var p = StandIn.Prefab("Particle", typeof(PooledObjectTimedDestroy));
+        if (follows) p.AddComponent<FosterChild>();
         Animator(p);
         return p;
     }
@@ -63,26 +66,83 @@ public static class Prefabs
         return p;
     }
 
-    // A mob: walks to the base, attacks it on the attack clip's event, drops gold when the death clip ends.
-    public static GameObject Enemy(EnemyPool.ID id)
+    // An enemy: its body and states are components of one object; each state's reference to a state of its
+    // own type points at the one beside it, a reference declared as a general state at the state given.
+    // The attack clip's event hits the base, the death clip's end despawns it; values are in Enemies/<id>.json.
+    public static GameObject Enemy(EnemyPool.ID id, System.Type body, System.Type[] states, params (System.Type owner, string field, System.Type state)[] links)
     {
-        var p = StandIn.Prefab(id.ToString(), typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(EnemyContent),
-            typeof(EnemyBase), typeof(EnemyMoveToAttackState), typeof(EnemyAttackState), typeof(EnemyDeathState));
+        var types = new List<System.Type> { typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(EnemyContent), body };
+        types.AddRange(states);
+        var p = StandIn.Prefab(id.ToString(), types.ToArray());
         p.tag = "Enemy";
         p.layer = 10;   // the enemies' layer
-        Animator(p, ("Attack", Clip(0.3f, "OnEnemyAttack")), ("Death", Clip(0.5f, "OnEnemyDeathAnimEnd")));
-        Content.Fill(p.GetComponent<EnemyContent>(), "Enemies/" + id);
-        Content.Fill(p.GetComponent<EnemyBase>(), "Enemies/" + id);
-        Content.Fill(p.GetComponent<EnemyMoveToAttackState>(), "Enemies/" + id);
-        Content.Fill(p.GetComponent<EnemyAttackState>(), "Enemies/" + id);
-        Content.Fill(p.GetComponent<EnemyDeathState>(), "Enemies/" + id);
-        StandIn.Set(p.GetComponent<EnemyBase>(), "defaultState", p.GetComponent<EnemyMoveToAttackState>());
+        Animator(p, ("Attack", Clip(0.3f, "OnEnemyAttack")), ("Death", Clip(0.5f, "OnEnemyDeathAnimEnd")),
+            ("Move", new AnimationClip(0.5f, true, (0.5f, "OnEnemyMovement"))),
+            ("Summon", Clip(0.5f, "OnGatekeeperSummon", "OnGatekeeperSummonAnimEnd")));
+        var behaviours = p.GetComponents<MonoBehaviour>();
+        foreach (var c in behaviours)
+        {
+            Content.Fill(c, "Enemies/" + id);
+            foreach (var f in JsonUtility.SerializedFieldsOf(c.GetType()).Where(f => typeof(EnemyState).IsAssignableFrom(f.FieldType)))
+            {
+                var link = links.FirstOrDefault(l => l.owner.IsInstanceOfType(c) && l.field == f.Name);
+                var target = behaviours.FirstOrDefault(b => b.GetType() == (link.state ?? f.FieldType));
+                if (target != null) f.SetValue(c, target);
+            }
+        }
+        StandIn.Set(p.GetComponent<EnemyBase>(), "defaultState", p.GetComponents<EnemyState>().First(s => s.GetType() == states[0]));
         StandIn.Set(p.GetComponent<EnemyBase>(), "deathState", p.GetComponent<EnemyDeathState>());
-        StandIn.Set(p.GetComponent<EnemyMoveToAttackState>(), "attackState", p.GetComponent<EnemyAttackState>());
         return p;
     }
 
-    public static GameObject Boss() => Enemy(EnemyPool.ID.Caveman);
+    static GameObject Enemy(EnemyPool.ID id, System.Type body, params System.Type[] states) =>
+        Enemy(id, body, states, new (System.Type, string, System.Type)[0]);
+
+    // Every enemy of the game's pool, as its scene holds them.
+    public static Dictionary<EnemyPool.ID, GameObject> Enemies()
+    {
+        var e = new Dictionary<EnemyPool.ID, GameObject>();
+        var attack = typeof(EnemyAttackState);
+        var death = typeof(EnemyDeathState);
+        var bossDeath = typeof(BossDeathState);
+        e[EnemyPool.ID.Dino] = Enemy(EnemyPool.ID.Dino, typeof(EnemyBase), typeof(EnemyMoveToAttackState), attack, death);
+        e[EnemyPool.ID.Rex] = Enemy(EnemyPool.ID.Rex, typeof(EnemyBase), typeof(EnemyJumpToAttackState), attack, death);
+        e[EnemyPool.ID.Caps] = Enemy(EnemyPool.ID.Caps, typeof(EnemyBase), typeof(EnemySlideToAttackState), attack, death);
+        e[EnemyPool.ID.Caps].AddComponent<Rigidbody2D>();
+        StandIn.Set(e[EnemyPool.ID.Caps].GetComponent<EnemySlideToAttackState>(), "rigid", e[EnemyPool.ID.Caps].GetComponent<Rigidbody2D>());
+        e[EnemyPool.ID.Blob] = Enemy(EnemyPool.ID.Blob, typeof(EnemyBase), new[] { typeof(EnemyMoveToAttackState), typeof(EnemyAttackMoveState), death },
+            (typeof(EnemyMoveToAttackState), "attackState", typeof(EnemyAttackMoveState)), (typeof(EnemyAttackMoveState), "moveState", typeof(EnemyMoveToAttackState)));
+        e[EnemyPool.ID.Shade] = Enemy(EnemyPool.ID.Shade, typeof(EnemyBase), new[] { typeof(ShadeMovementState), typeof(ShadeStealthState), attack, death });
+        e[EnemyPool.ID.Gargoyle] = Enemy(EnemyPool.ID.Gargoyle, typeof(EnemyBase), new[] { typeof(EnemyRangedMovementState), typeof(EnemyProjectileAttackMoveState), death },
+            (typeof(EnemyRangedMovementState), "nextState", typeof(EnemyProjectileAttackMoveState)), (typeof(EnemyAttackMoveState), "moveState", typeof(EnemyRangedMovementState)));
+        StandIn.Set(e[EnemyPool.ID.Gargoyle].GetComponent<EnemyProjectileAttackMoveState>(), "shooter", e[EnemyPool.ID.Gargoyle].transform);
+        var projectile = StandIn.Prefab("Gargoyle_Projectile", typeof(BoxCollider2D), typeof(EnemyContent), typeof(EnemyProjectile));
+        projectile.GetComponent<EnemyContent>().id = EnemyPool.ID.Gargoyle_Projectile;
+        StandIn.Set(projectile.GetComponent<EnemyProjectile>(), "box", projectile.GetComponent<BoxCollider2D>());
+        e[EnemyPool.ID.Gargoyle_Projectile] = projectile;
+
+        e[EnemyPool.ID.Caveman] = Enemy(EnemyPool.ID.Caveman, typeof(CavemanBoss), new[] { typeof(BossMovementState), typeof(BossHitBackState), bossDeath },
+            (typeof(BossMovementState), "nextState", typeof(BossHitBackState)), (typeof(EnemyLerpBackState), "nextState", typeof(BossMovementState)));
+        e[EnemyPool.ID.Dragon] = Enemy(EnemyPool.ID.Dragon, typeof(DragonBoss),
+            new[] { typeof(DragonMovementState), typeof(DragonLerpBackState), typeof(DragonChannelingState), typeof(DragonBreathState), typeof(BossHitState), bossDeath },
+            (typeof(DragonMovementState), "nextState", typeof(DragonLerpBackState)), (typeof(EnemyLerpBackState), "nextState", typeof(DragonMovementState)),
+            (typeof(BossHitState), "nextState", typeof(DragonLerpBackState)));
+        e[EnemyPool.ID.Ancient] = Enemy(EnemyPool.ID.Ancient, typeof(TheAncientBoss), new[] { typeof(AncientMoveState), typeof(AncientAttackState), bossDeath },
+            (typeof(AncientMoveState), "nextState", typeof(AncientAttackState)), (typeof(AncientAttackState), "moveState", typeof(AncientMoveState)));
+        StandIn.Set(e[EnemyPool.ID.Ancient].GetComponent<AncientMoveState>(), "summonWave", Wave<SimpleGridStageWave>(e[EnemyPool.ID.Ancient], "Summon", 1, 1));
+        e[EnemyPool.ID.Gatekeeper] = Enemy(EnemyPool.ID.Gatekeeper, typeof(GatekeeperBoss),
+            new[] { typeof(GatekeeperMovementState), typeof(EnemyIdleState), typeof(GatekeeperChargeState), typeof(GatekeeperChargedMovementState), typeof(GatekeeperAttackState), typeof(GatekeeperSummonState), bossDeath },
+            (typeof(EnemyIdleState), "nextState", typeof(GatekeeperMovementState)), (typeof(GatekeeperAttackState), "nextState", typeof(EnemyIdleState)));
+        var summon = Child<WavePool>(e[EnemyPool.ID.Gatekeeper], "SummonPattern");
+        StandIn.Set(summon, "waves", new List<StageWave> { Wave<SimpleGridStageWave>(e[EnemyPool.ID.Gatekeeper], "Summon", 1, 2) });
+        StandIn.Set(e[EnemyPool.ID.Gatekeeper].GetComponent<GatekeeperSummonState>(), "summonPattern", summon);
+        e[EnemyPool.ID.Lucifer] = Enemy(EnemyPool.ID.Lucifer, typeof(Lucifer), new[] { typeof(BossMovementState), typeof(BossKnockbackState), bossDeath },
+            (typeof(BossMovementState), "nextState", typeof(BossKnockbackState)), (typeof(EnemyLerpBackState), "nextState", typeof(BossMovementState)));
+        StandIn.Set(e[EnemyPool.ID.Lucifer].GetComponent<Lucifer>(), "orbitals", Child<ShrinkAndDestroy>(e[EnemyPool.ID.Lucifer], "Orbitals").gameObject);
+        foreach (var enemy in e.Values)
+            foreach (var c in enemy.GetComponents<MonoBehaviour>()) new Wire().Fill(c);
+        return e;
+    }
 
     static T Wave<T>(GameObject stage, string name, int columns, int rows) where T : StageWave
     {
@@ -93,7 +153,7 @@ public static class Prefabs
     }
 
     // A day: waves of mobs from the shipped stage values.
-    public static GameObject Stage()
+    public static GameObject Stage(GameObject enemy)
     {
         var p = StandIn.Prefab("Stage", typeof(StageGenerator));
         var stage = Content.Fill(p.GetComponent<StageGenerator>(), "StageGenerator");
@@ -105,15 +165,15 @@ public static class Prefabs
         }
         StandIn.Set(StandIn.Get(stage, "waveGen"), "wavePool", pools);
         var enemies = (EnemyGenerator.Enemy[])StandIn.Get(StandIn.Get(stage, "enemyGen"), "enemy");
-        for (int i = 0; i < enemies.Length; i++) enemies[i].prefab = Enemy(EnemyPool.ID.Dino);
+        for (int i = 0; i < enemies.Length; i++) enemies[i].prefab = enemy;
         return p;
     }
 
-    public static GameObject BossStage()
+    public static GameObject BossStage(GameObject boss)
     {
         var p = StandIn.Prefab("BossStage", typeof(BossStage));
         StandIn.Set(p.GetComponent<BossStage>(), "wave", Wave<SimpleGridStageWave>(p, "Boss", 1, 1));
-        StandIn.Set(p.GetComponent<BossStage>(), "enemy", Boss());
+        StandIn.Set(p.GetComponent<BossStage>(), "enemy", boss);
         return p;
     }
 

@@ -38,7 +38,7 @@ namespace UnityEngine
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
         public void SetLayerWeight(int layer, float weight) => layerWeights[layer] = weight;
 
-        // Enabled again (as a pooled object is): back to the entry state.
+        // Enabled again (as a pooled object is): back to the entry state, or the state a bool holds.
         internal void Rewind() { playing = null; state = ""; elapsed = -1; }
 
         void Play(string name)
@@ -55,7 +55,8 @@ namespace UnityEngine
 
         void Step(float dt)
         {
-            if (playing == null && elapsed < 0) Play("");
+            if (playing == null && elapsed < 0)
+                Play(parameters.Where(p => p.Value is true && clips.ContainsKey(p.Key)).Select(p => p.Key).FirstOrDefault() ?? "");
             if (playing == null) return;
             float from = elapsed, to = elapsed + dt * speed;
             var clip = playing;

@@ -42,6 +42,9 @@ namespace UnityEngine
             Fill(doc.RootElement, target);
         }
 
+        // Stand-in: the fields Unity serializes for a type (public, or [SerializeField] private).
+        public static IEnumerable<FieldInfo> SerializedFieldsOf(Type type) => SerializedFields(type);
+
         internal static IEnumerable<FieldInfo> SerializedFields(Type type) =>
             Cloner.Fields(type).Where(f => !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)));
 

@@ -55,21 +55,26 @@ public class BattleTests : BattleGame
         Assert.Equal(1f, Field<UnityEngine.UI.Image>(nodes[0], "fill").fillAmount);
     }
 
-    [Fact]
-    public void EnemiesWalkToTheBaseAndHitItWhileManaRegenerates()
+    [Theory]
+    [InlineData(EnemyPool.ID.Dino)]
+    [InlineData(EnemyPool.ID.Rex)]
+    [InlineData(EnemyPool.ID.Caps)]
+    [InlineData(EnemyPool.ID.Blob)]
+    [InlineData(EnemyPool.ID.Shade)]
+    [InlineData(EnemyPool.ID.Gargoyle)]
+    public void EnemiesAdvanceAndHitTheBaseWhileManaRegenerates(EnemyPool.ID kind)
     {
-        Day();
+        Day(prepare: () => battle.UseEnemy(kind));
         UntilFirstWave();
         var enemy = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBase>();
         float startX = enemy.transform.position.x;
         Base.UseMana(50);
         float mana = Base.GetMana();
-        StandIn.Run(1f, 0.1f);
+        StandIn.Run(2f, 0.1f);
         Assert.True(enemy.transform.position.x < startX);
         Assert.True(Base.GetMana() > mana);
 
-        for (int i = 0; i < 300 && Base.GetHealth() == Base.GetTotalHealth(); i++) StandIn.Step(0.1f);
-        Assert.IsType<EnemyAttackState>(enemy.activeState);
+        for (int i = 0; i < 400 && Base.GetHealth() == Base.GetTotalHealth(); i++) StandIn.Step(0.1f);
         Assert.True(Base.GetHealth() < Base.GetTotalHealth());
     }
 

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// B9: every fifth day ends with a boss, which goes through its states and dies through BossDeathState.
+public class BossTests : BattleGame
+{
+    // The wizard's part: the day's mobs (and the ones a boss summons) die as they come on screen.
+    static void KillMobs()
+    {
+        foreach (var mob in GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyBase>()))
+            if (!(mob is BossBase) && !mob.IsDead() && mob.transform.position.x < 8f) mob.OnSpellHit(1e6f);
+    }
+
+    [Theory]
+    [InlineData(EnemyPool.ID.Caveman)]
+    [InlineData(EnemyPool.ID.Dragon)]
+    [InlineData(EnemyPool.ID.Ancient)]
+    [InlineData(EnemyPool.ID.Gatekeeper)]
+    [InlineData(EnemyPool.ID.Lucifer)]
+    public void TheFifthDaysBossFollowsItsStatesAndItsDeathWinsTheDay(EnemyPool.ID kind)
+    {
+        Day(5, () => battle.UseEnemy(kind));
+        BossBase boss = null;
+        for (int i = 0; i < 1500 && boss == null; i++)
+        {
+            StandIn.Step(0.1f);
+            KillMobs();
+            boss = GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<BossBase>()).FirstOrDefault(b => b != null);
+        }
+        Assert.NotNull(boss);
+        Assert.True(Field<AudioSourceController>(battle.stageBGM, "bossBGM").IsPlaying());
+
+        var states = new HashSet<System.Type>();
+        for (int i = 0; i < 300 && states.Count < 2; i++)
+        {
+            StandIn.Step(0.1f);
+            states.Add(boss.activeState.GetType());
+        }
+        Assert.True(states.Count >= 2, string.Join(",", states));
+
+        boss.OnSpellHit(boss.GetTotalHealth() * 10);
+        Assert.IsType<BossDeathState>(boss.activeState);
+        for (int i = 0; i < 200 && !GameStateHandler.IsState(GameStateHandler.State.Victory); i++)
+        {
+            StandIn.Step(0.1f);
+            KillMobs();
+        }
+        Assert.Equal(1, GameData.statistic.data.bossesKilled);
+        Assert.Equal(6, GameData.resource.data.stage);
+    }
+}
