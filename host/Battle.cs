@@ -47,7 +47,7 @@ public class Battle
             (progressBar = Add<StageProgressBar>("ProgressBar")), (enemyPool = Add<EnemyPool>("EnemyPool")),
             Add<TutorialManager>("Tutorial"), Add<EnemyAudio>("EnemyAudio"), (worldCanvas = Add<WorldCanvas>("WorldCanvas")),
             (particles = Add<ParticlesManager>("Particles")), Add<Cursor>("Cursor"), Add<SpellManager>("SpellManager"),
-            Add<StatusEffectColor>("StatusEffectColor"), Add<WorldPool>("WorldPool"),
+            Add<StatusEffectColor>("StatusEffectColor"), Add<WorldPool>("WorldPool"), Add<CameraShaker>("CameraShaker"),
         };
         wire.Share(singletons.ToArray());
 
@@ -80,7 +80,17 @@ public class Battle
 
         foreach (var c in singletons) wire.Fill(c);
         StandIn.Set(player, "shooterPrefab", null);   // the weapon's shooter comes from GameLoader
-        ((PauseScript)StandIn.Get(gameState, "pauseScript")).enabled = false;   // enabled only while paused
+        var pause = (PauseScript)StandIn.Get(gameState, "pauseScript");
+        pause.enabled = false;   // enabled only while paused
+        var victory = StandIn.Get(gameState, "victory");
+        var bonusText = (GameObject[])StandIn.Get(StandIn.Get(victory, "bonus"), "bonusText");
+        for (int i = 0; i < bonusText.Length; i++) bonusText[i] = Add<TMPro.TextMeshProUGUI>("Bonus" + i, bonusText[i].transform.parent.gameObject).gameObject;
+        // The countdown's end resumes the game, as its button events do in the scene.
+        var countdown = StandIn.Get(gameState, "countdown");
+        var onEnd = (UnityEngine.Events.UnityEvent)StandIn.Get(StandIn.Get(countdown, "countdown"), "onCountdownEnd");
+        onEnd.AddListener(((CanvasEvents)StandIn.Get(countdown, "canvasEvent")).Disable);
+        onEnd.AddListener(gameState.OnGame);
+        onEnd.AddListener(() => pause.enabled = false);
     }
 
     StagePool Pool(GameObject stagePrefab)

@@ -125,8 +125,9 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+        // The object's own components, and those of its active children.
         public T[] GetComponentsInChildren<T>() => Scene.Hierarchy(gameObject)
-            .Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
+            .Where(g => g == gameObject || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
     }
 
     public class Behaviour : Component

@@ -21,5 +21,25 @@ public abstract class BattleGame : Game
         for (int i = 0; i < 200 && EnemyBase.count == 0; i++) StandIn.Step(0.1f);
     }
 
+    // The wizard's part: the day's mobs (and the ones a boss summons) die as they come on screen.
+    protected static void KillMobs()
+    {
+        foreach (var mob in GameObject.FindGameObjectsWithTag("Enemy"))
+        {
+            var enemy = mob.GetComponent<EnemyBase>();
+            if (!(enemy is BossBase) && !enemy.IsDead() && enemy.transform.position.x < 8f) enemy.OnSpellHit(1e6f);
+        }
+    }
+
+    // Frames, the mobs dying as they come, until the state is reached.
+    protected static void Until(GameStateHandler.State state, int frames = 1500)
+    {
+        for (int i = 0; i < frames && !GameStateHandler.IsState(state); i++)
+        {
+            StandIn.Step(0.1f);
+            KillMobs();
+        }
+    }
+
     protected static T Field<T>(object target, string name) => (T)StandIn.Get(target, name);
 }

@@ -6,13 +6,6 @@ using Xunit;
 // B9: every fifth day ends with a boss, which goes through its states and dies through BossDeathState.
 public class BossTests : BattleGame
 {
-    // The wizard's part: the day's mobs (and the ones a boss summons) die as they come on screen.
-    static void KillMobs()
-    {
-        foreach (var mob in GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyBase>()))
-            if (!(mob is BossBase) && !mob.IsDead() && mob.transform.position.x < 8f) mob.OnSpellHit(1e6f);
-    }
-
     [Theory]
     [InlineData(EnemyPool.ID.Caveman)]
     [InlineData(EnemyPool.ID.Dragon)]
@@ -49,5 +42,6 @@ public class BossTests : BattleGame
         }
         Assert.Equal(1, GameData.statistic.data.bossesKilled);
         Assert.Equal(6, GameData.resource.data.stage);
+        Assert.Equal(1, GameData.resource.data.crate);
     }
 }
