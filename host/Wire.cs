@@ -1,7 +1,8 @@
 // The editor's part for a scene that was not kept: every serialized reference a component leaves empty
-// gets a blank object of its type (a child object with that component, an empty sprite or clip); content
+// gets a blank object of its type (a child object with that component, an empty sprite or clip, a prefab
+// with the component its name says); content
 // (a ScriptableObject, or a scene directory whose values are in src/Resources/<type>.json) is loaded; and a
-// reference to a behaviour the scene holds once points at that one.
+// reference to a behaviour the scene holds once (one that refers to others) points at that one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -39,7 +40,7 @@ public class Wire
 
     void FillObject(object target, Transform owner, int depth)
     {
-        if (!done.Add(target) || depth > 6) return;
+        if (!done.Add(target) || depth > 12) return;
         foreach (var f in Fields(target.GetType()))
         {
             var type = f.FieldType;
@@ -50,18 +51,55 @@ public class Wire
                 if (array == null) continue;
                 for (int i = 0; i < array.Length; i++)
                     if (array.GetValue(i) as Object == null)
-                        array.SetValue(Make(type.GetElementType(), f.Name + i, owner, depth), i);
+                        array.SetValue(Make(type.GetElementType(), f.Name + i, owner, depth, false), i);
             }
             else if (typeof(Object).IsAssignableFrom(type))
             {
-                if (value as Object == null) f.SetValue(target, Make(type, f.Name, owner, depth));
+                if (value as Object == null) f.SetValue(target, Make(type, f.Name, owner, depth, true));
             }
             else if (value != null && !type.IsValueType && type.IsDefined(typeof(SerializableAttribute)) && !(value is IEnumerable))
                 FillObject(value, owner, depth + 1);
         }
     }
 
-    Object Make(Type type, string name, Transform owner, int depth)
+    // A prefab field gets a blank prefab that carries the game's component its name says (SpellUIPrefab: SpellUI).
+    GameObject Prefab(string name, int depth)
+    {
+        string kind = name.Substring(0, name.Length - "prefab".Length);
+        var type = typeof(GameLoader).Assembly.GetTypes().FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract
+            && (t.Name.Equals(kind, StringComparison.OrdinalIgnoreCase) || t.Name.Equals(kind + "UI", StringComparison.OrdinalIgnoreCase)));
+        return Prefab(name, type, depth);
+    }
+
+    public GameObject Prefab(string name, Type type, int depth = 0)
+    {
+        var prefab = StandIn.Prefab(name);
+        if (type == null) return prefab;
+        Blank(prefab);
+        FillObject(AddComponent.MakeGenericMethod(type).Invoke(prefab, null), prefab.transform, depth + 1);
+        return prefab;
+    }
+
+    // The blank art of a behaviour's object: a sprite, a hidden canvas for a screen, and the UI parts that
+    // the game's behaviours look for on their own object (image, button, text, canvas group, animator, event trigger).
+    public static void Blank(GameObject go)
+    {
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<Canvas>().enabled = false;
+        go.AddComponent<UnityEngine.UI.Image>();
+        go.AddComponent<UnityEngine.UI.Button>();
+        go.AddComponent<TMPro.TextMeshProUGUI>();
+        go.AddComponent<CanvasGroup>();
+        go.AddComponent<Animator>();
+        go.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+    }
+
+    // A behaviour that refers to other behaviours of the game (a list, a tab, a manager) is one in the scene.
+    static bool Composite(Type type) => Fields(type).Any(f =>
+        typeof(MonoBehaviour).IsAssignableFrom(f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType)
+        && (f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType).Assembly == typeof(GameLoader).Assembly);
+
+    Object Make(Type type, string name, Transform owner, int depth, bool single)
     {
         if (type == typeof(LerpComponent)) type = typeof(FadeScript);   // a blank animation
         if (type.IsAbstract || type == typeof(ObjectPool)) return null;   // pools are made by the code
@@ -71,11 +109,17 @@ public class Wire
             return (Object)Activator.CreateInstance(type);
         if (type == typeof(AnimationClip)) return new AnimationClip(0f, false);
         if (shared.TryGetValue(type, out var existing)) return existing;
+        if (type == typeof(GameObject) && name.EndsWith("prefab", StringComparison.OrdinalIgnoreCase)) return Prefab(name, depth);
         var go = new GameObject { name = name };
         go.transform.SetParent(owner, false);
         if (type == typeof(GameObject)) return go;
         if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
         var component = (Component)AddComponent.MakeGenericMethod(type).Invoke(go, null);
+        if (component is UnityEngine.UI.Selectable)   // a control's own image and label
+        {
+            go.AddComponent<UnityEngine.UI.Image>();
+            go.AddComponent<TMPro.TextMeshProUGUI>();
+        }
         if (System.IO.File.Exists(System.IO.Path.Combine(Resources.root, type.Name + ".json")))
         {
             Content.Fill(component, type.Name);
@@ -83,8 +127,8 @@ public class Wire
         }
         if (type.Assembly != typeof(Object).Assembly)
         {
-            go.AddComponent<SpriteRenderer>();   // its blank art, and a hidden canvas for a screen
-            go.AddComponent<Canvas>().enabled = false;
+            if (single && Composite(type)) shared[type] = component;
+            Blank(go);
             FillObject(component, go.transform, depth + 1);
         }
         return component;

@@ -1,0 +1,118 @@
+// The shop scene that Unity would load, built from the game's real classes with blank art: the shop with
+// its five tabs (stats, spells, weapons, heroes, skills), their lists, popups and unlock animations.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class ShopScene
+{
+    public readonly Wire wire = new Wire();
+    public readonly GameObject root;
+    public Shop shop;
+    public StatsTab stats;
+    public SpellTab spells;
+    public WeaponTab weapons;
+    public HelperTab heroes;
+    public SkillTab skills;
+    public Store store;
+
+    public T Add<T>(string name, GameObject parent = null) where T : Component
+    {
+        var go = new GameObject { name = name };
+        go.transform.SetParent((parent ?? root).transform, false);
+        return go.AddComponent<T>();
+    }
+
+    T Tab<T>(string name) where T : ShopTab
+    {
+        var tab = Add<T>(name);
+        tab.gameObject.AddComponent<Canvas>();
+        tab.gameObject.AddComponent<EaseOutBackPosition>();
+        return tab;
+    }
+
+    // A loadout holds its six slots as children.
+    TManager Loadout<TManager, TSlot>() where TManager : Component where TSlot : Component
+    {
+        var manager = Add<TManager>(typeof(TManager).Name);
+        for (int i = 0; i < 6; i++)
+        {
+            var slot = Add<TSlot>("Slot" + i, manager.gameObject);
+            Wire.Blank(slot.gameObject);
+            wire.Fill(slot);
+        }
+        return manager;
+    }
+
+    // The sort buttons, one a sort state, each showing its order.
+    UnityEngine.UI.Button[] SortButtons()
+    {
+        var buttons = new UnityEngine.UI.Button[6];
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            buttons[i] = Add<UnityEngine.UI.Button>("Sort" + (SortState)i);
+            buttons[i].gameObject.AddComponent<UnityEngine.UI.Image>();
+            wire.Fill(buttons[i].gameObject.AddComponent<SortButton>());
+        }
+        return buttons;
+    }
+
+    static System.Type Purchase(StoreItemData item) => item switch
+    {
+        StoreResourceIAPData _ => typeof(ResourceStoreIAP),
+        StoreBaseResourceData _ => typeof(ResourceStorePurchase),
+        StoreWeaponData _ => typeof(WeaponPurchase),
+        StoreHeroData _ => typeof(HeroPurchase),
+        _ => typeof(WeaponHeroPackPurchase),
+    };
+
+    public ShopScene()
+    {
+        Content.BootGame();
+        new GameObject { name = "Main Camera" }.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+        root = StandIn.Build("Shop");
+        shop = Add<Shop>("Shop");
+        shop.contents = new ShopTab[]
+        {
+            stats = Tab<StatsTab>("Stats"), spells = Tab<SpellTab>("Spells"), weapons = Tab<WeaponTab>("Weapons"),
+            heroes = Tab<HelperTab>("Heroes"), skills = Tab<SkillTab>("Skills"),
+        };
+        shop.tabs = new ShopTabButton[shop.contents.Length];
+        for (int i = 0; i < shop.tabs.Length; i++)
+        {
+            shop.tabs[i] = Add<ShopTabButton>("TabButton" + i);
+            StandIn.Set(shop.tabs[i], "shop", shop);
+            StandIn.Set(shop.contents[i], "tab", (Shop.Tab)i);
+        }
+        StandIn.Set(weapons, "sortButton", SortButtons());
+        StandIn.Set(heroes, "sortButton", SortButtons());
+        store = Add<Store>("Store");   // six pages: rubies, gold, crates, tickets, elixir, packs
+        StandIn.Set(store, "tabRectTransform", new Transform[6]);
+        StandIn.Set(store, "tabList", new UnityEngine.UI.Button[6]);
+        StandIn.Set(store, "contentList", new CanvasEvents[6]);
+        var spellLock = Add<SpellLockManager>("SpellLock");
+        StandIn.Set(spellLock, "ascendingList", new LockVisual[5]);   // one lock a row of spells
+        var tabLock = Add<TabLockManager>("TabLock");
+        StandIn.Set(tabLock, "tabs", shop.contents);
+        StandIn.Set(tabLock, "locks", new LockVisual[shop.contents.Length]);
+        var singletons = new List<Component>(shop.contents)
+            { shop, store, spellLock, tabLock, Add<StoreIAP>("StoreIAP"), Loadout<SpellLoadoutManager, SpellLoadoutUI>(), Loadout<HeroLoadoutManager, HeroLoadoutUI>() };
+        wire.Share(singletons.ToArray());
+        foreach (var c in singletons) wire.Fill(c);
+        foreach (var c in shop.tabs) wire.Fill(c);
+        // The store's items are made from prefabs that carry their purchase.
+        var pages = Content.Load<StoreDirectory>("StoreDirectory");
+        foreach (var item in new[] { pages.rubyPage, pages.packsPage, pages.goldPage, pages.weaponPage, pages.heroPage, pages.elixirPage }.SelectMany(p => p))
+            StandIn.Set(item, "storePrefab", wire.Prefab(item.GetType().Name, Purchase(item)));
+        var statUI = (StatUI[])StandIn.Get(stats, "statUI");
+        for (int i = 0; i < statUI.Length; i++) StandIn.Set(statUI[i], "content", GameDirectory.stat.Get((STAT)i));
+    }
+
+    // The scene is loaded: every object wakes, and the shop opens its tabs on the next frame.
+    public ShopScene Start()
+    {
+        root.SetActive(true);
+        StandIn.Step(0.1f);
+        return this;
+    }
+}
