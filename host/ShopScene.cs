@@ -15,6 +15,7 @@ public class ShopScene
     public HelperTab heroes;
     public SkillTab skills;
     public Store store;
+    public WeaponCrate crate;
 
     public T Add<T>(string name, GameObject parent = null) where T : Component
     {
@@ -66,6 +67,35 @@ public class ShopScene
         _ => typeof(WeaponHeroPackPurchase),
     };
 
+    // The weapon crate: a travelator of weapon icons that run past the pick, inside the crate's window.
+    WeaponCrate Crate()
+    {
+        var crate = Add<WeaponCrate>("WeaponCrate");
+        crate.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1000, 100);
+        var travelator = new GameObject { name = "Travelator" };
+        travelator.transform.SetParent(crate.transform, false);
+        var icons = new List<CrateWeaponUI>();
+        for (int i = 0; i < 6; i++)
+        {
+            var icon = Add<CrateWeaponUI>("Icon" + i, travelator);
+            icon.transform.localPosition = new Vector3(-500 + 200 * i, 0, 0);
+            icon.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(100, 100);
+            icon.gameObject.AddComponent<Rigidbody2D>();
+            wire.Fill(icon);
+            icons.Add(icon);
+        }
+        var pick = Add<WeaponCratePick>("Pick", crate.gameObject);
+        pick.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(10, 100);
+        pick.gameObject.AddComponent<Rigidbody2D>();
+        StandIn.Set(crate, "weaponIcon", icons);
+        StandIn.Set(crate, "travelator", travelator.transform);
+        StandIn.Set(crate, "pick", pick);
+        StandIn.Set(crate, "baseAcceleration", 500f);
+        StandIn.Set(crate, "baseDeceleration", 500f);
+        wire.Fill(crate);
+        return crate;
+    }
+
     public ShopScene()
     {
         Content.BootGame();
@@ -81,6 +111,8 @@ public class ShopScene
         for (int i = 0; i < shop.tabs.Length; i++)
         {
             shop.tabs[i] = Add<ShopTabButton>("TabButton" + i);
+            Wire.Blank(shop.tabs[i].gameObject);
+            shop.tabs[i].tab = (Shop.Tab)i;
             StandIn.Set(shop.tabs[i], "shop", shop);
             StandIn.Set(shop.contents[i], "tab", (Shop.Tab)i);
         }
@@ -104,6 +136,12 @@ public class ShopScene
         var pages = Content.Load<StoreDirectory>("StoreDirectory");
         foreach (var item in new[] { pages.rubyPage, pages.packsPage, pages.goldPage, pages.weaponPage, pages.heroPage, pages.elixirPage }.SelectMany(p => p))
             StandIn.Set(item, "storePrefab", wire.Prefab(item.GetType().Name, Purchase(item)));
+        crate = Crate();
+        int[] dayUnlock = { 0, 3, 6, 10, 15 };
+        for (int i = 0; i < dayUnlock.Length; i++) StandIn.Set(shop.contents[i], "dayUnlock", dayUnlock[i]);
+        StandIn.Set(spells, "slotCost", new List<int> { 50, 100, 200, 400, 800 });
+        StandIn.Set(heroes, "slotCost", new List<int> { 50, 100, 200, 400, 800 });
+        StandIn.Set(skills, "rerollCost", new List<int> { 20, 40, 60 });
         var statUI = (StatUI[])StandIn.Get(stats, "statUI");
         for (int i = 0; i < statUI.Length; i++) StandIn.Set(statUI[i], "content", GameDirectory.stat.Get((STAT)i));
     }

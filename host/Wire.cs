@@ -62,12 +62,12 @@ public class Wire
         }
     }
 
-    // A prefab field gets a blank prefab that carries the game's component its name says (SpellUIPrefab: SpellUI).
+    // A prefab field gets a blank prefab that carries the game's component its name says (SpellUIPrefab: SpellUI, purchaseAnimPrefab: PurchaseAnimScript).
     GameObject Prefab(string name, int depth)
     {
         string kind = name.Substring(0, name.Length - "prefab".Length);
         var type = typeof(GameLoader).Assembly.GetTypes().FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract
-            && (t.Name.Equals(kind, StringComparison.OrdinalIgnoreCase) || t.Name.Equals(kind + "UI", StringComparison.OrdinalIgnoreCase)));
+            && (t.Name.Equals(kind, StringComparison.OrdinalIgnoreCase) || t.Name.Equals(kind + "UI", StringComparison.OrdinalIgnoreCase) || t.Name.Equals(kind + "Script", StringComparison.OrdinalIgnoreCase)));
         return Prefab(name, type, depth);
     }
 
@@ -81,7 +81,7 @@ public class Wire
     }
 
     // The blank art of a behaviour's object: a sprite, a hidden canvas for a screen, and the UI parts that
-    // the game's behaviours look for on their own object (image, button, text, canvas group, animator, event trigger).
+    // the game's behaviours look for on their own object (image, button, text, canvas group and its fade, animator, event trigger).
     public static void Blank(GameObject go)
     {
         go.AddComponent<SpriteRenderer>();
@@ -89,7 +89,8 @@ public class Wire
         go.AddComponent<UnityEngine.UI.Image>();
         go.AddComponent<UnityEngine.UI.Button>();
         go.AddComponent<TMPro.TextMeshProUGUI>();
-        go.AddComponent<CanvasGroup>();
+        var group = go.AddComponent<CanvasGroup>();
+        StandIn.Set(go.AddComponent<FadeScript>(), "canvasGroup", group);
         go.AddComponent<Animator>();
         go.AddComponent<UnityEngine.EventSystems.EventTrigger>();
     }

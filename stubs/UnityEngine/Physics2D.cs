@@ -1,5 +1,6 @@
 // Stand-in for Unity's 2D physics, kept plain: Rigidbody2D moves by its velocity each fixed step, colliders
-// have bounds, and overlapping enabled colliders get OnTriggerEnter2D, OnTriggerStay2D and OnTriggerExit2D.
+// have bounds, and overlapping enabled colliders of different bodies get OnTriggerEnter2D, OnTriggerStay2D and
+// OnTriggerExit2D.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -80,12 +81,21 @@ namespace UnityEngine
                 Notify(pair, touching.Add(pair) ? "OnTriggerEnter2D" : "OnTriggerStay2D");
         }
 
-        // Colliders of one object or of an object and its children make one body, which does not touch itself.
+        // A collider belongs to the nearest Rigidbody2D on its object or above it; one body does not touch itself.
         static bool SameBody(Transform a, Transform b)
         {
-            for (var t = a; t != null; t = t.parent) if (t == b) return true;
-            for (var t = b; t != null; t = t.parent) if (t == a) return true;
-            return false;
+            var body = Body(a);
+            return body != null && body == Body(b);
+        }
+
+        static Rigidbody2D Body(Transform t)
+        {
+            for (; t != null; t = t.parent)
+            {
+                var body = t.gameObject.GetComponent<Rigidbody2D>();
+                if (body != null) return body;
+            }
+            return null;
         }
 
         static void Notify((Collider2D a, Collider2D b) pair, string message)

@@ -56,7 +56,10 @@ namespace UnityEngine
             foreach (var f in SerializedFields(target.GetType()))
             {
                 var type = f.FieldType;
-                if (f.GetValue(target) != null || typeof(Object).IsAssignableFrom(type) || type.IsValueType) continue;
+                var current = f.GetValue(target);
+                if (current != null && !type.IsValueType && type.IsDefined(typeof(SerializableAttribute), false) && !(current is System.Collections.IEnumerable))
+                    InitSerialized(current, depth + 1);
+                if (current != null || typeof(Object).IsAssignableFrom(type) || type.IsValueType) continue;
                 if (type == typeof(string)) f.SetValue(target, "");
                 else if (type.IsArray) f.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
                 else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(type));

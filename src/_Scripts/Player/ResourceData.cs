@@ -19,7 +19,8 @@ public class ResourceData {
 	}
 	public void SpendGold(int gold) {
 		if (this.gold <= 2000000000) {
-			this.gold += gold;
+			this.gold -= gold;
+			goldSpent += gold;
 		}
 	}
 

@@ -201,6 +201,8 @@ public class WeaponTab : ShopTab
 	{
 		if (weapon.data.AddSlots())
 		{
+			Shop.SpendRuby(directory.GetExpansionCost());
+			GameData.resource.Save();
 			weapon.Save();
 			weaponSlot.AddSlots(WeaponsData.UPGRADE_SLOTS);
 			weaponSlot.SetExpandable(!weapon.data.IsMaxSlots());

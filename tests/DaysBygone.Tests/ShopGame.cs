@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+// A test in the shop scene that the start builds.
+public abstract class ShopGame : Game
+{
+    protected ShopScene shop;
+
+    // The shop on a given day, loaded after the test's own changes to the save.
+    protected ShopScene Open(int day = 20, Action prepare = null)
+    {
+        shop = new ShopScene();
+        GameData.resource.data.stage = day;
+        GameData.statistic.data.maxStage = day;
+        prepare?.Invoke();
+        return shop.Start();
+    }
+
+    protected static T Field<T>(object target, string name) => (T)StandIn.Get(target, name);
+
+    protected static PointerEventData Pointer(Component on) => new PointerEventData { selectedObject = on.gameObject };
+
+    // The player lets the pointer go: the drag ends on the next frame.
+    protected static void Release()
+    {
+        StandIn.Pointer(new Vector3(500, 500, 0), true);
+        StandIn.Step(0.05f);
+        StandIn.Pointer(new Vector3(500, 500, 0), false);
+        StandIn.Step(0.05f);
+    }
+}
