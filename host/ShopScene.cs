@@ -96,6 +96,70 @@ public class ShopScene
         return crate;
     }
 
+    static T Field<T>(object target, string name) => (T)StandIn.Get(target, name);
+
+    // The menus of the shop's side bar: daily quests, the attendance calendar, achievements, the headstart,
+    // idle progress and their unlockable buttons.
+    (QuestList quests, AttendanceRewardManager attendance, HeadstartManager headstart, IdleProgressionManager idle, UnlockableButtonList buttons) Menus()
+    {
+        var quests = Add<QuestList>("Quests");
+        var attendance = Add<AttendanceRewardManager>("Attendance");
+        var headstart = Add<HeadstartManager>("Headstart");
+        var idle = Add<IdleProgressionManager>("IdleProgression");
+        var buttons = Add<UnlockableButtonList>("SideButtons");
+        wire.Share(quests, attendance, headstart, idle, buttons);
+        var questUI = new List<QuestUI>();
+        for (int i = 0; i < QuestData.MAX_QUESTS; i++)
+        {
+            questUI.Add(wire.Fill(Add<QuestUI>("Quest" + i, quests.gameObject)));
+            Wire.Blank(questUI[i].gameObject);
+        }
+        StandIn.Set(quests, "quest", questUI);
+
+        var rewards = new List<AttendanceRewardUI>
+        {
+            Reward<AttendanceScaledResourceReward>(attendance, ("resource", Resource.GOLD), ("formula", new SimpleEquation { constant = 100, linear = 20, exponential = 1.2f })),
+            Reward<AttendanceResourceReward>(attendance, ("resource", Resource.CRATE), ("count", 1)),
+            Reward<AttendanceResourceReward>(attendance, ("resource", Resource.TICKET), ("count", 1)),
+            Reward<AttendanceWeaponReward>(attendance, ("rarity", RARITY.Rare)),
+            Reward<AttendanceResourceReward>(attendance, ("resource", Resource.RUBY), ("count", 20)),
+            Reward<AttendanceScaledResourceReward>(attendance, ("resource", Resource.ELIXIR), ("formula", new SimpleEquation { constant = 5, linear = 1, exponential = 1 })),
+            Reward<AttendanceHeroReward>(attendance, ("rarity", RARITY.Epic)),
+        };
+        StandIn.Set(attendance, "attendanceReward", rewards);
+
+        var stagePrefab = Prefabs.Stage(Prefabs.Enemies()[EnemyPool.ID.Dino]);
+        foreach (var c in new Component[] { headstart, idle })
+            foreach (var pool in new[] { "stagePool", "bossStagePool" })
+            {
+                var stagePool = Add<StagePool>(pool, c.gameObject);
+                StandIn.Set(stagePool, "defaultStage", stagePrefab);
+                StandIn.Set(c, pool, stagePool);
+            }
+
+        StandIn.Set(buttons, "unlock", new UnlockableButton[]
+        {
+            Unlockable<QuestButton>(buttons, 2), Unlockable<AttendanceButton>(buttons, 4), Unlockable<AchievementButton>(buttons, 7),
+        });
+        return (quests, attendance, headstart, idle, buttons);
+    }
+
+    T Reward<T>(AttendanceRewardManager manager, params (string field, object value)[] values) where T : AttendanceRewardUI
+    {
+        var reward = Add<T>(typeof(T).Name, manager.gameObject);
+        Wire.Blank(reward.gameObject);
+        foreach (var (field, value) in values) StandIn.Set(reward, field, value);
+        return wire.Fill(reward);
+    }
+
+    T Unlockable<T>(UnlockableButtonList list, int dayUnlock) where T : UnlockableButton
+    {
+        var button = Add<T>(typeof(T).Name, list.gameObject);
+        Wire.Blank(button.gameObject);
+        StandIn.Set(button, "dayUnlock", dayUnlock);
+        return wire.Fill(button);
+    }
+
     public ShopScene()
     {
         Content.BootGame();
@@ -130,6 +194,8 @@ public class ShopScene
         var singletons = new List<Component>(shop.contents)
             { shop, store, spellLock, tabLock, Add<StoreIAP>("StoreIAP"), Loadout<SpellLoadoutManager, SpellLoadoutUI>(), Loadout<HeroLoadoutManager, HeroLoadoutUI>() };
         wire.Share(singletons.ToArray());
+        var menus = Menus();
+        singletons.AddRange(new Component[] { menus.quests, menus.attendance, menus.headstart, menus.idle, menus.buttons });
         foreach (var c in singletons) wire.Fill(c);
         foreach (var c in shop.tabs) wire.Fill(c);
         // The store's items are made from prefabs that carry their purchase.
@@ -137,6 +203,9 @@ public class ShopScene
         foreach (var item in new[] { pages.rubyPage, pages.packsPage, pages.goldPage, pages.weaponPage, pages.heroPage, pages.elixirPage }.SelectMany(p => p))
             StandIn.Set(item, "storePrefab", wire.Prefab(item.GetType().Name, Purchase(item)));
         crate = Crate();
+        // After the unlock animations, the day's popups come up one after another.
+        var unlockAnim = Field<UnlockAnimQueue>(shop, "unlockAnim");
+        unlockAnim.AddOnAnimEnd(Field<AutoPopupManager>(menus.attendance, "autoPopup").OnAutoPopup);
         int[] dayUnlock = { 0, 3, 6, 10, 15 };
         for (int i = 0; i < dayUnlock.Length; i++) StandIn.Set(shop.contents[i], "dayUnlock", dayUnlock[i]);
         StandIn.Set(spells, "slotCost", new List<int> { 50, 100, 200, 400, 800 });

@@ -81,7 +81,7 @@ public class Wire
     }
 
     // The blank art of a behaviour's object: a sprite, a hidden canvas for a screen, and the UI parts that
-    // the game's behaviours look for on their own object (image, button, text, canvas group and its fade, animator, event trigger).
+    // the game's behaviours look for on their own object (image, button, text, canvas group and its fade, a pop-in, animator, event trigger).
     public static void Blank(GameObject go)
     {
         go.AddComponent<SpriteRenderer>();
@@ -91,6 +91,7 @@ public class Wire
         go.AddComponent<TMPro.TextMeshProUGUI>();
         var group = go.AddComponent<CanvasGroup>();
         StandIn.Set(go.AddComponent<FadeScript>(), "canvasGroup", group);
+        go.AddComponent<EaseOutBackScale>();
         go.AddComponent<Animator>();
         go.AddComponent<UnityEngine.EventSystems.EventTrigger>();
     }
