@@ -96,6 +96,14 @@ public class ShopScene
         return crate;
     }
 
+    // Every behaviour of a kind under an object, active or not.
+    static IEnumerable<T> All<T>(Transform t)
+    {
+        foreach (var c in t.gameObject.GetComponents<T>()) yield return c;
+        for (int i = 0; i < t.childCount; i++)
+            foreach (var c in All<T>(t.GetChild(i))) yield return c;
+    }
+
     static T Field<T>(object target, string name) => (T)StandIn.Get(target, name);
 
     // The menus of the shop's side bar: daily quests, the attendance calendar, achievements, the headstart,
@@ -192,7 +200,7 @@ public class ShopScene
         StandIn.Set(tabLock, "tabs", shop.contents);
         StandIn.Set(tabLock, "locks", new LockVisual[shop.contents.Length]);
         var singletons = new List<Component>(shop.contents)
-            { shop, store, spellLock, tabLock, Add<StoreIAP>("StoreIAP"), Loadout<SpellLoadoutManager, SpellLoadoutUI>(), Loadout<HeroLoadoutManager, HeroLoadoutUI>() };
+            { shop, store, spellLock, tabLock, Add<StoreIAP>("StoreIAP"), Add<AutoPopupManager>("AutoPopup"), Loadout<SpellLoadoutManager, SpellLoadoutUI>(), Loadout<HeroLoadoutManager, HeroLoadoutUI>() };
         wire.Share(singletons.ToArray());
         var menus = Menus();
         singletons.AddRange(new Component[] { menus.quests, menus.attendance, menus.headstart, menus.idle, menus.buttons });
@@ -203,9 +211,16 @@ public class ShopScene
         foreach (var item in new[] { pages.rubyPage, pages.packsPage, pages.goldPage, pages.weaponPage, pages.heroPage, pages.elixirPage }.SelectMany(p => p))
             StandIn.Set(item, "storePrefab", wire.Prefab(item.GetType().Name, Purchase(item)));
         crate = Crate();
+        // The scene's events: an unlock animation closes at its end; scene changes name their scenes.
+        foreach (var anim in All<UnlockAnim>(root.transform))
+            ((UnityEngine.Events.UnityEvent)StandIn.Get(anim, "onAnimEnd")).AddListener(anim.OnClose);
+        var transition = wire.Shared<SceneTransition>();
+        StandIn.Set(transition, "menuScene", "MainMenu");
+        StandIn.Set(transition, "shopScene", "Shop");
+        StandIn.Set(transition, "campaignScene", "Campaign");
         // After the unlock animations, the day's popups come up one after another.
         var unlockAnim = Field<UnlockAnimQueue>(shop, "unlockAnim");
-        unlockAnim.AddOnAnimEnd(Field<AutoPopupManager>(menus.attendance, "autoPopup").OnAutoPopup);
+        unlockAnim.AddOnAnimEnd(wire.Shared<AutoPopupManager>().OnAutoPopup);
         int[] dayUnlock = { 0, 3, 6, 10, 15 };
         for (int i = 0; i < dayUnlock.Length; i++) StandIn.Set(shop.contents[i], "dayUnlock", dayUnlock[i]);
         StandIn.Set(spells, "slotCost", new List<int> { 50, 100, 200, 400, 800 });

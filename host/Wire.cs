@@ -24,6 +24,9 @@ public class Wire
         foreach (var c in components) shared[c.GetType()] = c;
     }
 
+    // The scene's one instance of a behaviour, as references to it point at.
+    public T Shared<T>() where T : Component => shared.TryGetValue(typeof(T), out var c) ? (T)c : null;
+
     public T Fill<T>(T component) where T : Component
     {
         FillObject(component, component.transform, 0);
@@ -114,7 +117,11 @@ public class Wire
         if (type == typeof(GameObject) && name.EndsWith("prefab", StringComparison.OrdinalIgnoreCase)) return Prefab(name, depth);
         var go = new GameObject { name = name };
         go.transform.SetParent(owner, false);
-        if (type == typeof(GameObject)) return go;
+        if (type == typeof(GameObject))
+        {
+            go.AddComponent<TMPro.TextMeshProUGUI>();   // a blank object may show a text
+            return go;
+        }
         if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
         var component = (Component)AddComponent.MakeGenericMethod(type).Invoke(go, null);
         if (component is UnityEngine.UI.Selectable)   // a control's own image and label
