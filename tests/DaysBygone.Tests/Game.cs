@@ -14,6 +14,7 @@ public abstract class Game : IDisposable
     {
         StandIn.Clear();
         Application.persistentDataPath = folder;
+        GameData.profile.data = new ProfileData();   // as a new run starts (its Reset keeps purchases)
     }
 
     protected static string NewFolder() => Path.Combine(Path.GetTempPath(), "DaysBygoneTests", Guid.NewGuid().ToString("N"));
