@@ -79,7 +79,7 @@ public static class Prefabs
         Animator(p, ("Attack", Clip(0.3f, "OnEnemyAttack")), ("Death", Clip(0.5f, "OnEnemyDeathAnimEnd")),
             ("Move", new AnimationClip(0.5f, true, (0.5f, "OnEnemyMovement"))),
             ("Summon", Clip(0.5f, "OnGatekeeperSummon", "OnGatekeeperSummonAnimEnd")));
-        var behaviours = p.GetComponents<MonoBehaviour>();
+        var behaviours = p.transform.GetComponents<MonoBehaviour>();
         foreach (var c in behaviours)
         {
             Content.Fill(c, "Enemies/" + id);
@@ -90,7 +90,7 @@ public static class Prefabs
                 if (target != null) f.SetValue(c, target);
             }
         }
-        StandIn.Set(p.GetComponent<EnemyBase>(), "defaultState", p.GetComponents<EnemyState>().First(s => s.GetType() == states[0]));
+        StandIn.Set(p.GetComponent<EnemyBase>(), "defaultState", p.transform.GetComponents<EnemyState>().First(s => s.GetType() == states[0]));
         StandIn.Set(p.GetComponent<EnemyBase>(), "deathState", p.GetComponent<EnemyDeathState>());
         return p;
     }
@@ -140,7 +140,7 @@ public static class Prefabs
             (typeof(BossMovementState), "nextState", typeof(BossKnockbackState)), (typeof(EnemyLerpBackState), "nextState", typeof(BossMovementState)));
         StandIn.Set(e[EnemyPool.ID.Lucifer].GetComponent<Lucifer>(), "orbitals", Child<ShrinkAndDestroy>(e[EnemyPool.ID.Lucifer], "Orbitals").gameObject);
         foreach (var enemy in e.Values)
-            foreach (var c in enemy.GetComponents<MonoBehaviour>()) new Wire().Fill(c);
+            foreach (var c in enemy.transform.GetComponents<MonoBehaviour>()) new Wire().Fill(c);
         return e;
     }
 

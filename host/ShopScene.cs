@@ -99,7 +99,7 @@ public class ShopScene
     // Every behaviour of a kind under an object, active or not.
     static IEnumerable<T> All<T>(Transform t)
     {
-        foreach (var c in t.gameObject.GetComponents<T>()) yield return c;
+        foreach (var c in t.GetComponents<T>()) yield return c;
         for (int i = 0; i < t.childCount; i++)
             foreach (var c in All<T>(t.GetChild(i))) yield return c;
     }

@@ -9,6 +9,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
+    // Android is the platform this stand-in reports (the game's plug-ins are Android's); the game names the other two.
     public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer }
 
     public static class Application

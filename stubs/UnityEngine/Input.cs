@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, DownArrow, Escape, F1, O, P, R, UpArrow, V, X, Z }
+    public enum KeyCode { DownArrow, Escape, F1, O, P, R, UpArrow, V, X, Z }
 
     public static class Input
     {

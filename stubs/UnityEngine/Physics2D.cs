@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public class Rigidbody2D : Component
     {
@@ -21,7 +21,7 @@ namespace UnityEngine
         public void MoveRotation(float angle) => rotation = angle;
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
+            velocity += force;   // an impulse
         }
     }
 
@@ -60,7 +60,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             foreach (var body in Scene.objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()))
-                if (body.velocity != Vector2.zero) body.position += body.velocity * dt;
+                if (body.velocity.sqrMagnitude > 0) body.position += body.velocity * dt;
 
             var colliders = Scene.objects.ToArray().Where(g => g.activeInHierarchy)
                 .SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
