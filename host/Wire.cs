@@ -1,8 +1,8 @@
-// The editor's part for a scene that was not kept: every serialized reference a component leaves empty
-// gets a blank object of its type (a child object with that component, an empty sprite or clip, a prefab
-// with the component its name says); content
-// (a ScriptableObject, or a scene directory whose values are in src/Resources/<type>.json) is loaded; and a
-// reference to a behaviour the scene holds once (one that refers to others) points at that one.
+// The editor's part for a scene that was not kept: every serialized reference a component leaves empty gets
+// a blank object of its type (a child object with that component, an empty sprite or clip, a prefab with the
+// component its name says); content (a ScriptableObject, or a scene directory whose values are in
+// src/Resources/<type>.json) is loaded; and a reference to a behaviour the scene holds once (one that refers
+// to others) points at that one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,7 +65,8 @@ public class Wire
         }
     }
 
-    // A prefab field gets a blank prefab that carries the game's component its name says (SpellUIPrefab: SpellUI, purchaseAnimPrefab: PurchaseAnimScript).
+    // A prefab field gets a blank prefab that carries the game's component its name says
+    // (SpellUIPrefab: SpellUI, purchaseAnimPrefab: PurchaseAnimScript).
     GameObject Prefab(string name, int depth)
     {
         string kind = name.Substring(0, name.Length - "prefab".Length);
@@ -83,8 +84,9 @@ public class Wire
         return prefab;
     }
 
-    // The blank art of a behaviour's object: a sprite, a hidden canvas for a screen, and the UI parts that
-    // the game's behaviours look for on their own object (image, button, text, canvas group and its fade, a pop-in, animator, event trigger).
+    // The blank art of a behaviour's object: a sprite, a hidden canvas for a screen, and the UI parts that the
+    // game's behaviours look for on their own object (image, button, text, canvas group and its fade, a
+    // pop-in, animator, event trigger).
     public static void Blank(GameObject go)
     {
         go.AddComponent<SpriteRenderer>();
