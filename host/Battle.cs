@@ -51,7 +51,6 @@ public class Battle
         };
         wire.Share(singletons.ToArray());
 
-        StandIn.Set(stageBGM, "activeBGM", null);
         StandIn.Set(playerBase, "_border", -5.5f);
         StandIn.Set(progressBar, "barPrefab", Prefabs.ProgressBarNode());
         StandIn.Set(spellHUD, "hudPrefab", Prefabs.SpellHUD());
@@ -59,11 +58,8 @@ public class Battle
         StandIn.Set(stage, "stagePool", Pool(Prefabs.Stage(enemies[EnemyPool.ID.Dino])));
         StandIn.Set(stage, "bossStagePool", Pool(Prefabs.BossStage(enemies[EnemyPool.ID.Caveman])));
         StandIn.Set(enemyPool, "prefab", enemies.Values.Select(e => e.GetComponent<EnemyContent>()).ToArray());
-        var canvas = worldCanvas;
-        StandIn.Set(canvas, "goldText", Prefabs.Text());
-        StandIn.Set(canvas, "crateText", Prefabs.Text());
-        StandIn.Set(canvas, "damageText", Prefabs.Text());
-        StandIn.Set(canvas, "enemyHPBar", Prefabs.HealthBar());
+        foreach (var text in new[] { "goldText", "crateText", "damageText" }) StandIn.Set(worldCanvas, text, Prefabs.Text());
+        StandIn.Set(worldCanvas, "enemyHPBar", Prefabs.HealthBar());
         foreach (var pool in new[] { "sparkPool", "bloodPool", "freezePool" })
         {
             var objectPool = Add<ObjectPool>(pool, particles.gameObject);

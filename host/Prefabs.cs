@@ -29,11 +29,7 @@ public static class Prefabs
         return new AnimationClip(length, false, list);
     }
 
-    public static GameObject Text()
-    {
-        var p = StandIn.Prefab("Text", typeof(TextMeshProUGUI));
-        return p;
-    }
+    public static GameObject Text() => StandIn.Prefab("Text", typeof(TextMeshProUGUI));
 
     public static GameObject Particle(bool follows)
     {
