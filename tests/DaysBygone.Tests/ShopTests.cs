@@ -24,6 +24,9 @@ public class ShopTests : ShopGame
         var locks = Field<LockVisual[]>(Field<TabLockManager>(shop.shop, "tabLock"), "locks");
         Assert.Equal("", Field<TMPro.TextMeshProUGUI>(locks[1], "dayText").text);
         Assert.Equal("DAY 6", Field<TMPro.TextMeshProUGUI>(locks[2], "dayText").text);
+        var statLocks = Field<LockVisual[]>(Field<StatLockManager>(shop.stats, "statLock"), "ascendingList");
+        Assert.Equal("", Field<TMPro.TextMeshProUGUI>(statLocks[(int)STAT.CriticalRate], "dayText").text);
+        Assert.Equal("DAY 6", Field<TMPro.TextMeshProUGUI>(statLocks[(int)STAT.CriticalDamage], "dayText").text);
     }
 
     [Fact]
