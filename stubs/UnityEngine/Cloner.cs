@@ -61,7 +61,7 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && !core.Contains(t); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly) yield return f;
+                    yield return f;
         }
 
         static void CopyFields(object from, object to, Dictionary<object, object> map)
@@ -96,6 +96,13 @@ namespace UnityEngine
                 var copy = (Array)array.Clone();
                 map[value] = copy;
                 for (int i = 0; i < array.Length; i++) copy.SetValue(Copy(array.GetValue(i), map, false), i);
+                return copy;
+            }
+            if (value is IDictionary dictionary && type.IsGenericType)
+            {
+                var copy = (IDictionary)Activator.CreateInstance(type);
+                map[value] = copy;
+                foreach (DictionaryEntry e in dictionary) copy[e.Key] = Copy(e.Value, map, false);
                 return copy;
             }
             if (value is IList list && type.IsGenericType)

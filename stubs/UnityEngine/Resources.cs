@@ -46,7 +46,7 @@ namespace UnityEngine
         public static IEnumerable<FieldInfo> SerializedFieldsOf(Type type) => SerializedFields(type);
 
         internal static IEnumerable<FieldInfo> SerializedFields(Type type) =>
-            Cloner.Fields(type).Where(f => !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)));
+            Cloner.Fields(type).Where(f => !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)));
 
         // As Unity's serializer leaves them: no serialized field holds null data (a [Serializable] class,
         // array, list or string); engine object references may be empty.
