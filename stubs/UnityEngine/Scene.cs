@@ -180,6 +180,11 @@ namespace UnityEngine
             foreach (var b in Running()) if (b.isActiveAndEnabled) Send(b, "OnApplicationQuit");
         }
 
+        internal static void Focus(bool focus)
+        {
+            foreach (var b in Running()) if (b.isActiveAndEnabled) Send(b, "OnApplicationFocus", focus);
+        }
+
         internal static void Clear()
         {
             foreach (var go in objects.Where(g => g.transform.parent == null).ToArray()) DestroyNow(go);

@@ -83,6 +83,9 @@ namespace UnityEngine
         // The animation event of a clip: calls the method on every behaviour of the object that has it.
         public static void SendMessage(GameObject go, string method) => Scene.SendMessage(go, method);
 
+        // The player leaves the app or comes back to it: OnApplicationFocus on every running behaviour.
+        public static void Focus(bool focus) => Scene.Focus(focus);
+
         // Quitting: OnApplicationQuit on every running behaviour.
         public static void Quit() => Scene.Quit();
 

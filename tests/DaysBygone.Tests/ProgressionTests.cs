@@ -198,16 +198,18 @@ public class ProgressionTests : ShopGame
     [Fact]
     public void DaysClearedWhileAwayAreClaimedOnceOrTwiceAfterAnAd()
     {
-        Open(10, () =>
+        Open(30, () =>
         {
             GameData.resource.data.stage = 4;
             GameData.hero.data.heroList[3] = new HeroData { level = 5 };
-            GameData.statistic.data.idleStartTime = DateTime.Now.AddHours(-10);
+            GameData.statistic.data.idleStartTime = DateTime.Now.AddMinutes(-5);
+            GameData.dailies.data.nextReset = DateTime.Now.AddHours(1);
+            GameData.dailies.data.claimedAttendance = true;
         });
         var popup = Field<IdleProgressPopup>(Menu<IdleProgressionManager>(), "popup");
         int days = (int)StandIn.Get(popup, "idleProgress");
         int gold = (int)StandIn.Get(popup, "idleProgressGold");
-        Assert.InRange(days, 1, 6);
+        Assert.InRange(days, 1, 5);
         for (int i = 0; i < 20 && !Field<CanvasEvents>(popup, "canvas").IsEnabled(); i++) { Tap(); StandIn.Run(2f, 0.1f); }
         Assert.True(Field<CanvasEvents>(popup, "canvas").IsEnabled());
 
@@ -216,6 +218,13 @@ public class ProgressionTests : ShopGame
         Assert.Equal(4 + days, GameData.resource.data.stage);
         Assert.Equal(2 * gold, GameData.resource.data.gold);
         Assert.False(Field<CanvasEvents>(popup, "canvas").IsEnabled());
+
+        // away again: once the day's popups are done, coming back offers the days cleared since
+        GameData.statistic.data.idleStartTime = DateTime.Now.AddMinutes(-5);
+        StandIn.Focus(true);
+        Assert.True(Field<CanvasEvents>(popup, "canvas").IsEnabled());
+        popup.OnClaim();
+        Assert.True(GameData.resource.data.stage > 4 + days);
     }
 
     [Fact]
