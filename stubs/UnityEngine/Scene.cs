@@ -263,10 +263,9 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
+    public sealed class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public class WaitForSecondsRealtime { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
-    public sealed class WaitForFixedUpdate : YieldInstruction { public WaitForFixedUpdate() { } }
+    public sealed class WaitForFixedUpdate { public WaitForFixedUpdate() { } }
 
     public static class Time
     {
