@@ -35,8 +35,14 @@ public class Battle
     public Battle()
     {
         Content.BootGame();
-        new GameObject { name = "Main Camera" }.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+        var camera = new GameObject { name = "Main Camera" }.AddComponent<Camera>();
+        camera.transform.position = new Vector3(0, 0, -10);
         root = StandIn.Build("Battle");
+        // The player's pointer picks up the coins it passes over.
+        var collector = Add<CoinCollector>("CoinCollector");
+        StandIn.Set(collector, "mainCamera", camera);
+        StandIn.Set(collector, "rigid", collector.gameObject.AddComponent<Rigidbody2D>());
+        collector.gameObject.AddComponent<CircleCollider2D>();
         var singletons = new List<Component>
         {
             (loader = Add<GameLoader>("GameLoader")), (stage = Add<StageManager>("StageManager")),

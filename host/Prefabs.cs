@@ -56,7 +56,7 @@ public static class Prefabs
 
     public static GameObject Coin(Resource resource)
     {
-        var p = StandIn.Prefab(resource.ToString(), typeof(Coin));
+        var p = StandIn.Prefab(resource.ToString(), typeof(CircleCollider2D), typeof(Coin));
         p.tag = "Coin";
         StandIn.Set(p.GetComponent<Coin>(), "resource", resource);
         return p;
@@ -106,7 +106,7 @@ public static class Prefabs
         e[EnemyPool.ID.Caps] = Enemy(EnemyPool.ID.Caps, typeof(EnemyBase), typeof(EnemySlideToAttackState), attack, death);
         e[EnemyPool.ID.Caps].AddComponent<Rigidbody2D>();
         StandIn.Set(e[EnemyPool.ID.Caps].GetComponent<EnemySlideToAttackState>(), "rigid", e[EnemyPool.ID.Caps].GetComponent<Rigidbody2D>());
-        e[EnemyPool.ID.Blob] = Enemy(EnemyPool.ID.Blob, typeof(EnemyBase), new[] { typeof(EnemyMoveToAttackState), typeof(EnemyAttackMoveState), death },
+        e[EnemyPool.ID.Blob] = Enemy(EnemyPool.ID.Blob, typeof(EnemyBase), new[] { typeof(EnemyMoveToAttackState), typeof(EnemyAttackMoveState), typeof(EnemyDeathSpawnState) },
             (typeof(EnemyMoveToAttackState), "attackState", typeof(EnemyAttackMoveState)), (typeof(EnemyAttackMoveState), "moveState", typeof(EnemyMoveToAttackState)));
         e[EnemyPool.ID.Shade] = Enemy(EnemyPool.ID.Shade, typeof(EnemyBase), new[] { typeof(ShadeMovementState), typeof(ShadeStealthState), attack, death });
         e[EnemyPool.ID.Gargoyle] = Enemy(EnemyPool.ID.Gargoyle, typeof(EnemyBase), new[] { typeof(EnemyRangedMovementState), typeof(EnemyProjectileAttackMoveState), death },

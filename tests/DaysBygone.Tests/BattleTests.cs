@@ -97,8 +97,25 @@ public class BattleTests : BattleGame
         StandIn.Run(1f, 0.1f);
         Assert.False(enemy.gameObject.activeInHierarchy);
         Assert.Equal(1, GameplayStatistics.mobsKilled);
-        StandIn.Run(5f, 0.1f);
-        Assert.True(coin == null || !coin.activeInHierarchy);
+        StandIn.PointerAtWorld(coin.transform.position, true);
+        StandIn.Run(0.2f, 0.05f);
+        Assert.False(coin.activeInHierarchy);
         Assert.True(GameData.resource.data.gold > gold);
+    }
+
+    [Fact]
+    public void AnEnemyThatSpawnsOnDeathLeavesAnotherInsteadOfItsCoin()
+    {
+        Day(prepare: () =>
+        {
+            battle.UseEnemy(EnemyPool.ID.Blob);
+            StandIn.Set(battle.enemies[EnemyPool.ID.Blob].GetComponent<EnemyDeathSpawnState>(), "spawnChance", 1f);
+        });
+        UntilFirstWave();
+        var blob = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBase>();
+        StandIn.Run(3f, 0.1f);
+        blob.OnSpellHit(blob.GetTotalHealth());
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Coin"));
+        Assert.Contains(GameObject.FindGameObjectsWithTag("Enemy"), e => e.GetComponent<EnemyContent>().id == EnemyPool.ID.Dino);
     }
 }
