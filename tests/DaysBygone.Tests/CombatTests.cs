@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// B5-B6: status effects on enemies, and the wizard's weapon with each kind of projectile.
+// B5-B6: status effects on enemies, and the wizard's weapon with each kind of projectile and controller.
 public class CombatTests : BattleGame
 {
     EnemyBase FirstEnemyOnScreen()
@@ -98,5 +98,22 @@ public class CombatTests : BattleGame
 
         Assert.True(GameplayStatistics.shotsFired > 0);
         Assert.True(enemy.GetCurrentHealth() < health || !enemy.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void ASingleProjectileWeaponFiresOnceForTheWholeDay()
+    {
+        Day(prepare: () =>
+        {
+            var scythe = StandIn.Prefab("Scythe", typeof(Shooter), typeof(SingleProjPlayerController), typeof(PlayerAnimWeapon));
+            StandIn.Set(scythe.GetComponent<Shooter>(), "projectilePrefab", Projectile(typeof(FloatingProjectile)));
+            StandIn.Set(scythe.GetComponent<PlayerController>(), "shooter", scythe.GetComponent<Shooter>());
+            StandIn.Set(scythe.GetComponent<PlayerController>(), "animType", PlayerAnim.AnimType.Hadez);
+            GameDirectory.weapon.Get(0).shooterPrefab = scythe;
+        });
+        FirstEnemyOnScreen();
+        StandIn.PointerAtWorld(new Vector3(3, 0, 0), true);
+        StandIn.Run(4f, 0.05f);
+        Assert.Equal(1, GameplayStatistics.shotsFired);
     }
 }
