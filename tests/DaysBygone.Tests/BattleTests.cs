@@ -37,8 +37,18 @@ public class BattleTests : BattleGame
     [Fact]
     public void ADaySpawnsItsWavesFillsTheBarAndFastForwardSpawnsTheNextWaveEarly()
     {
-        Day();
+        Day(prepare: () =>
+        {
+            // Rex first comes on day 4: that day opens with it
+            var stagePrefab = Field<GameObject>(Field<StagePool>(battle.stage, "stagePool"), "defaultStage");
+            StandIn.Set(StandIn.Get(stagePrefab.GetComponent<StageGenerator>(), "enemyGen"), "enemy", new[]
+            {
+                new EnemyGenerator.Enemy { stage = 1, prefab = battle.enemies[EnemyPool.ID.Dino] },
+                new EnemyGenerator.Enemy { stage = 4, prefab = battle.enemies[EnemyPool.ID.Rex] },
+            });
+        });
         UntilFirstWave();
+        Assert.Equal(EnemyPool.ID.Rex, GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyContent>().id);
         var stage = Field<Stage>(battle.stage, "stage");
         Assert.IsType<StageGenerator>(stage);
         Assert.Equal(1, battle.WavesSpawned);
@@ -53,6 +63,22 @@ public class BattleTests : BattleGame
         Assert.Equal(2, battle.WavesSpawned);
         Assert.True(EnemyBase.count > enemies);
         Assert.Equal(1f, Field<UnityEngine.UI.Image>(nodes[0], "fill").fillAmount);
+    }
+
+    [Fact]
+    public void TheStagePoolGivesEachDayTheStageThatStartsAtOrBeforeItAndLoops()
+    {
+        var pool = new GameObject().AddComponent<StagePool>();
+        GameObject a = new GameObject(), b = new GameObject(), c = new GameObject();
+        StandIn.Set(pool, "stagePool", new System.Collections.Generic.List<StagePoolNode>
+            { new StagePoolNode { stageNo = 1, stage = a }, new StagePoolNode { stageNo = 5, stage = b }, new StagePoolNode { stageNo = 10, stage = c } });
+        Assert.Same(a, pool.GetStage(4));
+        Assert.Same(b, pool.GetStage(5));
+        Assert.Same(b, pool.GetStage(9));
+        Assert.Same(c, pool.GetStage(30));
+        StandIn.Set(pool, "loopStage", 10);
+        Assert.Same(a, pool.GetStage(12));
+        Assert.Same(c, pool.GetStage(20));
     }
 
     [Theory]
