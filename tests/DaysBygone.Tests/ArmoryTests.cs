@@ -118,7 +118,7 @@ public class ArmoryTests : ShopGame
         lilith.OnPointerDown(Pointer(lilith));
         StandIn.Run(1.5f, 0.1f);
         Field<HeroLoadoutManager>(shop.heroes, "heroLoadout").Get(0).OnPointerEnter(new PointerEventData());
-        Release();
+        Tap();
         Assert.Equal(2, GameData.hero.data.equippedHeroes[0]);
 
         shop.heroes.PurchaseHeroSlot(1);

@@ -40,6 +40,4 @@ public abstract class BattleGame : Game
             KillMobs();
         }
     }
-
-    protected static T Field<T>(object target, string name) => (T)StandIn.Get(target, name);
 }

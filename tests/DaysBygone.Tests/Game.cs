@@ -22,14 +22,23 @@ public abstract class Game : IDisposable
     public virtual void Dispose() => StandIn.Clear();
 
     // A component on a new object, its inspector fields set before it wakes.
-    protected static T Make<T>(params (string field, object value)[] fields) where T : Component
+    protected static T Make<T>(params (string field, object value)[] fields) where T : Component => Build<T>(false, fields);
+
+    // The same, its other references set as a scene sets them (blank objects of their kind).
+    protected static T Wired<T>(params (string field, object value)[] fields) where T : Component => Build<T>(true, fields);
+
+    static T Build<T>(bool wired, (string field, object value)[] fields) where T : Component
     {
         var go = StandIn.Build(typeof(T).Name, typeof(T));
         var component = go.GetComponent<T>();
         foreach (var (field, value) in fields) StandIn.Set(component, field, value);
+        if (wired) new Wire().Fill(component);
         go.SetActive(true);
         return component;
     }
+
+    // A field the scene set or the game keeps, read for a check.
+    protected static T Field<T>(object target, string name) => (T)StandIn.Get(target, name);
 
     protected static T Add<T>(GameObject go = null) where T : Component => (go ?? new GameObject()).AddComponent<T>();
 }

@@ -10,15 +10,6 @@ using Xunit;
 // unlocks by day, idle progress, prestige and battle statistics.
 public class ProgressionTests : ShopGame
 {
-    // A tap anywhere: the press is seen for one frame.
-    static void Tap()
-    {
-        StandIn.Pointer(new Vector3(500, 500, 0), true);
-        StandIn.Step(0.05f);
-        StandIn.Pointer(new Vector3(500, 500, 0), false);
-        StandIn.Step(0.05f);
-    }
-
     T Menu<T>() where T : Component => shop.wire.Shared<T>();
 
     [Fact]

@@ -17,12 +17,10 @@ public abstract class ShopGame : Game
         return shop.Start();
     }
 
-    protected static T Field<T>(object target, string name) => (T)StandIn.Get(target, name);
-
     protected static PointerEventData Pointer(Component on) => new PointerEventData { selectedObject = on.gameObject };
 
-    // The player lets the pointer go: the drag ends on the next frame.
-    protected static void Release()
+    // The player presses anywhere and lets go; a drag ends there.
+    protected static void Tap()
     {
         StandIn.Pointer(new Vector3(500, 500, 0), true);
         StandIn.Step(0.05f);

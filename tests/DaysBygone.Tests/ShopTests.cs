@@ -82,13 +82,13 @@ public class ShopTests : ShopGame
 
         shop.spells.OnSpellBeginDrag(Pointer(orion));
         loadout.Get(0).OnPointerEnter(new PointerEventData());
-        Release();
+        Tap();
         Assert.Equal(SPELL.Orion, GameData.spell.data.equippedSpells[0]);
         Assert.Equal(SPELL.Orion, loadout.Get(0).id);
 
         shop.spells.OnSpellBeginDrag(Pointer(loadout.Get(0)));
         shop.spells.OnSpellCancelEnter();
-        Release();
+        Tap();
         Assert.Equal(SPELL.Null, GameData.spell.data.equippedSpells[0]);
 
         shop.spells.PurchaseSpellSlot();

@@ -111,7 +111,7 @@ public class StoreTests : ShopGame
         SocialDirectory.UpdateCampaignDaysScore(7);
         Assert.Equal(12, Social.scores["YOUR_CAMPAIGN_DAY_LEADERBOARD_ID"]);
 
-        var leaderboard = Make<LeaderboardUI>();
+        var leaderboard = Wired<LeaderboardUI>();
         leaderboard.ShowLeaderboard();
         Assert.Equal("YOUR_CAMPAIGN_DAY_LEADERBOARD_ID", PlayGamesPlatform.Instance.shownLeaderboard);
         GameData.statistic.data.prestigeCount = 1;
@@ -130,16 +130,6 @@ public class StoreTests : ShopGame
         Assert.Equal(TimeSpan.FromHours(4), scheduled[1].delay - scheduled[0].delay);
         Assert.Equal(TimeSpan.FromHours(10), scheduled[2].delay - scheduled[0].delay);
         Assert.Contains("Quests", scheduled[2].message);
-    }
-
-    static T Menu<T>(params (string field, object value)[] fields) where T : Component
-    {
-        var go = StandIn.Build(typeof(T).Name, typeof(T));
-        var c = go.GetComponent<T>();
-        foreach (var (field, value) in fields) StandIn.Set(c, field, value);
-        new Wire().Fill(c);
-        go.SetActive(true);
-        return c;
     }
 
     [Fact]
@@ -163,7 +153,7 @@ public class StoreTests : ShopGame
         Field<ConfirmationPopup>(menu, "confirmationPopup").OnConfirmation();
         Assert.True(Application.quitRequested);
 
-        var escape = Menu<ShopEscapeKey>();
+        var escape = Wired<ShopEscapeKey>();
         var popup = Field<ConfirmationPopup>(escape, "confirmationPopup");
         StandIn.PressKey(KeyCode.Escape);
         StandIn.Step(0.1f);
@@ -175,24 +165,24 @@ public class StoreTests : ShopGame
         Content.BootGame();
         GameData.resource.data.stage = 4;
         GameData.statistic.data.maxStage = 9;
-        var modes = Menu<GamemodeSelection>();
+        var modes = Wired<GamemodeSelection>();
         modes.OnCanvasEnabled();
         Assert.StartsWith("DAY 4 <i><color=#bbbbbb>of 9", Field<TMPro.TextMeshProUGUI>(modes, "campaignDay").text);
 
         Make<ChangeScene>(("sceneName", "Shop")).LoadScene();
         Assert.Equal("Shop", SceneManager.loaded.Last());
-        var url = Menu<OpenURL>(("url", "https://example.org/days-bygone"));
+        var url = Wired<OpenURL>(("url", "https://example.org/days-bygone"));
         url.OnOpenURL();
         Field<ConfirmationPopup>(url, "confirmationPopup").OnConfirmation();
         Assert.Equal("https://example.org/days-bygone", Application.openedURL);
 
-        var review = Menu<ReviewPrompt>();
+        var review = Wired<ReviewPrompt>();
         review.OnReviewClose();
         Assert.Equal(0, PlayerPrefs.GetInt("Review"));
         review.OnReviewAccept();
         Assert.Equal(1, PlayerPrefs.GetInt("Review"));
 
-        var audio = Menu<AudioButton>();
+        var audio = Wired<AudioButton>();
         StandIn.Step(0.1f);
         audio.ToggleAudio();
         Assert.Equal(0f, AudioListener.volume);
