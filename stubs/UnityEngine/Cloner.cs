@@ -36,8 +36,8 @@ namespace UnityEngine
             {
                 var copy = (Component)c.ShallowCopy();
                 copy.gameObject = go;
-                if (copy is MonoBehaviour mb) ResetCoroutines(mb);
-                if (copy is Transform t) ResetTransform(t);
+                if (copy is MonoBehaviour mb) mb.coroutines = new List<Coroutine>();
+                if (copy is Transform t) t.ResetChildren();
                 go.components.Add(copy);
                 map[c] = copy;
                 pairs.Add((c, copy));
@@ -49,10 +49,6 @@ namespace UnityEngine
             }
             return go;
         }
-
-        static readonly FieldInfo coroutinesField = typeof(MonoBehaviour).GetField("coroutines", BindingFlags.Instance | BindingFlags.NonPublic);
-        static void ResetCoroutines(MonoBehaviour mb) => coroutinesField.SetValue(mb, new List<Coroutine>());
-        static void ResetTransform(Transform t) => t.ResetChildren();
 
         static readonly HashSet<Type> core = new HashSet<Type> { typeof(object), typeof(Object), typeof(ScriptableObject),
             typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform), typeof(RectTransform) };

@@ -8,7 +8,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         Transform parentTransform;
-        internal readonly List<Transform> children = new List<Transform>();
+        internal List<Transform> children = new List<Transform>();
         Vector3 localPos;
         Quaternion localRot = Quaternion.identity;
         Vector3 localScl = Vector3.one;
@@ -68,8 +68,7 @@ namespace UnityEngine
         internal void ResetChildren()
         {
             parentTransform = null;
-            var field = typeof(Transform).GetField(nameof(children), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            field.SetValue(this, new List<Transform>());
+            children = new List<Transform>();
         }
 
         public int childCount => children.Count;
