@@ -94,6 +94,10 @@ public static class Prefabs
     static GameObject Enemy(EnemyPool.ID id, System.Type body, params System.Type[] states) =>
         Enemy(id, body, states, new (System.Type, string, System.Type)[0]);
 
+    // The first days' mob: walks to the base and hits it.
+    public static GameObject Dino() =>
+        Enemy(EnemyPool.ID.Dino, typeof(EnemyBase), typeof(EnemyMoveToAttackState), typeof(EnemyAttackState), typeof(EnemyDeathState));
+
     // Every enemy of the game's pool, as its scene holds them.
     public static Dictionary<EnemyPool.ID, GameObject> Enemies()
     {
@@ -101,7 +105,7 @@ public static class Prefabs
         var attack = typeof(EnemyAttackState);
         var death = typeof(EnemyDeathState);
         var bossDeath = typeof(BossDeathState);
-        e[EnemyPool.ID.Dino] = Enemy(EnemyPool.ID.Dino, typeof(EnemyBase), typeof(EnemyMoveToAttackState), attack, death);
+        e[EnemyPool.ID.Dino] = Dino();
         e[EnemyPool.ID.Rex] = Enemy(EnemyPool.ID.Rex, typeof(EnemyBase), typeof(EnemyJumpToAttackState), attack, death);
         e[EnemyPool.ID.Caps] = Enemy(EnemyPool.ID.Caps, typeof(EnemyBase), typeof(EnemySlideToAttackState), attack, death);
         e[EnemyPool.ID.Caps].AddComponent<Rigidbody2D>();

@@ -136,7 +136,7 @@ public class ShopScene
         };
         StandIn.Set(attendance, "attendanceReward", rewards);
 
-        var stagePrefab = Prefabs.Stage(Prefabs.Enemies()[EnemyPool.ID.Dino]);
+        var stagePrefab = Prefabs.Stage(Prefabs.Dino());
         foreach (var c in new Component[] { headstart, idle })
             foreach (var pool in new[] { "stagePool", "bossStagePool" })
             {
