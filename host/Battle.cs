@@ -61,27 +61,29 @@ public class Battle
         StandIn.Set(progressBar, "barPrefab", Prefabs.ProgressBarNode());
         StandIn.Set(spellHUD, "hudPrefab", Prefabs.SpellHUD());
         enemies = Prefabs.Enemies();
-        StandIn.Set(stage, "stagePool", Pool(Prefabs.Stage(enemies[EnemyPool.ID.Dino])));
-        StandIn.Set(stage, "bossStagePool", Pool(Prefabs.BossStage(enemies[EnemyPool.ID.Caveman])));
+        var (stagePool, bossStagePool) = Prefabs.StagePools(root, enemies);
+        StandIn.Set(stage, "stagePool", stagePool);
+        StandIn.Set(stage, "bossStagePool", bossStagePool);
         StandIn.Set(enemyPool, "prefab", enemies.Values.Select(e => e.GetComponent<EnemyContent>()).ToArray());
         foreach (var text in new[] { "goldText", "crateText", "damageText" }) StandIn.Set(worldCanvas, text, Prefabs.Text());
         StandIn.Set(worldCanvas, "enemyHPBar", Prefabs.HealthBar());
         foreach (var pool in new[] { "sparkPool", "bloodPool", "freezePool" })
-        {
-            var objectPool = Add<ObjectPool>(pool, particles.gameObject);
-            objectPool.SetPrefab(Prefabs.Particle(pool == "freezePool"));
-            StandIn.Set(particles, pool, objectPool);
-        }
+            StandIn.Set(particles, pool, Pool(pool, particles.gameObject, Prefabs.Particle(pool == "freezePool")));
         var pickups = (GameObject[])StandIn.Get(gold, "pickupPrefab");
-        pickups[(int)Resource.GOLD] = Prefabs.Coin(Resource.GOLD);
-        pickups[(int)Resource.CRATE] = Prefabs.Coin(Resource.CRATE);
-        var shooter = Prefabs.WeaponShooter(Prefabs.Projectile<Projectile>());
-        for (int i = 0; i < 5; i++) GameDirectory.weapon.Get(i).shooterPrefab = shooter;
-        for (int i = 0; i < 4; i++) GameDirectory.hero.Get(i).prefab = Prefabs.Hero(typeof(AIController), typeof(Shooter), Prefabs.Projectile<Projectile>(), GameDirectory.hero.Get(i));
-        for (int i = 0; i < 15; i++) GameDirectory.spell.Get(i).prefab = Prefabs.Spell<AoETrigger>();
+        var pickupPools = (ObjectPool[])StandIn.Get(gold, "pickupPool");
+        foreach (var resource in new[] { Resource.GOLD, Resource.CRATE })
+            pickupPools[(int)resource] = Pool(resource + "Pool", gold.gameObject, pickups[(int)resource] = Prefabs.Coin(resource));
+        foreach (var weapon in (List<WeaponContent>)StandIn.Get(GameDirectory.weapon, "node")) weapon.shooterPrefab = Prefabs.WeaponShooter(weapon);
+        foreach (var hero in (List<HeroContent>)StandIn.Get(GameDirectory.hero, "node")) hero.prefab = Prefabs.Hero(hero);
+        foreach (var spell in (SpellContent[])StandIn.Get(GameDirectory.spell, "node")) spell.prefab = Prefabs.Spell(spell);
 
         foreach (var c in singletons) wire.Fill(c);
         StandIn.Set(player, "shooterPrefab", null);   // the weapon's shooter comes from GameLoader
+        // The screens and hints the scene holds hidden until the game shows them, and the scenes it changes to.
+        ((Canvas)StandIn.Get(cinematic, "canvas")).enabled = false;
+        var tutorial = wire.Shared<TutorialManager>();
+        foreach (var hint in new[] { "shootHint", "spellHint" }) ((GameObject)StandIn.Get(tutorial, hint)).SetActive(false);
+        Wire.NameScenes(wire.Shared<SceneTransition>());
         var pause = (PauseScript)StandIn.Get(gameState, "pauseScript");
         pause.enabled = false;   // enabled only while paused
         var victory = StandIn.Get(gameState, "victory");
@@ -95,22 +97,15 @@ public class Battle
         onEnd.AddListener(() => pause.enabled = false);
     }
 
-    StagePool Pool(GameObject stagePrefab)
+    ObjectPool Pool(string name, GameObject parent, GameObject prefab)
     {
-        var pool = Add<StagePool>("StagePool");
-        StandIn.Set(pool, "defaultStage", stagePrefab);
+        var pool = Add<ObjectPool>(name, parent);
+        pool.SetPrefab(prefab);
         return pool;
     }
 
-    // The days' mobs, or the boss of every fifth day, are of this kind.
-    public void UseEnemy(EnemyPool.ID id)
-    {
-        var stagePrefab = (GameObject)StandIn.Get(StandIn.Get(stage, id >= EnemyPool.ID.Caveman ? "bossStagePool" : "stagePool"), "defaultStage");
-        if (id >= EnemyPool.ID.Caveman) StandIn.Set(stagePrefab.GetComponent<BossStage>(), "enemy", enemies[id]);
-        else ((EnemyGenerator.Enemy[])StandIn.Get(StandIn.Get(stagePrefab.GetComponent<StageGenerator>(), "enemyGen"), "enemy"))[0].prefab = enemies[id];
-    }
-
-    public int WavesSpawned => (int)StandIn.Get(StandIn.Get(stage, "stage"), "currentWave");
+    // No waves before the day's stage is loaded (while the first day's cinematic plays).
+    public int WavesSpawned => StandIn.Get(stage, "stage") is Stage day ? (int)StandIn.Get(day, "currentWave") : 0;
 
     // The player's part: the pointer held over the field, taps through the cinematic, until the day ends.
     public string PlayDay(float limit, float frame = 1f / 30f)

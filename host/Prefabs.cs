@@ -8,12 +8,17 @@ using TMPro;
 
 public static class Prefabs
 {
-    static T Child<T>(GameObject parent, string name) where T : Component
+    static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject { name = name };
         go.transform.SetParent(parent.transform, false);
-        return go.AddComponent<T>();
+        return go;
     }
+
+    static T Child<T>(GameObject parent, string name) where T : Component => Child(parent, name).AddComponent<T>();
+
+    static Component Child(GameObject parent, string name, System.Type type) =>
+        (Component)typeof(GameObject).GetMethod(nameof(GameObject.AddComponent)).MakeGenericMethod(type).Invoke(Child(parent, name), null);
 
     static Animator Animator(GameObject go, params (string state, AnimationClip clip)[] clips)
     {
@@ -94,10 +99,6 @@ public static class Prefabs
     static GameObject Enemy(EnemyPool.ID id, System.Type body, params System.Type[] states) =>
         Enemy(id, body, states, new (System.Type, string, System.Type)[0]);
 
-    // The first days' mob: walks to the base and hits it.
-    public static GameObject Dino() =>
-        Enemy(EnemyPool.ID.Dino, typeof(EnemyBase), typeof(EnemyMoveToAttackState), typeof(EnemyAttackState), typeof(EnemyDeathState));
-
     // Every enemy of the game's pool, as its scene holds them.
     public static Dictionary<EnemyPool.ID, GameObject> Enemies()
     {
@@ -105,7 +106,7 @@ public static class Prefabs
         var attack = typeof(EnemyAttackState);
         var death = typeof(EnemyDeathState);
         var bossDeath = typeof(BossDeathState);
-        e[EnemyPool.ID.Dino] = Dino();
+        e[EnemyPool.ID.Dino] = Enemy(EnemyPool.ID.Dino, typeof(EnemyBase), typeof(EnemyMoveToAttackState), attack, death);
         e[EnemyPool.ID.Rex] = Enemy(EnemyPool.ID.Rex, typeof(EnemyBase), typeof(EnemyJumpToAttackState), attack, death);
         e[EnemyPool.ID.Caps] = Enemy(EnemyPool.ID.Caps, typeof(EnemyBase), typeof(EnemySlideToAttackState), attack, death);
         e[EnemyPool.ID.Caps].AddComponent<Rigidbody2D>();
@@ -136,8 +137,11 @@ public static class Prefabs
         var summon = Child<WavePool>(e[EnemyPool.ID.Gatekeeper], "SummonPattern");
         StandIn.Set(summon, "waves", new List<StageWave> { Wave<SimpleGridStageWave>(e[EnemyPool.ID.Gatekeeper], "Summon", 1, 2) });
         StandIn.Set(e[EnemyPool.ID.Gatekeeper].GetComponent<GatekeeperSummonState>(), "summonPattern", summon);
-        e[EnemyPool.ID.Lucifer] = Enemy(EnemyPool.ID.Lucifer, typeof(Lucifer), new[] { typeof(BossMovementState), typeof(BossKnockbackState), bossDeath },
-            (typeof(BossMovementState), "nextState", typeof(BossKnockbackState)), (typeof(EnemyLerpBackState), "nextState", typeof(BossMovementState)));
+        e[EnemyPool.ID.Lucifer] = Enemy(EnemyPool.ID.Lucifer, typeof(Lucifer), new[] { typeof(LuciferMovementState), typeof(LuciferAttackState), typeof(LuciferTeleportState), bossDeath },
+            (typeof(LuciferMovementState), "nextState", typeof(LuciferAttackState)), (typeof(LuciferAttackState), "moveState", typeof(LuciferMovementState)));
+        var lucifer = e[EnemyPool.ID.Lucifer].GetComponent<Animator>();
+        lucifer.clips["Attack"] = Clip(0.3f, "OnLuciferAttack", "OnLuciferAttackAnimEnd");
+        lucifer.clips["Teleport"] = Clip(0.3f, "OnTeleportAnimEnd");
         StandIn.Set(e[EnemyPool.ID.Lucifer].GetComponent<Lucifer>(), "orbitals", Child<ShrinkAndDestroy>(e[EnemyPool.ID.Lucifer], "Orbitals").gameObject);
         foreach (var enemy in e.Values)
             foreach (var c in enemy.transform.GetComponents<MonoBehaviour>()) new Wire().Fill(c);
@@ -152,8 +156,14 @@ public static class Prefabs
         return wave;
     }
 
-    // A day: waves of mobs from the shipped stage values.
-    public static GameObject Stage(GameObject enemy)
+    // The campaign's mobs, in the order of StageGenerator.json's enemies: each opens the day given there.
+    static readonly EnemyPool.ID[] Mobs = { EnemyPool.ID.Dino, EnemyPool.ID.Rex, EnemyPool.ID.Caps, EnemyPool.ID.Blob, EnemyPool.ID.Gargoyle, EnemyPool.ID.Shade };
+
+    // The boss of every fifth day in turn: StageManager asks the boss pool for day / 5.
+    static readonly EnemyPool.ID[] Bosses = { EnemyPool.ID.Caveman, EnemyPool.ID.Dragon, EnemyPool.ID.Ancient, EnemyPool.ID.Gatekeeper, EnemyPool.ID.Lucifer };
+
+    // A day: waves of the campaign's mobs from the shipped stage values.
+    public static GameObject Stage(Dictionary<EnemyPool.ID, GameObject> mobs)
     {
         var p = StandIn.Prefab("Stage", typeof(StageGenerator));
         var stage = Content.Fill(p.GetComponent<StageGenerator>(), "StageGenerator");
@@ -165,7 +175,7 @@ public static class Prefabs
         }
         StandIn.Set(StandIn.Get(stage, "waveGen"), "wavePool", pools);
         var enemies = (EnemyGenerator.Enemy[])StandIn.Get(StandIn.Get(stage, "enemyGen"), "enemy");
-        for (int i = 0; i < enemies.Length; i++) enemies[i].prefab = enemy;
+        for (int i = 0; i < enemies.Length; i++) enemies[i].prefab = mobs[Mobs[i]];
         return p;
     }
 
@@ -177,31 +187,119 @@ public static class Prefabs
         return p;
     }
 
-    public static GameObject Projectile<T>() where T : Projectile
+    // The scene's two stage pools under an object: every day's mobs, and each fifth day's boss in turn.
+    public static (StagePool stages, StagePool bosses) StagePools(GameObject parent, Dictionary<EnemyPool.ID, GameObject> enemies)
     {
-        var p = StandIn.Prefab("Projectile", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(T));
+        var stages = Child<StagePool>(parent, "StagePool");
+        StandIn.Set(stages, "defaultStage", Stage(enemies));
+        var bosses = Child<StagePool>(parent, "BossStagePool");
+        StandIn.Set(bosses, "stagePool", Bosses.Select((id, i) => new StagePoolNode { stageNo = i + 1, stage = BossStage(enemies[id]) }).ToList());
+        StandIn.Set(bosses, "loopStage", Bosses.Length);
+        return (stages, bosses);
+    }
+
+    // A projectile of a kind, with the parts its kind uses (an explosion, a splash around it, a spinning sprite).
+    // The wizard's own count toward the accuracy; heroes' do not.
+    public static GameObject Projectile<T>(bool tracked = false) where T : Projectile
+    {
+        var p = StandIn.Prefab(typeof(T).Name, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(T));
         p.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
-        StandIn.Set(p.GetComponent<T>(), "rigid", p.GetComponent<Rigidbody2D>());
-        StandIn.Set(p.GetComponent<T>(), "box", p.GetComponent<BoxCollider2D>());
+        var projectile = p.GetComponent<T>();
+        StandIn.Set(projectile, "rigid", p.GetComponent<Rigidbody2D>());
+        StandIn.Set(projectile, "box", p.GetComponent<BoxCollider2D>());
+        StandIn.Set(projectile, "trackProjectileAcc", tracked);
+        if (projectile is ExplosiveProjectile || projectile is GrenadeProjectile)
+            foreach (var explosion in new[] { "explosionPrefab", "critExplosionPrefab" })
+                StandIn.Set(projectile, explosion, Area<ProjectileDamageTrigger>("Explosion", new Vector2(3, 3), 0.2f));
+        if (projectile is GrenadeProjectile) StandIn.Set(projectile, "spriteTransform", Child<SpriteRenderer>(p, "Sprite").transform);
+        if (projectile is SplashProjectile)
+        {
+            var splash = Child<ProjectileSplash>(p, "Splash");
+            splash.transform.localScale = new Vector3(3, 3, 1);
+            StandIn.Set(splash, "projectile", projectile);
+            StandIn.Set(splash, "splashArea", splash.gameObject.AddComponent<CircleCollider2D>());
+            StandIn.Set(splash, "splashResponse", new ProjectileSplashResponse[] { splash.gameObject.AddComponent<ProjectileSplashDamage>() });
+            StandIn.Set(projectile, "splash", splash);
+        }
         return p;
     }
 
-    // The wizard's weapon: fires its projectile at the pointer.
-    public static GameObject WeaponShooter(GameObject projectile)
+    // A trigger over an area that ends itself after a while: an explosion, a hero's shot, a spell's animation.
+    static GameObject Area<T>(string name, Vector2 size, float lasts) where T : Component
     {
-        var p = StandIn.Prefab("Shooter", typeof(Shooter), typeof(PlayerController), typeof(PlayerAnimWeapon));
+        var p = StandIn.Prefab(name, typeof(BoxCollider2D), typeof(T), typeof(PooledObjectTimedDestroy));
+        p.GetComponent<BoxCollider2D>().size = size;
+        StandIn.Set(p.GetComponent<PooledObjectTimedDestroy>(), "timeBeforeDespawn", lasts);
+        return p;
+    }
+
+    // A hero's shot that covers the field for a moment.
+    static GameObject FieldShot<T>() where T : SpellTrigger => Area<T>("Shot", new Vector2(30, 12), 0.2f);
+
+    // The wizard's weapon: the controller and projectile its name points at, fired at the pointer.
+    public static GameObject WeaponShooter(WeaponContent weapon) => weapon.weaponName switch
+    {
+        "Hunter's Bow" => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Bow, Projectile<HomingProjectile>(true)),
+        "Ember Rod" => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Default, Projectile<ExplosiveProjectile>(true)),
+        "Excalibur" => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Default, Projectile<FloatingProjectile>(true)),
+        "Hadez Scythe" => WeaponShooter(typeof(SingleProjPlayerController), PlayerAnim.AnimType.Hadez, Projectile<LevitationProjectile>(true)),
+        _ => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Default, Projectile<Projectile>(true)),
+    };
+
+    static GameObject WeaponShooter(System.Type controller, PlayerAnim.AnimType animType, GameObject projectile)
+    {
+        var p = StandIn.Prefab("Shooter", typeof(Shooter), controller, typeof(PlayerAnimWeapon));
         StandIn.Set(p.GetComponent<Shooter>(), "projectilePrefab", projectile);
         StandIn.Set(p.GetComponent<PlayerController>(), "shooter", p.GetComponent<Shooter>());
+        StandIn.Set(p.GetComponent<PlayerController>(), "animType", animType);
         return p;
     }
 
-    // A hero: fires its shooter on the action clip's event.
-    public static GameObject Hero(System.Type controller, System.Type shooter, GameObject projectile, HeroContent content)
+    // A hero: the controller and shooters its name points at, which fire on the action clip's event.
+    public static GameObject Hero(HeroContent content)
+    {
+        var projectile = Projectile<Projectile>();
+        switch (content.heroName)
+        {
+            case "Paul": return Hero(content, typeof(PaulController), typeof(Shooter), projectile, ("alternateShooter", typeof(Shooter), Projectile<BouncyProjectile>()));
+            case "Cherry":
+                var cherry = Hero(content, typeof(CherryController), typeof(Shooter), projectile, ("frenzyShooter", typeof(Shooter), Projectile<GrenadeProjectile>()));
+                StandIn.Set(cherry.GetComponent<CherryController>(), "frenzyRandomPosMin", new Vector2(0, -3));
+                StandIn.Set(cherry.GetComponent<CherryController>(), "frenzyRandomPosMax", new Vector2(8, 3));
+                return cherry;
+            case "Lilith": return Hero(content, typeof(LilithAIController), typeof(LilithShooter), StandIn.Prefab("Curse", typeof(TargetedEnemySpell)));
+            case "Arthur":   // with Excalibur (weapon 3) equipped, his conditional shooter fires
+                var arthur = Hero(content, typeof(ArthurController), typeof(Shooter), projectile, ("conditionalShooter", typeof(Shooter), Projectile<ScalingProjectile>()));
+                StandIn.Set(arthur.GetComponent<ArthurController>(), "weaponID", 3);
+                return arthur;
+            case "Dewitt":
+                var shard = FieldShot<IceShardAoETrigger>();
+                StandIn.Set(shard.GetComponent<IceShardAoETrigger>(), "freeze", new SlowEffect { type = SlowEffect.SlowType.Freeze, percent = 1f });
+                return Hero(content, typeof(AIController), typeof(DewittShooter), shard);
+            case "Elaine": return Hero(content, typeof(AIController), typeof(ElaineShooter), FieldShot<TravellingKnockbackTrigger>());
+            case "Eleanor": return Hero(content, typeof(AIController), typeof(EleanorShooter), Projectile<SplashProjectile>());
+            case "Esther": return Hero(content, typeof(AIController), typeof(EstherShooter), FieldShot<ZapAoETrigger>());
+            case "Merlin":   // with Arthur (hero 3) equipped, his conditional shooter fires
+                var merlin = Hero(content, typeof(HeroConditionController), typeof(MerlinShooter), FieldShot<AoETrigger>(), ("conditionalShooter", typeof(MerlinShooter), FieldShot<ZapAoETrigger>()));
+                StandIn.Set(merlin.GetComponent<HeroConditionController>(), "heroID", 3);
+                return merlin;
+            default: return Hero(content, typeof(AIController), typeof(Shooter), projectile);
+        }
+    }
+
+    // A hero with its shooter, and other shooters as children that the controller's fields point at.
+    public static GameObject Hero(HeroContent content, System.Type controller, System.Type shooter, GameObject shot, params (string field, System.Type shooter, GameObject shot)[] others)
     {
         var p = StandIn.Prefab(content.heroName, shooter, controller);
         Animator(p, ("Action", Clip(0.2f, "Shoot")), ("Frenzy", Clip(0.1f, "FrenzyShoot")));
-        StandIn.Set(p.GetComponent<Shooter>(), "projectilePrefab", projectile);
+        StandIn.Set(p.GetComponent<Shooter>(), "projectilePrefab", shot);
         StandIn.Set(p.GetComponent<AIController>(), "heroContent", content);
+        foreach (var other in others)
+        {
+            var child = (Shooter)Child(p, other.field, other.shooter);
+            StandIn.Set(child, "projectilePrefab", other.shot);
+            StandIn.Set(p.GetComponent<AIController>(), other.field, child);
+        }
         return p;
     }
 
@@ -210,16 +308,89 @@ public static class Prefabs
         var p = StandIn.Prefab("SpellHUD", typeof(SpellHUD));
         foreach (var image in new[] { "cooldownVisual", "spellIcon" }) StandIn.Set(p.GetComponent<SpellHUD>(), image, Child<Image>(p, image));
         foreach (var text in new[] { "cooldownText", "manaCostText" }) StandIn.Set(p.GetComponent<SpellHUD>(), text, Child<TextMeshProUGUI>(p, text));
-        StandIn.Set(p.GetComponent<SpellHUD>(), "oomOverlay", new GameObject { name = "oom" });
+        StandIn.Set(p.GetComponent<SpellHUD>(), "oomOverlay", Child<Image>(p, "oom").gameObject);
         return p;
     }
 
-    // A spell: its animation holds the trigger that hits what it overlaps, and ends itself.
-    public static GameObject Spell<T>() where T : SpellTrigger
+    // A spell cast the way its name points at, whose animation holds the trigger its name points at: a tap
+    // covers the field, a drag lands where the pointer lets go. Revelation, Genesis and Deuteronomy last the
+    // spell's duration through their own animations; the others end themselves after a moment.
+    public static GameObject Spell(SpellContent spell)
     {
-        var anim = StandIn.Prefab("SpellAnim", typeof(CircleCollider2D), typeof(T), typeof(PooledObjectTimedDestroy));
-        var p = StandIn.Prefab("Spell", typeof(Spell));
+        var tap = new Vector2(30, 12);
+        var drop = new Vector2(2, 2);
+        switch (spell.spellName)
+        {
+            case "Fireball": return Spell(typeof(Spell), Burn(Area<FireballAoETrigger>("Fireball", tap, 0.5f)));
+            case "Fireblast": return Spell(typeof(DraggableSpell), Burn(Area<FireballAoETrigger>("Fireblast", drop, 0.5f)));
+            case "Inferno": return Spell(typeof(DraggableSpell), Burn(Area<FireballAoETrigger>("Inferno", drop, 0.5f)));
+            case "Zap": return Spell(typeof(Spell), Area<ZapAoETrigger>("Zap", tap, 0.5f));
+            case "Bloodrazor": return Spell(typeof(Spell), Area<ZapAoETrigger>("Bloodrazor", tap, 0.5f));
+            case "Ice Shard":
+                var shard = Area<IceShardAoETrigger>("IceShard", tap, 0.5f);
+                StandIn.Set(shard.GetComponent<IceShardAoETrigger>(), "freeze", new SlowEffect { type = SlowEffect.SlowType.Freeze, percent = 1f });
+                return Spell(typeof(Spell), shard);
+            case "Gale": return Spell(typeof(Spell), Area<GaleKnockbackTrigger>("Gale", tap, 1f));
+            case "Shockwave": return Spell(typeof(LinearSpell), Area<TravellingKnockbackTrigger>("Shockwave", drop, 0.5f));
+            case "Tornado": return Spell(typeof(DraggableSpell), Area<TornadoAoETrigger>("Tornado", drop, 1f));
+            case "Frost": return Spell(typeof(Spell), Slow(Area<MultiTickSlowTrigger>("Frost", tap, 0.5f)));
+            case "Blizzard":
+                var blizzard = Slow(Area<MultiTickSlowTrigger>("Blizzard", drop, 1f));
+                var shards = Enumerable.Range(0, 3).Select(i => Child<SpriteRenderer>(blizzard, "Shard" + i).gameObject).ToList();
+                StandIn.Set(blizzard.AddComponent<MultiSpellAnim>(), "spell", shards);
+                return Spell(typeof(DraggableMultiSpell), blizzard);
+            case "Revelation":
+                var revelation = Slow(SpellAnim<RevelationSpellAnim>("Revelation", tap, ("", Clip(0.1f, "OnBeginRevelation")), ("End", Clip(0.1f, "OnEndRevelation"))));
+                StandIn.Set(revelation.GetComponent<RevelationSpellAnim>(), "anim", revelation.GetComponent<Animator>());
+                return Spell(typeof(Spell), revelation);
+            case "Genesis":
+                var genesis = Slow(SpellAnim<GenesisSpellAnim>("Genesis", tap, ("", new AnimationClip(1f, false, (0f, "OnBeginGenesis"), (1f, "OnDestroyGenesis")))));
+                StandIn.Set(genesis.GetComponent<GenesisSpellAnim>(), "anim", genesis.GetComponent<Animator>());
+                return Spell(typeof(Spell), genesis);
+            case "Deuteronomy":
+                var deuteronomy = Slow(SpellAnim<DeuteronomySpellAnim>("Deuteronomy", tap));
+                var rays = Enumerable.Range(0, 3).Select(i => Animator(Child<DeuteronomyRaySpellAnim>(deuteronomy, "Ray" + i).gameObject,
+                    ("", new AnimationClip(0.2f, false, (0f, "OnBeginGenesis"), (0.2f, "OnDestroyGenesis"))))).ToArray();
+                StandIn.Set(deuteronomy.GetComponent<DeuteronomySpellAnim>(), "anim", rays);
+                StandIn.Set(deuteronomy.GetComponent<DeuteronomySpellAnim>(), "genesisBegin", new AnimationClip(0.2f, false));
+                StandIn.Set(deuteronomy.GetComponent<DeuteronomySpellAnim>(), "genesisEnd", new AnimationClip(0.2f, false));
+                return Spell(typeof(Spell), deuteronomy);
+            default: return Spell(typeof(Spell), Area<AoETrigger>(spell.spellName, tap, 0.5f));
+        }
+    }
+
+    static GameObject Burn(GameObject fire)
+    {
+        StandIn.Set(fire.GetComponent<FireballAoETrigger>(), "dot", new DoTEffect { tickRate = 0.5f });
+        return fire;
+    }
+
+    static GameObject Slow(GameObject frost)
+    {
+        StandIn.Set(frost.GetComponent<MultiTickSlowTrigger>(), "slow", new SlowEffect { type = SlowEffect.SlowType.Slow, duration = 2f });
+        return frost;
+    }
+
+    // A spell animation that ends itself through its animator's clips, with the slowing trigger it reads.
+    static GameObject SpellAnim<T>(string name, Vector2 size, params (string state, AnimationClip clip)[] clips) where T : Component
+    {
+        var p = StandIn.Prefab(name, typeof(BoxCollider2D), typeof(MultiTickSlowTrigger), typeof(T));
+        p.GetComponent<BoxCollider2D>().size = size;
+        Animator(p, clips);
+        StandIn.Set(p.GetComponent<T>(), "spellTrigger", p.GetComponent<MultiTickSlowTrigger>());
+        return p;
+    }
+
+    static GameObject Spell(System.Type cast, GameObject anim)
+    {
+        var p = StandIn.Prefab("Spell", cast);
         StandIn.Set(p.GetComponent<Spell>(), "spellAnimPrefab", anim);
+        if (p.GetComponent<Spell>() is DraggableSpell)
+        {
+            var indicator = StandIn.Prefab("Indicator", typeof(FollowCursor));
+            for (int i = 0; i < anim.transform.childCount; i++) Child(indicator, "Target" + i);
+            StandIn.Set(p.GetComponent<Spell>(), "spellRangeIndicator", indicator);
+        }
         return p;
     }
 }

@@ -136,14 +136,13 @@ public class ShopScene
         };
         StandIn.Set(attendance, "attendanceReward", rewards);
 
-        var stagePrefab = Prefabs.Stage(Prefabs.Dino());
+        var enemies = Prefabs.Enemies();
         foreach (var c in new Component[] { headstart, idle })
-            foreach (var pool in new[] { "stagePool", "bossStagePool" })
-            {
-                var stagePool = Add<StagePool>(pool, c.gameObject);
-                StandIn.Set(stagePool, "defaultStage", stagePrefab);
-                StandIn.Set(c, pool, stagePool);
-            }
+        {
+            var (stagePool, bossStagePool) = Prefabs.StagePools(c.gameObject, enemies);
+            StandIn.Set(c, "stagePool", stagePool);
+            StandIn.Set(c, "bossStagePool", bossStagePool);
+        }
 
         StandIn.Set(buttons, "unlock", new UnlockableButton[]
         {
@@ -211,13 +210,25 @@ public class ShopScene
         foreach (var item in new[] { pages.rubyPage, pages.packsPage, pages.goldPage, pages.weaponPage, pages.heroPage, pages.elixirPage }.SelectMany(p => p))
             StandIn.Set(item, "storePrefab", wire.Prefab(item.GetType().Name, Purchase(item)));
         crate = Crate();
+        Field<WeaponCrateButton>(crate, "openButton").cost = 1;   // a crate opens for one crate
+        // Each tab's resource bar shows what that tab spends; the store's bars one resource each.
+        Resource[] spends = { Resource.GOLD, Resource.GOLD, Resource.CRATE, Resource.TICKET, Resource.ELIXIR };
+        var tabBars = Field<ResourceBar[]>(shop, "resourceBar");
+        for (int i = 0; i < tabBars.Length; i++) tabBars[i].SetResource(spends[i]);
+        var storeBars = Field<ResourceBar[]>(store, "resourceBar");
+        for (int i = 0; i < storeBars.Length; i++) storeBars[i].SetResource((Resource)i);
+        // A summon's reveal shows up to ten heroes, one reveal each.
+        foreach (var overview in All<HeroRevealOverview>(root.transform))
+            StandIn.Set(overview, "revealList", Enumerable.Range(0, 10).Select(i =>
+            {
+                var reveal = Add<HeroReveal>("Reveal" + i, overview.gameObject);
+                Wire.Blank(reveal.gameObject);
+                return wire.Fill(reveal);
+            }).ToList());
         // The scene's events: an unlock animation closes at its end; scene changes name their scenes.
         foreach (var anim in All<UnlockAnim>(root.transform))
             ((UnityEngine.Events.UnityEvent)StandIn.Get(anim, "onAnimEnd")).AddListener(anim.OnClose);
-        var transition = wire.Shared<SceneTransition>();
-        StandIn.Set(transition, "menuScene", "MainMenu");
-        StandIn.Set(transition, "shopScene", "Shop");
-        StandIn.Set(transition, "campaignScene", "Campaign");
+        Wire.NameScenes(wire.Shared<SceneTransition>());
         // After the unlock animations, the day's popups come up one after another.
         var unlockAnim = Field<UnlockAnimQueue>(shop, "unlockAnim");
         unlockAnim.AddOnAnimEnd(wire.Shared<AutoPopupManager>().OnAutoPopup);

@@ -101,6 +101,14 @@ public class Wire
         go.AddComponent<UnityEngine.EventSystems.EventTrigger>();
     }
 
+    // The scene names a scene change asks for, as the scenes' inspectors set them.
+    public static void NameScenes(SceneTransition transition)
+    {
+        StandIn.Set(transition, "menuScene", "MainMenu");
+        StandIn.Set(transition, "shopScene", "Shop");
+        StandIn.Set(transition, "campaignScene", "Campaign");
+    }
+
     // A behaviour that refers to other behaviours of the game (a list, a tab, a manager) is one in the scene.
     static bool Composite(Type type) => Fields(type).Any(f =>
         typeof(MonoBehaviour).IsAssignableFrom(f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType)

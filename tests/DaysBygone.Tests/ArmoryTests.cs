@@ -21,6 +21,11 @@ public class ArmoryTests : ShopGame
         var pick = Field<WeaponCratePick>(shop.crate, "pick");
         Assert.Equal(pick.GetID(), GameData.weapon.data.weaponList[1].id);
         Assert.Equal(1, GameData.resource.data.crateOpened);
+
+        // None left: the open button can't be pressed.
+        StandIn.Run(1f, 0.05f);
+        Assert.False(Field<WeaponCrateButton>(shop.crate, "openButton").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.Equal(0, GameData.resource.data.crate);
     }
 
     [Fact]
@@ -96,13 +101,18 @@ public class ArmoryTests : ShopGame
         summon.SummonHero1();
         Assert.Equal(1, GameData.hero.data.heroList.Values.Sum(h => h.level));
 
-        GameData.resource.data.ticket = 11;
+        GameData.resource.data.ticket = 10;
         summon.SummonHero10();
-        summon.SummonHero1();
-        Assert.Equal(12, GameData.hero.data.heroList.Values.Sum(h => h.level));
+        Assert.Equal(11, GameData.hero.data.heroList.Values.Sum(h => h.level));
         Assert.Equal(0, GameData.resource.data.ticket);
-        shop.heroes.UpdateHeroList();
-        Assert.Equal(GameData.hero.data.heroList.Count, Field<List<HeroUI>>(Field<HeroUIList>(shop.heroes, "heroList"), "sortList").Count);
+        // The player taps through the ten reveals; the hero list then shows every hero owned.
+        int Listed() => Field<List<HeroUI>>(Field<HeroUIList>(shop.heroes, "heroList"), "sortList").Count;
+        for (int i = 0; i < 40 && Listed() < GameData.hero.data.heroList.Count; i++)
+        {
+            Tap();
+            StandIn.Run(1f, 0.1f);
+        }
+        Assert.Equal(GameData.hero.data.heroList.Count, Listed());
     }
 
     [Fact]

@@ -15,6 +15,13 @@ public abstract class BattleGame : Game
         return battle.Start();
     }
 
+    // A day replayed (after the best day): no cinematic or tutorial. Day 1's mobs are all Dinos.
+    protected Battle Replay(int day = 1, System.Action prepare = null) =>
+        Day(day, () => { GameData.statistic.data.maxStage = day + 1; prepare?.Invoke(); });
+
+    // What is out in the scene of a kind (projectiles, explosions, hero shots, damage texts).
+    protected T[] Out<T>() => battle.root.transform.GetComponentsInChildren<T>();
+
     // Frames until the day's first wave is out.
     protected void UntilFirstWave()
     {

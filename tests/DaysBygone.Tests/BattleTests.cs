@@ -22,6 +22,7 @@ public class BattleTests : BattleGame
         StandIn.Run(40f, 0.1f);
 
         Assert.NotNull(Field<Stage>(battle.stage, "stage"));
+        Assert.False(Field<Canvas>(battle.cinematic, "canvas").enabled);
         Assert.True(GameStateHandler.IsState(GameStateHandler.State.Game));
         Assert.NotNull(Field<Transform>(battle.player, "shooterParent").GetChild(0).GetComponent<PlayerController>());
         Assert.NotNull(Field<Transform[]>(battle.loader, "heroParent")[0].GetChild(0).GetComponent<AIController>());
@@ -29,31 +30,35 @@ public class BattleTests : BattleGame
         Assert.True(Field<AudioSourceController>(battle.stageBGM, "stageBGM").IsPlaying());
         var hint = Field<GameObject>(Field<TutorialManager>(battle.loader, "tutorial"), "shootHint");
         Assert.True(hint.activeInHierarchy);
+        Assert.False(Field<GameObject>(Field<TutorialManager>(battle.loader, "tutorial"), "spellHint").activeInHierarchy);
         StandIn.PointerAtWorld(new Vector3(3, 0, 0), true);
         StandIn.Step(0.1f);
         Assert.False(hint.activeInHierarchy);
     }
 
     [Fact]
+    public void AReplayedDayGoesStraightIntoTheGameWithNoCinematicOrHint()
+    {
+        Replay(1);
+        StandIn.Run(1f, 0.1f);
+        Assert.False(Field<Canvas>(battle.cinematic, "canvas").enabled);
+        Assert.True(GameStateHandler.IsState(GameStateHandler.State.Game));
+        var tutorial = Field<TutorialManager>(battle.loader, "tutorial");
+        Assert.False(Field<GameObject>(tutorial, "shootHint").activeInHierarchy);
+        Assert.False(Field<GameObject>(tutorial, "spellHint").activeInHierarchy);
+    }
+
+    [Fact]
     public void ADaySpawnsItsWavesFillsTheBarAndFastForwardSpawnsTheNextWaveEarly()
     {
-        Day(prepare: () =>
-        {
-            // Rex first comes on day 4: that day opens with it
-            var stagePrefab = Field<GameObject>(Field<StagePool>(battle.stage, "stagePool"), "defaultStage");
-            StandIn.Set(StandIn.Get(stagePrefab.GetComponent<StageGenerator>(), "enemyGen"), "enemy", new[]
-            {
-                new EnemyGenerator.Enemy { stage = 1, prefab = battle.enemies[EnemyPool.ID.Dino] },
-                new EnemyGenerator.Enemy { stage = 4, prefab = battle.enemies[EnemyPool.ID.Rex] },
-            });
-        });
+        Replay(2);   // Rex first comes on day 2: that day opens with it
         UntilFirstWave();
         Assert.Equal(EnemyPool.ID.Rex, GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyContent>().id);
         var stage = Field<Stage>(battle.stage, "stage");
         Assert.IsType<StageGenerator>(stage);
         Assert.Equal(1, battle.WavesSpawned);
         var nodes = Field<System.Collections.Generic.List<StageProgressBarNode>>(battle.progressBar, "node");
-        Assert.Equal(((StageGenerator)stage).GetWaveCount(4), nodes.Count);
+        Assert.Equal(((StageGenerator)stage).GetWaveCount(2), nodes.Count);
         StandIn.Run(2f, 0.1f);
         float fill = Field<UnityEngine.UI.Image>(nodes[0], "fill").fillAmount;
         Assert.InRange(fill, 0.01f, 0.99f);
@@ -81,18 +86,20 @@ public class BattleTests : BattleGame
         Assert.Same(c, pool.GetStage(20));
     }
 
+    // Each mob opens the day it first comes on.
     [Theory]
-    [InlineData(EnemyPool.ID.Dino)]
-    [InlineData(EnemyPool.ID.Rex)]
-    [InlineData(EnemyPool.ID.Caps)]
-    [InlineData(EnemyPool.ID.Blob)]
-    [InlineData(EnemyPool.ID.Shade)]
-    [InlineData(EnemyPool.ID.Gargoyle)]
-    public void EnemiesAdvanceAndHitTheBaseWhileManaRegenerates(EnemyPool.ID kind)
+    [InlineData(EnemyPool.ID.Dino, 1)]
+    [InlineData(EnemyPool.ID.Rex, 2)]
+    [InlineData(EnemyPool.ID.Caps, 4)]
+    [InlineData(EnemyPool.ID.Blob, 6)]
+    [InlineData(EnemyPool.ID.Gargoyle, 8)]
+    [InlineData(EnemyPool.ID.Shade, 11)]
+    public void EnemiesAdvanceAndHitTheBaseWhileManaRegenerates(EnemyPool.ID kind, int day)
     {
-        Day(prepare: () => battle.UseEnemy(kind));
+        Replay(day);
         UntilFirstWave();
         var enemy = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBase>();
+        Assert.Equal(kind, enemy.GetComponent<EnemyContent>().id);
         float startX = enemy.transform.position.x;
         Base.UseMana(50);
         float mana = Base.GetMana();
@@ -123,25 +130,25 @@ public class BattleTests : BattleGame
         StandIn.Run(1f, 0.1f);
         Assert.False(enemy.gameObject.activeInHierarchy);
         Assert.Equal(1, GameplayStatistics.mobsKilled);
+        int value = Field<int>(coin.GetComponent<Coin>(), "value");
         StandIn.PointerAtWorld(coin.transform.position, true);
-        StandIn.Run(0.2f, 0.05f);
+        StandIn.Run(0.2f);   // frames of a thirtieth of a second, the pointer held over the coin
         Assert.False(coin.activeInHierarchy);
-        Assert.True(GameData.resource.data.gold > gold);
+        Assert.True(coin != null);   // not destroyed: back in its pool
+        Assert.Equal(gold + value, GameData.resource.data.gold);
     }
 
     [Fact]
     public void AnEnemyThatSpawnsOnDeathLeavesAnotherInsteadOfItsCoin()
     {
-        Day(prepare: () =>
-        {
-            battle.UseEnemy(EnemyPool.ID.Blob);
-            StandIn.Set(battle.enemies[EnemyPool.ID.Blob].GetComponent<EnemyDeathSpawnState>(), "spawnChance", 1f);
-        });
+        Day(6, () => StandIn.Set(battle.enemies[EnemyPool.ID.Blob].GetComponent<EnemyDeathSpawnState>(), "spawnChance", 1f));
         UntilFirstWave();
         var blob = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBase>();
+        Assert.Equal(EnemyPool.ID.Blob, blob.GetComponent<EnemyContent>().id);
         StandIn.Run(3f, 0.1f);
+        int dinos = GameObject.FindGameObjectsWithTag("Enemy").Count(e => e.GetComponent<EnemyContent>().id == EnemyPool.ID.Dino);
         blob.OnSpellHit(blob.GetTotalHealth());
         Assert.Empty(GameObject.FindGameObjectsWithTag("Coin"));
-        Assert.Contains(GameObject.FindGameObjectsWithTag("Enemy"), e => e.GetComponent<EnemyContent>().id == EnemyPool.ID.Dino);
+        Assert.Equal(dinos + 1, GameObject.FindGameObjectsWithTag("Enemy").Count(e => e.GetComponent<EnemyContent>().id == EnemyPool.ID.Dino));
     }
 }

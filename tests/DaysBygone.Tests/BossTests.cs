@@ -3,18 +3,19 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// B9: every fifth day ends with a boss, which goes through its states and dies through BossDeathState.
+// B9: every fifth day ends with a boss (the five in turn, then again), which goes through its states and dies through BossDeathState.
 public class BossTests : BattleGame
 {
     [Theory]
-    [InlineData(EnemyPool.ID.Caveman)]
-    [InlineData(EnemyPool.ID.Dragon)]
-    [InlineData(EnemyPool.ID.Ancient)]
-    [InlineData(EnemyPool.ID.Gatekeeper)]
-    [InlineData(EnemyPool.ID.Lucifer)]
-    public void TheFifthDaysBossFollowsItsStatesAndItsDeathWinsTheDay(EnemyPool.ID kind)
+    [InlineData(EnemyPool.ID.Caveman, 5)]
+    [InlineData(EnemyPool.ID.Dragon, 10)]
+    [InlineData(EnemyPool.ID.Ancient, 15)]
+    [InlineData(EnemyPool.ID.Gatekeeper, 20)]
+    [InlineData(EnemyPool.ID.Lucifer, 25)]
+    [InlineData(EnemyPool.ID.Caveman, 30)]
+    public void EachFifthDaysBossInTurnFollowsItsStatesAndItsDeathWinsTheDay(EnemyPool.ID kind, int day)
     {
-        Day(5, () => battle.UseEnemy(kind));
+        Day(day);
         BossBase boss = null;
         for (int i = 0; i < 1500 && boss == null; i++)
         {
@@ -23,6 +24,7 @@ public class BossTests : BattleGame
             boss = GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<BossBase>()).FirstOrDefault(b => b != null);
         }
         Assert.NotNull(boss);
+        Assert.Equal(kind, boss.GetComponent<EnemyContent>().id);
         Assert.True(Field<AudioSourceController>(battle.stageBGM, "bossBGM").IsPlaying());
 
         var states = new HashSet<System.Type>();
@@ -41,7 +43,7 @@ public class BossTests : BattleGame
             KillMobs();
         }
         Assert.Equal(1, GameData.statistic.data.bossesKilled);
-        Assert.Equal(6, GameData.resource.data.stage);
+        Assert.Equal(day + 1, GameData.resource.data.stage);
         Assert.Equal(1, GameData.resource.data.crate);
     }
 }

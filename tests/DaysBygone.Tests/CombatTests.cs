@@ -1,8 +1,8 @@
-using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// B5-B6: status effects on enemies, and the wizard's weapon with each kind of projectile and controller.
+// B5-B6: status effects on enemies, and the wizard's weapons, each with its own controller and projectile.
 public class CombatTests : BattleGame
 {
     EnemyBase FirstEnemyOnScreen()
@@ -16,7 +16,7 @@ public class CombatTests : BattleGame
     [Fact]
     public void SlowFreezeDamageOverTimeAndKnockbackActOnAnEnemyAndWearOff()
     {
-        Day();
+        Replay();
         var enemy = FirstEnemyOnScreen();
 
         enemy.OnSlow(new SlowEffect { type = SlowEffect.SlowType.Slow, percent = 0.5f, duration = 1f });
@@ -47,73 +47,96 @@ public class CombatTests : BattleGame
         Assert.True(enemy.transform.position.x > x + 1f);
     }
 
-    static GameObject Projectile(Type type)
+    // A day of Dinos with the weapon of that id equipped.
+    void Wield(int weapon) => Replay(prepare: () => GameData.weapon.data.GetEquippedWeapon().id = weapon);
+
+    // The pointer held over a point until the weapon's first projectile is out (once the wizard stands ready).
+    T FirstShot<T>(Vector3 world) where T : Projectile
     {
-        var prefab = (GameObject)typeof(Prefabs).GetMethod(nameof(Prefabs.Projectile)).MakeGenericMethod(type).Invoke(null, null);
-        var projectile = prefab.GetComponent<Projectile>();
-        if (projectile is ExplosiveProjectile || projectile is GrenadeProjectile)
-            foreach (var field in new[] { "explosionPrefab", "critExplosionPrefab" })
-            {
-                var explosion = StandIn.Prefab("Explosion", typeof(CircleCollider2D), typeof(ProjectileDamageTrigger), typeof(PooledObjectTimedDestroy));
-                StandIn.Set(projectile, field, explosion);
-            }
-        if (projectile is SplashProjectile)
-        {
-            var splash = new GameObject { name = "Splash" };
-            splash.transform.SetParent(prefab.transform);
-            var area = splash.AddComponent<CircleCollider2D>();
-            var response = splash.AddComponent<ProjectileSplashDamage>();
-            var component = splash.AddComponent<ProjectileSplash>();
-            StandIn.Set(component, "projectile", projectile);
-            StandIn.Set(component, "splashArea", area);
-            StandIn.Set(component, "splashResponse", new ProjectileSplashResponse[] { response });
-            StandIn.Set(projectile, "splash", component);
-        }
-        if (projectile is LevitationProjectile) StandIn.Set(projectile, "onTriggerEnter", true);
-        new Wire().Fill(projectile);
-        return prefab;
+        for (int i = 0; i < 200 && Out<T>().Length == 0; i++) HoldPointer(world, 0.05f);
+        return Out<T>().First();
     }
 
-    [Theory]
-    [InlineData(typeof(Projectile))]
-    [InlineData(typeof(BouncyProjectile))]
-    [InlineData(typeof(ExplosiveProjectile))]
-    [InlineData(typeof(GrenadeProjectile))]
-    [InlineData(typeof(HomingProjectile))]
-    [InlineData(typeof(FloatingProjectile))]
-    [InlineData(typeof(LevitationProjectile))]
-    [InlineData(typeof(SplashProjectile))]
-    [InlineData(typeof(ScalingProjectile))]
-    public void TheWizardFiresTheEquippedWeaponAtThePointerAndItsProjectilesHitEnemies(Type projectile)
+    static void HoldPointer(Vector3 world, float seconds)
     {
-        Day(prepare: () => GameDirectory.weapon.Get(0).shooterPrefab = Prefabs.WeaponShooter(Projectile(projectile)));
+        for (float t = 0; t < seconds; t += 0.05f)
+        {
+            StandIn.PointerAtWorld(world, true);
+            StandIn.Step(0.05f);
+        }
+    }
+
+    [Fact]
+    public void TheStaffFiresAtThePointerAndItsHitsCountTowardTheAccuracy()
+    {
+        Wield(0);
         var enemy = FirstEnemyOnScreen();
         float health = enemy.GetCurrentHealth();
 
         for (int i = 0; i < 100 && enemy.GetCurrentHealth() == health && enemy.gameObject.activeInHierarchy; i++)
-        {
-            StandIn.PointerAtWorld(enemy.GetCenterPosition(), true);
-            StandIn.Step(0.05f);
-        }
+            HoldPointer(enemy.GetCenterPosition(), 0.05f);
 
         Assert.True(GameplayStatistics.shotsFired > 0);
         Assert.True(enemy.GetCurrentHealth() < health || !enemy.gameObject.activeInHierarchy);
+        Assert.True(GameplayStatistics.GetShotAccuracy() > 0);
     }
 
     [Fact]
-    public void ASingleProjectileWeaponFiresOnceForTheWholeDay()
+    public void TheBowsArrowsTurnTowardThePointer()
     {
-        Day(prepare: () =>
+        Wield(1);
+        var arrow = FirstShot<HomingProjectile>(new Vector3(5, 3, 0));
+        float up = Field<Vector2>(arrow, "direction").y;
+        HoldPointer(new Vector3(5, -4, 0), 0.3f);
+        Assert.True(Field<Vector2>(arrow, "direction").y < up - 0.1f);
+    }
+
+    [Fact]
+    public void TheEmberRodsShotExplodesOnTheEnemiesAroundTheOneItHits()
+    {
+        Wield(2);
+        var enemy = FirstEnemyOnScreen();
+        enemy.SetMovementSpeed(0f);
+        var beside = EnemyPool.Instantiate(EnemyPool.ID.Dino, enemy.GetCenterPosition() + Vector3.up * 1.2f).GetComponent<EnemyBase>();
+        beside.SetMovementSpeed(0f);
+        float health = beside.GetCurrentHealth();
+
+        HoldPointer(enemy.GetCenterPosition(), 1f);
+
+        Assert.True(beside.GetCurrentHealth() < health);
+    }
+
+    [Fact]
+    public void ExcaliburFloatsToThePointerWhileItIsHeld()
+    {
+        Wield(3);
+        var sword = FirstShot<FloatingProjectile>(new Vector3(-2, 3, 0));
+        float nearest = float.MaxValue;
+        for (int i = 0; i < 20; i++)
         {
-            var scythe = StandIn.Prefab("Scythe", typeof(Shooter), typeof(SingleProjPlayerController), typeof(PlayerAnimWeapon));
-            StandIn.Set(scythe.GetComponent<Shooter>(), "projectilePrefab", Projectile(typeof(FloatingProjectile)));
-            StandIn.Set(scythe.GetComponent<PlayerController>(), "shooter", scythe.GetComponent<Shooter>());
-            StandIn.Set(scythe.GetComponent<PlayerController>(), "animType", PlayerAnim.AnimType.Hadez);
-            GameDirectory.weapon.Get(0).shooterPrefab = scythe;
-        });
-        FirstEnemyOnScreen();
-        StandIn.PointerAtWorld(new Vector3(3, 0, 0), true);
-        StandIn.Run(4f, 0.05f);
+            HoldPointer(new Vector3(-2, 3, 0), 0.05f);
+            nearest = Mathf.Min(nearest, (sword.transform.position - new Vector3(-2, 3, 0)).magnitude);
+        }
+        Assert.True(nearest < 0.1f);
+    }
+
+    [Fact]
+    public void TheHadezScytheIsThrownOnceForTheDayAndKeepsCuttingWhatItHovers()
+    {
+        Wield(4);
+        var enemy = FirstEnemyOnScreen();
+        enemy.SetMovementSpeed(0f);
+        StandIn.Set(enemy, "health", enemy.GetCurrentHealth() * 1000);
+        var healths = new System.Collections.Generic.HashSet<float>();
+
+        for (int i = 0; i < 80; i++)
+        {
+            HoldPointer(enemy.GetCenterPosition(), 0.05f);
+            healths.Add(enemy.GetCurrentHealth());
+        }
+
         Assert.Equal(1, GameplayStatistics.shotsFired);
+        Assert.True(healths.Count > 2, string.Join(",", healths));
+        Assert.Single(Out<LevitationProjectile>());
     }
 }

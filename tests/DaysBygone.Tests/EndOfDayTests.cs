@@ -1,5 +1,7 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // B10-B12: victory and its reward, defeat, pause and revive, camera shake and the stage music.
@@ -24,7 +26,6 @@ public class EndOfDayTests : BattleGame
         Advertisement.nextResult = ShowResult.Finished;
         victory.OnWatchAd();
         Assert.Equal(gold + stageGold, GameData.resource.data.gold);
-        StandIn.Run(5f, 0.1f);
     }
 
     [Fact]
@@ -69,6 +70,16 @@ public class EndOfDayTests : BattleGame
         battle.gameState.OnPause();
         Assert.True(GameStateHandler.IsState(GameStateHandler.State.Paused));
         Assert.Equal(0f, Time.timeScale);
+
+        // Pause > Restart Day reloads the battle; defeat > Return goes to the shop.
+        var pause = Field<PauseScreenHandler>(battle.gameState, "pause");
+        pause.OnRestart();
+        Field<ConfirmationPopup>(pause, "confirmationPopup").OnConfirmation();
+        StandIn.Run(2f, 0.1f);
+        Assert.Equal("Campaign", SceneManager.loaded.Last());
+        defeat.OnReturn();
+        StandIn.Run(2f, 0.1f);
+        Assert.Equal("Shop", SceneManager.loaded.Last());
     }
 
     [Fact]

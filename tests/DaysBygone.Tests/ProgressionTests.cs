@@ -167,6 +167,13 @@ public class ProgressionTests : ShopGame
         list.OnUpdate();
         mobs.OnClaim();
         Assert.Equal(directory.GetReward(0) + directory.GetReward(1), GameData.resource.data.ruby);
+
+        // Past the last tier's count, the claims stop after the last tier.
+        GameData.statistic.data.mobsKilled = int.MaxValue;
+        list.OnUpdate();
+        for (int i = 0; i < 10 && claim.interactable; i++) mobs.OnClaim();
+        Assert.Equal(AchievementContent.NUM_LEVELS, Field<AchievementDataManager>(list, "data").data.achievement[(int)ACHIEVEMENT.MOBS_KILLED]);
+        Assert.Equal(Enumerable.Range(0, AchievementContent.NUM_LEVELS).Sum(directory.GetReward), GameData.resource.data.ruby);
     }
 
     [Fact]

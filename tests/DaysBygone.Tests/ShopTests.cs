@@ -30,6 +30,27 @@ public class ShopTests : ShopGame
     }
 
     [Fact]
+    public void EachTabsResourceBarShowsWhatThatTabSpends()
+    {
+        Open(20, () =>
+        {
+            GameData.resource.data.gold = 3;
+            GameData.resource.data.crate = 5;
+            GameData.resource.data.ticket = 6;
+            GameData.resource.data.elixir = 7;
+        });
+        string[] shown = { "3", "3", "5", "6", "7" };
+        var bars = Field<ResourceBar[]>(shop.shop, "resourceBar");
+        for (int i = shop.shop.tabs.Length - 1; i >= 0; i--)
+        {
+            shop.shop.tabs[i].OnTab();
+            StandIn.Run(0.5f, 0.1f);
+            Assert.True(bars[i].gameObject.activeInHierarchy);
+            Assert.Equal(shown[i], Field<TMPro.TextMeshProUGUI>(bars[i], "text").text);
+        }
+    }
+
+    [Fact]
     public void UpgradingAStatSpendsGoldRaisesItsLevelAndCountsQuestAndAchievement()
     {
         Open(prepare: () => GameData.resource.data.gold = 100);

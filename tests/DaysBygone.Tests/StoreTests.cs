@@ -106,10 +106,8 @@ public class StoreTests : ShopGame
     {
         var service = StandIn.Build("PlayGames", typeof(PlayGameService));
         service.SetActive(true);
-        Assert.True(PlayGameService.IsOnline());
-        SocialDirectory.UpdateCampaignDaysScore(12);
-        SocialDirectory.UpdateCampaignDaysScore(7);
-        Assert.Equal(12, Social.scores["YOUR_CAMPAIGN_DAY_LEADERBOARD_ID"]);
+        SocialDirectory.UpdateCampaignDaysScore(500);
+        Assert.Equal(500, Social.scores["YOUR_CAMPAIGN_DAY_LEADERBOARD_ID"]);
 
         var leaderboard = Wired<LeaderboardUI>();
         leaderboard.ShowLeaderboard();

@@ -4,6 +4,7 @@ using UnityEngine;
 public class TargetedEnemySpell : MonoBehaviour
 {
     [SerializeField] private float hitDelay = 0.3f;
+    [SerializeField] private Color damageColor = Color.white;
 
     private EnemyBase target;
     private float damage;
@@ -28,9 +29,10 @@ public class TargetedEnemySpell : MonoBehaviour
         timer += Time.deltaTime;
         if (timer >= hitDelay)
         {
-            if (!target.IsDead())
+            float hit = damage * target.GetDamageMultiplier();
+            if (!target.IsDead() && target.OnProjectileHit(hit))
             {
-                target.OnProjectileHit(damage);
+                WorldCanvas.AddDamageText(target.GetCenterPosition(), (int)hit, damageColor);
             }
             target = null;
             GetComponent<PooledObject>().Destroy();

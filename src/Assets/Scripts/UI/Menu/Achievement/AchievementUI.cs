@@ -137,7 +137,7 @@ public class AchievementUI : MonoBehaviour {
 
         achievementProgText.text = count.ToString() + "/" + content.GetCount(level);
 
-        if(data.data.achievement[(int)content.id] > AchievementContent.NUM_LEVELS) {
+        if(data.data.achievement[(int)content.id] >= AchievementContent.NUM_LEVELS) {
             SetClaimed(true);
         }
         else {
