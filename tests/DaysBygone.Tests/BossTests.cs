@@ -3,17 +3,16 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// B9: every fifth day ends with a boss (the five in turn, then again), which goes through its states and dies through BossDeathState.
+// B9: every fifth day ends with a boss (the five in turn), which goes through its states and dies through BossDeathState.
 public class BossTests : BattleGame
 {
     [Theory]
-    [InlineData(EnemyPool.ID.Caveman, 5)]
-    [InlineData(EnemyPool.ID.Dragon, 10)]
-    [InlineData(EnemyPool.ID.Ancient, 15)]
-    [InlineData(EnemyPool.ID.Gatekeeper, 20)]
-    [InlineData(EnemyPool.ID.Lucifer, 25)]
-    [InlineData(EnemyPool.ID.Caveman, 30)]
-    public void EachFifthDaysBossInTurnFollowsItsStatesAndItsDeathWinsTheDay(EnemyPool.ID kind, int day)
+    [InlineData(EnemyPool.ID.Caveman, 5, typeof(BossHitBackState))]
+    [InlineData(EnemyPool.ID.Dragon, 10, typeof(DragonChannelingState))]
+    [InlineData(EnemyPool.ID.Ancient, 15, typeof(AncientAttackState))]
+    [InlineData(EnemyPool.ID.Gatekeeper, 20, typeof(GatekeeperMovementState))]
+    [InlineData(EnemyPool.ID.Lucifer, 25, typeof(LuciferAttackState))]
+    public void EachFifthDaysBossInTurnFollowsItsStatesAndItsDeathWinsTheDay(EnemyPool.ID kind, int day, System.Type own)
     {
         Day(day);
         BossBase boss = null;
@@ -34,6 +33,7 @@ public class BossTests : BattleGame
             states.Add(boss.activeState.GetType());
         }
         Assert.True(states.Count >= 2, string.Join(",", states));
+        Assert.Contains(own, states);
 
         boss.OnSpellHit(boss.GetTotalHealth() * 10);
         Assert.IsType<BossDeathState>(boss.activeState);

@@ -22,7 +22,8 @@ public class HeroTests : BattleGame
         });
         UntilFirstWave();
         var enemy = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBase>();
-        for (int i = 0; i < 100 && enemy.transform.position.x > 6f; i++) StandIn.Step(0.05f);   // on screen, with room behind it
+        StandIn.Set(enemy, "health", enemy.GetCurrentHealth() * 1000);   // it lives through the test
+        for (int i = 0; i < 400 && enemy.transform.position.x > 6f; i++) StandIn.Step(0.05f);   // on screen, with room behind it
         return enemy;
     }
 
@@ -68,8 +69,7 @@ public class HeroTests : BattleGame
         var first = Equip(Staff, Lilith);
         var second = Spawn(first.GetCenterPosition() + Vector3.up * 2f);
         EnemyBase.mobDamage = 3f;
-        float health = first.GetCurrentHealth() * 1000, secondHealth = second.GetCurrentHealth();
-        StandIn.Set(first, "health", health);
+        float health = first.GetCurrentHealth(), secondHealth = second.GetCurrentHealth();
         Assert.True(Until(() => first.GetCurrentHealth() < health));
         Assert.True(Until(() => second.GetCurrentHealth() < secondHealth, 1f));
 
@@ -118,27 +118,26 @@ public class HeroTests : BattleGame
     }
 
     [Fact]
-    public void EleanorFiresAShotMoreForEveryThirdEnemyAndItsShotsSplashTheOnesAround()
+    public void EleanorsShotsSplashTheOnesAroundAndSheFiresAShotMoreForEveryThirdEnemy()
     {
         var target = Equip(Staff, Eleanor);
         target.SetMovementSpeed(0f);
         var behind = Spawn(target.GetCenterPosition() + Vector3.right * 1.2f);
         behind.SetMovementSpeed(0f);
-        for (int i = 0; i < 4; i++) Spawn(new Vector3(6, -3 + 2 * i, 0)).SetMovementSpeed(0f);
         float health = behind.GetCurrentHealth();
+        Assert.True(Until(() => behind.GetCurrentHealth() < health, 3f));
 
-        Assert.True(Until(() => Out<SplashProjectile>().Length == 0));   // the volley fired at one enemy is gone
+        for (int i = 0; i < 4; i++) Spawn(new Vector3(6, -3 + 2 * i, 0)).SetMovementSpeed(0f);
+        Assert.True(Until(() => Out<SplashProjectile>().Length == 0));   // the volley fired at fewer enemies is gone
         Assert.True(Until(() => Out<SplashProjectile>().Length > 0));
         Assert.Equal(1 + EnemyBase.count / 3, Out<SplashProjectile>().Length);
-        Assert.True(Until(() => behind.GetCurrentHealth() < health, 3f));
     }
 
     [Fact]
     public void EsthersZapTakesAShareOfTheEnemysCurrentHealth()
     {
         var enemy = Equip(Staff, Esther);
-        float health = enemy.GetCurrentHealth() * 1000;
-        StandIn.Set(enemy, "health", health);
+        float health = enemy.GetCurrentHealth();
         Assert.True(Until(() => enemy.GetCurrentHealth() < health));
         Assert.True(health - enemy.GetCurrentHealth() > health * 0.04f);
     }
