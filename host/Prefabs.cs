@@ -163,7 +163,7 @@ public static class Prefabs
     static readonly EnemyPool.ID[] Bosses = { EnemyPool.ID.Caveman, EnemyPool.ID.Dragon, EnemyPool.ID.Ancient, EnemyPool.ID.Gatekeeper, EnemyPool.ID.Lucifer };
 
     // A day: waves of the campaign's mobs from the shipped stage values.
-    public static GameObject Stage(Dictionary<EnemyPool.ID, GameObject> mobs)
+    static GameObject Stage(Dictionary<EnemyPool.ID, GameObject> mobs)
     {
         var p = StandIn.Prefab("Stage", typeof(StageGenerator));
         var stage = Content.Fill(p.GetComponent<StageGenerator>(), "StageGenerator");
@@ -179,7 +179,7 @@ public static class Prefabs
         return p;
     }
 
-    public static GameObject BossStage(GameObject boss)
+    static GameObject BossStage(GameObject boss)
     {
         var p = StandIn.Prefab("BossStage", typeof(BossStage));
         StandIn.Set(p.GetComponent<BossStage>(), "wave", Wave<SimpleGridStageWave>(p, "Boss", 1, 1));
@@ -258,18 +258,17 @@ public static class Prefabs
     // A hero: the controller and shooters its name points at, which fire on the action clip's event.
     public static GameObject Hero(HeroContent content)
     {
-        var projectile = Projectile<Projectile>();
         switch (content.heroName)
         {
-            case "Paul": return Hero(content, typeof(PaulController), typeof(Shooter), projectile, ("alternateShooter", typeof(Shooter), Projectile<BouncyProjectile>()));
+            case "Paul": return Hero(content, typeof(PaulController), typeof(Shooter), Projectile<Projectile>(), ("alternateShooter", typeof(Shooter), Projectile<BouncyProjectile>()));
             case "Cherry":
-                var cherry = Hero(content, typeof(CherryController), typeof(Shooter), projectile, ("frenzyShooter", typeof(Shooter), Projectile<GrenadeProjectile>()));
+                var cherry = Hero(content, typeof(CherryController), typeof(Shooter), Projectile<Projectile>(), ("frenzyShooter", typeof(Shooter), Projectile<GrenadeProjectile>()));
                 StandIn.Set(cherry.GetComponent<CherryController>(), "frenzyRandomPosMin", new Vector2(0, -3));
                 StandIn.Set(cherry.GetComponent<CherryController>(), "frenzyRandomPosMax", new Vector2(8, 3));
                 return cherry;
             case "Lilith": return Hero(content, typeof(LilithAIController), typeof(LilithShooter), StandIn.Prefab("Curse", typeof(TargetedEnemySpell)));
             case "Arthur":   // with Excalibur (weapon 3) equipped, his conditional shooter fires
-                var arthur = Hero(content, typeof(ArthurController), typeof(Shooter), projectile, ("conditionalShooter", typeof(Shooter), Projectile<ScalingProjectile>()));
+                var arthur = Hero(content, typeof(ArthurController), typeof(Shooter), Projectile<Projectile>(), ("conditionalShooter", typeof(Shooter), Projectile<ScalingProjectile>()));
                 StandIn.Set(arthur.GetComponent<ArthurController>(), "weaponID", 3);
                 return arthur;
             case "Dewitt":
@@ -283,7 +282,7 @@ public static class Prefabs
                 var merlin = Hero(content, typeof(HeroConditionController), typeof(MerlinShooter), FieldShot<AoETrigger>(), ("conditionalShooter", typeof(MerlinShooter), FieldShot<ZapAoETrigger>()));
                 StandIn.Set(merlin.GetComponent<HeroConditionController>(), "heroID", 3);
                 return merlin;
-            default: return Hero(content, typeof(AIController), typeof(Shooter), projectile);
+            default: return Hero(content, typeof(AIController), typeof(Shooter), Projectile<Projectile>());
         }
     }
 
@@ -371,7 +370,7 @@ public static class Prefabs
         return frost;
     }
 
-    // A spell animation that ends itself through its animator's clips, with the slowing trigger it reads.
+    // A spell animation of its own class, with the slowing trigger whose duration it reads and its clips.
     static GameObject SpellAnim<T>(string name, Vector2 size, params (string state, AnimationClip clip)[] clips) where T : Component
     {
         var p = StandIn.Prefab(name, typeof(BoxCollider2D), typeof(MultiTickSlowTrigger), typeof(T));
