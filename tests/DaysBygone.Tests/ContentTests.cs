@@ -32,7 +32,7 @@ public class ContentTests : Game
         for (int i = 0; i < 15; i++) Assert.Equal((SPELL)i, GameDirectory.spell.Get(i).id);
         for (int i = 0; i < 18; i++) Assert.Equal((SKILL)i, GameDirectory.skill.Get(i).id);
         for (int i = 0; i < 5; i++) Assert.Equal(i, GameDirectory.weapon.Get(i).id);
-        for (int i = 0; i < 4; i++) Assert.Equal(i, GameDirectory.hero.Get(i).id);
+        for (int i = 0; i < 9; i++) Assert.Equal(i, GameDirectory.hero.Get(i).id);
         Assert.Equal("2: 60%", GameDirectory.stat.Get(STAT.ProjectileCount).GetString(1));
         Assert.NotNull(Content.Load<StoreDirectory>("StoreDirectory").packsPage[0]);
         Assert.Equal(5, Content.Load<ProductIdData>("ProductIdData").productID.Length);
