@@ -109,7 +109,7 @@ public static class Prefabs
         e[EnemyPool.ID.Dino] = Enemy(EnemyPool.ID.Dino, typeof(EnemyBase), typeof(EnemyMoveToAttackState), attack, death);
         e[EnemyPool.ID.Rex] = Enemy(EnemyPool.ID.Rex, typeof(EnemyBase), typeof(EnemyJumpToAttackState), attack, death);
         e[EnemyPool.ID.Caps] = Enemy(EnemyPool.ID.Caps, typeof(EnemyBase), typeof(EnemySlideToAttackState), attack, death);
-        e[EnemyPool.ID.Caps].AddComponent<Rigidbody2D>();
+        StandIn.Set(e[EnemyPool.ID.Caps].AddComponent<Rigidbody2D>(), "drag", 1.5f);   // damps each slide
         StandIn.Set(e[EnemyPool.ID.Caps].GetComponent<EnemySlideToAttackState>(), "rigid", e[EnemyPool.ID.Caps].GetComponent<Rigidbody2D>());
         e[EnemyPool.ID.Blob] = Enemy(EnemyPool.ID.Blob, typeof(EnemyBase), new[] { typeof(EnemyMoveToAttackState), typeof(EnemyAttackMoveState), typeof(EnemyDeathSpawnState) },
             (typeof(EnemyMoveToAttackState), "attackState", typeof(EnemyAttackMoveState)), (typeof(EnemyAttackMoveState), "moveState", typeof(EnemyMoveToAttackState)));
@@ -241,10 +241,18 @@ public static class Prefabs
     {
         "Hunter's Bow" => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Bow, Projectile<HomingProjectile>(true)),
         "Ember Rod" => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Default, Projectile<ExplosiveProjectile>(true)),
-        "Excalibur" => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Default, Projectile<FloatingProjectile>(true)),
-        "Hadez Scythe" => WeaponShooter(typeof(SingleProjPlayerController), PlayerAnim.AnimType.Hadez, Projectile<LevitationProjectile>(true)),
+        "Excalibur" => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Default, Following<FloatingProjectile>()),
+        "Hadez Scythe" => WeaponShooter(typeof(SingleProjPlayerController), PlayerAnim.AnimType.Hadez, Following<LevitationProjectile>()),
         _ => WeaponShooter(typeof(PlayerController), PlayerAnim.AnimType.Default, Projectile<Projectile>(true)),
     };
+
+    // A shot that follows the held pointer, at the slower speed its prefab holds, so that it settles on the pointer.
+    static GameObject Following<T>() where T : Projectile
+    {
+        var p = Projectile<T>(true);
+        p.GetComponent<T>().shotSpeed = 5f;
+        return p;
+    }
 
     static GameObject WeaponShooter(System.Type controller, PlayerAnim.AnimType animType, GameObject projectile)
     {
@@ -312,8 +320,8 @@ public static class Prefabs
     }
 
     // A spell cast the way its name points at, whose animation holds the trigger its name points at: a tap
-    // covers the field, a drag lands where the pointer lets go. Revelation, Genesis and Deuteronomy last the
-    // spell's duration through their own animations; the others end themselves after a moment.
+    // covers the field, a drag lands where the pointer lets go. Revelation, Genesis and Deuteronomy last a
+    // duration through their own animations; the others end themselves after a moment.
     public static GameObject Spell(SpellContent spell)
     {
         var tap = new Vector2(30, 12);
@@ -343,13 +351,13 @@ public static class Prefabs
                 StandIn.Set(revelation.GetComponent<RevelationSpellAnim>(), "anim", revelation.GetComponent<Animator>());
                 return Spell(typeof(Spell), revelation);
             case "Genesis":
-                var genesis = Slow(SpellAnim<GenesisSpellAnim>("Genesis", tap, ("", new AnimationClip(1f, false, (0f, "OnBeginGenesis"), (1f, "OnDestroyGenesis")))));
+                var genesis = Slow(SpellAnim<GenesisSpellAnim>("Genesis", tap, ("", ByDuration(new AnimationClip(1f, false, (0f, "OnBeginGenesis"), (1f, "OnDestroyGenesis"))))));
                 StandIn.Set(genesis.GetComponent<GenesisSpellAnim>(), "anim", genesis.GetComponent<Animator>());
                 return Spell(typeof(Spell), genesis);
             case "Deuteronomy":
                 var deuteronomy = Slow(SpellAnim<DeuteronomySpellAnim>("Deuteronomy", tap));
                 var rays = Enumerable.Range(0, 3).Select(i => Animator(Child<DeuteronomyRaySpellAnim>(deuteronomy, "Ray" + i).gameObject,
-                    ("", new AnimationClip(0.2f, false, (0f, "OnBeginGenesis"), (0.2f, "OnDestroyGenesis"))))).ToArray();
+                    ("", ByDuration(new AnimationClip(0.2f, false, (0f, "OnBeginGenesis"), (0.2f, "OnDestroyGenesis")))))).ToArray();
                 StandIn.Set(deuteronomy.GetComponent<DeuteronomySpellAnim>(), "anim", rays);
                 StandIn.Set(deuteronomy.GetComponent<DeuteronomySpellAnim>(), "genesisBegin", new AnimationClip(0.2f, false));
                 StandIn.Set(deuteronomy.GetComponent<DeuteronomySpellAnim>(), "genesisEnd", new AnimationClip(0.2f, false));
@@ -357,6 +365,9 @@ public static class Prefabs
             default: return Spell(typeof(Spell), Area<AoETrigger>(spell.spellName, tap, 0.5f));
         }
     }
+
+    // A state played at the speed that the spell animation sets from its duration.
+    static AnimationClip ByDuration(AnimationClip clip) => StandIn.Set(clip, "speedParameter", "1.0/Duration");
 
     static GameObject Burn(GameObject fire)
     {

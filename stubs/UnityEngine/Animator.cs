@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Animator and AnimationClip: parameters, layer weight and speed, and animation
 // events. The controller is plain asset data given by the start or a test: `clips` maps a trigger or bool
-// name (or "" for the entry state) to a clip whose events call a method on the object at their time.
+// name (or "" for the entry state) to a clip whose events call a method on the object at their time; a clip
+// plays at the value of the float parameter that its speedParameter names (the state's multiplier), if set.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,6 +12,7 @@ namespace UnityEngine
         public float length { get; }
         internal readonly bool loop;
         internal readonly (float time, string function)[] events;
+        internal string speedParameter;
 
         // Stand-in: a clip of the given length whose events call the named methods at their times.
         public AnimationClip(float length, bool loop, params (float time, string function)[] events)
@@ -58,8 +60,9 @@ namespace UnityEngine
             if (playing == null && elapsed < 0)
                 Play(parameters.Where(p => p.Value is true && clips.ContainsKey(p.Key)).Select(p => p.Key).FirstOrDefault() ?? "");
             if (playing == null) return;
-            float from = elapsed, to = elapsed + dt * speed;
             var clip = playing;
+            float multiplier = clip.speedParameter != null && parameters.TryGetValue(clip.speedParameter, out var m) && m is float f ? f : 1f;
+            float from = elapsed, to = elapsed + dt * speed * multiplier;
             foreach (var e in clip.events)
                 if ((e.time > from || (from == 0 && e.time == 0)) && e.time <= to)
                 {

@@ -1,4 +1,5 @@
-// Stand-in for Unity's 2D physics, kept plain: Rigidbody2D moves by its velocity each fixed step, colliders
+// Stand-in for Unity's 2D physics, kept plain: Rigidbody2D moves by its velocity each fixed step, damped by its
+// linear drag (v *= 1 / (1 + dt x drag), as Unity's), colliders
 // have bounds, and overlapping enabled colliders of different bodies get OnTriggerEnter2D, OnTriggerStay2D and
 // OnTriggerExit2D.
 using System.Collections.Generic;
@@ -11,6 +12,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
+        internal float drag;   // the inspector's linear drag
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
         public float rotation
         {
@@ -60,7 +62,10 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             foreach (var body in Scene.objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()))
+            {
+                body.velocity *= 1f / (1f + dt * body.drag);
                 if (body.velocity.sqrMagnitude > 0) body.position += body.velocity * dt;
+            }
 
             var colliders = Scene.objects.ToArray().Where(g => g.activeInHierarchy)
                 .SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();

@@ -107,26 +107,33 @@ public class CombatTests : BattleGame
     }
 
     [Fact]
-    public void ExcaliburFloatsToThePointerWhileItIsHeld()
+    public void ExcaliburFloatsToThePointerAndStaysThereWhileItIsHeld()
     {
         Wield(3);
-        var sword = FirstShot<FloatingProjectile>(new Vector3(-2, 3, 0));
+        var point = new Vector3(-2, 3, 0);
+        var sword = FirstShot<FloatingProjectile>(point);
         float nearest = float.MaxValue;
-        for (int i = 0; i < 20; i++)
+        for (int i = 0; i < 80; i++)
         {
-            HoldPointer(new Vector3(-2, 3, 0), 0.05f);
-            nearest = Mathf.Min(nearest, (sword.transform.position - new Vector3(-2, 3, 0)).magnitude);
+            HoldPointer(point, 0.05f);
+            nearest = Mathf.Min(nearest, (sword.transform.position - point).magnitude);
         }
         Assert.True(nearest < 0.1f);
+        Assert.True((sword.transform.position - point).magnitude < 0.5f, sword.transform.position.ToString());
     }
 
+    // Thrown once for the day, the scythe follows the pointer dragged across the field, settles on it and
+    // keeps cutting what it hovers.
     [Fact]
-    public void TheHadezScytheIsThrownOnceForTheDayAndKeepsCuttingWhatItHovers()
+    public void TheHadezScytheIsThrownOnceForTheDayFollowsThePointerAndKeepsCuttingWhatItHovers()
     {
         Wield(4);
         var enemy = FirstEnemyOnScreen();
         enemy.SetMovementSpeed(0f);
         StandIn.Set(enemy, "health", enemy.GetCurrentHealth() * 1000);
+        var from = new Vector3(-4, -3, 0);
+        var scythe = FirstShot<LevitationProjectile>(from);
+        for (int i = 1; i <= 40; i++) HoldPointer(Vector3.Lerp(from, enemy.GetCenterPosition(), i / 40f), 0.05f);
         var healths = new System.Collections.Generic.HashSet<float>();
 
         for (int i = 0; i < 80; i++)
@@ -135,8 +142,33 @@ public class CombatTests : BattleGame
             healths.Add(enemy.GetCurrentHealth());
         }
 
+        Assert.True((scythe.transform.position - enemy.GetCenterPosition()).magnitude < 0.5f, scythe.transform.position.ToString());
         Assert.Equal(1, GameplayStatistics.shotsFired);
         Assert.True(healths.Count > 2, string.Join(",", healths));
         Assert.Single(Out<LevitationProjectile>());
+    }
+
+    // Caps slides on the impulses of its Move clip, which its drag damps: its speed stays bounded, and frozen
+    // it comes to rest.
+    [Fact]
+    public void CapsSlidesAtABoundedSpeedAndStopsWhenFrozen()
+    {
+        Replay(4);
+        UntilFirstWave();
+        var caps = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBase>();
+        var body = caps.GetComponent<Rigidbody2D>();
+        float fastest = 0;
+        for (int i = 0; i < 40; i++)
+        {
+            StandIn.Step(0.1f);
+            fastest = Mathf.Max(fastest, body.velocity.magnitude);
+        }
+        Assert.InRange(fastest, 0.1f, 1.5f);
+
+        caps.OnSlow(new SlowEffect { type = SlowEffect.SlowType.Freeze, percent = 1f, duration = 5f });
+        StandIn.Run(2.5f, 0.1f);
+        float x = caps.transform.position.x;
+        StandIn.Run(1f, 0.1f);
+        Assert.InRange(caps.transform.position.x, x - 0.05f, x + 0.05f);
     }
 }

@@ -111,15 +111,18 @@ public class SpellTests : BattleGame
         }
     }
 
-    [Fact]
-    public void RevelationLastsTheSpellsDurationStat()
+    // Revelation ends on a trigger after its duration; Genesis plays its clip at the speed 1.0/Duration.
+    [Theory]
+    [InlineData(SPELL.Revelation)]
+    [InlineData(SPELL.Genesis)]
+    public void ASpellAnimationLastsTheSpellsDurationStat(SPELL id)
     {
-        var hud = Equip(SPELL.Revelation);
-        float duration = GameDirectory.spell.Get(SPELL.Revelation).GetStat("duration").GetValue(1);
+        var hud = Equip(id);
+        float duration = GameDirectory.spell.Get(id).GetStat("duration").GetValue(1);
         Assert.NotEqual(3f, duration);
         Ready();
         hud.OnPointerDown();
-        var cast = Out<RevelationSpellAnim>()[0];
+        var cast = Out<MultiTickSlowTrigger>()[0];
 
         StandIn.Run(duration - 0.2f, 0.05f);
         Assert.True(cast.gameObject.activeInHierarchy);
@@ -127,13 +130,12 @@ public class SpellTests : BattleGame
         Assert.False(cast.gameObject.activeInHierarchy);
     }
 
-    // Genesis ends on its clip's last event, Deuteronomy after its rays' clips and its duration.
-    [Theory]
-    [InlineData(SPELL.Genesis)]
-    [InlineData(SPELL.Deuteronomy)]
-    public void ASpellAnimationEndsItself(SPELL id)
+    // Deuteronomy reads its duration when it is enabled, before the spell sets its stats: it ends after its
+    // default duration and its begin and end clips.
+    [Fact]
+    public void DeuteronomyEndsItself()
     {
-        var hud = Equip(id);
+        var hud = Equip(SPELL.Deuteronomy);
         Ready();
         hud.OnPointerDown();
         var cast = Out<MultiTickSlowTrigger>()[0];
