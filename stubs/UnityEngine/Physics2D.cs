@@ -1,7 +1,6 @@
 // Stand-in for Unity's 2D physics, kept plain: Rigidbody2D moves by its velocity each fixed step, damped by its
-// linear drag (v *= 1 / (1 + dt x drag), as Unity's), colliders
-// have bounds, and overlapping enabled colliders of different bodies get OnTriggerEnter2D, OnTriggerStay2D and
-// OnTriggerExit2D.
+// linear drag (v *= 1 / (1 + dt x drag), as Unity's); colliders have bounds, and overlapping enabled colliders
+// of different bodies get OnTriggerEnter2D, OnTriggerStay2D and OnTriggerExit2D.
 using System.Collections.Generic;
 using System.Linq;
 
