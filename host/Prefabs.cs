@@ -162,7 +162,7 @@ public static class Prefabs
     // The boss of every fifth day in turn: StageManager asks the boss pool for day / 5.
     static readonly EnemyPool.ID[] Bosses = { EnemyPool.ID.Caveman, EnemyPool.ID.Dragon, EnemyPool.ID.Ancient, EnemyPool.ID.Gatekeeper, EnemyPool.ID.Lucifer };
 
-    // A day: waves of the campaign's mobs from the shipped stage values.
+    // A day: waves of the campaign's mobs from the shipped stage values; its wave pools hold one mob, and two side by side.
     static GameObject Stage(Dictionary<EnemyPool.ID, GameObject> mobs)
     {
         var p = StandIn.Prefab("Stage", typeof(StageGenerator));
@@ -171,7 +171,7 @@ public static class Prefabs
         for (int i = 0; i < 2; i++)
         {
             pools[i] = Child<WavePool>(p, "Wave" + (i + 1));
-            StandIn.Set(pools[i], "waves", new System.Collections.Generic.List<StageWave> { Wave<SimpleGridStageWave>(p, "Grid" + (i + 1), 1, i + 1) });
+            StandIn.Set(pools[i], "waves", new System.Collections.Generic.List<StageWave> { Wave<SimpleGridStageWave>(p, "Grid" + (i + 1), i + 1, 1) });
         }
         StandIn.Set(StandIn.Get(stage, "waveGen"), "wavePool", pools);
         var enemies = (EnemyGenerator.Enemy[])StandIn.Get(StandIn.Get(stage, "enemyGen"), "enemy");

@@ -26,7 +26,7 @@ public class StatDataManager
     {
 		if (File.Exists(filepath))
 		{
-			BinaryFormatter bf = new BinaryFormatter();
+			BinaryFormatter bf = new BinaryFormatter { Binder = new SaveFileBinder() };
 			FileStream file = File.OpenRead(filepath);
 
 			try

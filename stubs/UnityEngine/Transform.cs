@@ -39,6 +39,7 @@ namespace UnityEngine
             set => localRot = parentTransform == null ? value : parentTransform.rotation.inverse * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles => localRot.eulerAngles;
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
 

@@ -14,9 +14,11 @@ public class SpellTests : BattleGame
         return battle.spellHUD.transform.GetChild(0).GetComponent<SpellHUD>();
     }
 
-    static void Ready()
+    // Off cooldown and at full mana, as a wait would leave the HUD.
+    void Ready()
     {
-        StandIn.PressKey(KeyCode.F1);
+        foreach (var hud in battle.spellHUD.GetComponentsInChildren<SpellHUD>()) hud.PutOnCooldown(0f);
+        Base.RecoverMana(Base.GetTotalMana());
         StandIn.Step(0.05f);
     }
 

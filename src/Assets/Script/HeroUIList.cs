@@ -34,7 +34,7 @@ public class HeroUIList : MonoBehaviour
         heroUI[id].SetHero(hero, data);
         sortList.Add(heroUI[id]);
 
-        Content.sizeDelta = initialAdvance + new Vector2(Content.sizeDelta.x, Mathf.Max(minimumRows, ((heroUI.Count - 1) / 4) + 1) * advance.y);
+        Content.sizeDelta = new Vector2(Content.sizeDelta.x, initialAdvance.y + Mathf.Max(minimumRows, ((heroUI.Count - 1) / 4) + 1) * advance.y);
 
         return heroUI[id];
     }

@@ -140,6 +140,7 @@ public class SkillTab : ShopTab
             discoverAnim.OnAnimBegin(true);
         }
     }
+#if UNITY_EDITOR
     private void Update()
     {
         if(Input.GetKeyDown(KeyCode.R))
@@ -147,4 +148,5 @@ public class SkillTab : ShopTab
             ResetSkills();
         }
     }
+#endif
 }

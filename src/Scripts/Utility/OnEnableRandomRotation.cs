@@ -4,6 +4,6 @@ public class OnEnableRandomRotation : MonoBehaviour
 {
     private void OnEnable()
     {
-        transform.localRotation = Quaternion.Euler(transform.localRotation.x, transform.localRotation.y, Random.Range(0f, 360f));
+        transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x, transform.localEulerAngles.y, Random.Range(0f, 360f));
     }
 }

@@ -14,6 +14,6 @@ public class RotateBobber : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.localRotation = Quaternion.Euler(transform.localRotation.x, transform.localRotation.y, Mathf.Sin((Time.realtimeSinceStartup) * speed) * rotation);
+        transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x, transform.localEulerAngles.y, Mathf.Sin((Time.realtimeSinceStartup) * speed) * rotation);
     }
 }

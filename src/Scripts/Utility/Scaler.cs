@@ -7,6 +7,6 @@ public class Scaler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.localScale += Vector3.one * rate;
+        transform.localScale += Vector3.one * rate * Time.deltaTime;
     }
 }

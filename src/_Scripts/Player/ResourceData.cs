@@ -18,7 +18,7 @@ public class ResourceData {
 		this.totalGold += gold;
 	}
 	public void SpendGold(int gold) {
-		if (this.gold <= 2000000000) {
+		if (gold <= this.gold) {
 			this.gold -= gold;
 			goldSpent += gold;
 		}

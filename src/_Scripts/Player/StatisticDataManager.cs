@@ -48,7 +48,7 @@ public class StatisticDataManager {
 	}
 	public void Load() {
 		if (File.Exists(filepath)) {
-			BinaryFormatter bf = new BinaryFormatter();
+			BinaryFormatter bf = new BinaryFormatter { Binder = new SaveFileBinder() };
 			FileStream fs = File.OpenRead(filepath);
 			try {
 				data = bf.Deserialize(fs) as StatisticData;

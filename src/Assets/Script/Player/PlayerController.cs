@@ -18,8 +18,8 @@ public class PlayerController : MonoBehaviour
     public virtual void Load() {
         if (shooter) {
             shooter.Load();
+            StartCoroutine(RunController(shooter.GetFiringCooldown()));
         }
-        StartCoroutine(RunController(shooter.GetFiringCooldown()));
     }
 
     protected virtual IEnumerator RunController(float cooldown)

@@ -12,8 +12,8 @@ public class SingleProjPlayerController : PlayerController
             if (GameStateHandler.IsState(GameStateHandler.State.Game) && //Game state is in progress
                 Input.GetMouseButton(0) && //mouse clicked
                 Cursor.position.x > minX &&
-                playerAnim.SetAttackTrigger(Cursor.position, cooldown) &&
-                !fired) //mouse position is valid
+                !fired &&
+                playerAnim.SetAttackTrigger(Cursor.position, cooldown)) //mouse position is valid
             {
                 GameplayStatistics.shotsFired += shooter.Fire(Cursor.position);
                 fired = true;

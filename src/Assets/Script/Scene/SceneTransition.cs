@@ -31,6 +31,7 @@ public class SceneTransition : MonoBehaviour
         }
     }
 
+#if UNITY_EDITOR
     // Update is called once per frame
     void Update()
     {
@@ -47,6 +48,7 @@ public class SceneTransition : MonoBehaviour
             transition.OnLerp(CloseCanvas);
         }
     }
+#endif
 
     IEnumerator DelayedTransition()
     {
@@ -70,7 +72,7 @@ public class SceneTransition : MonoBehaviour
 
     public void LoadMenu()
     {
-        LoadMenuScene();
+        LoadScene(LoadMenuScene);
     }
 
     void LoadShopScene()

@@ -18,7 +18,7 @@ public class GaleKnockbackTrigger : TravellingKnockbackTrigger
 
     protected override void OnHitEnemyResponse(EnemyBase enemy)
     {
-        StartCoroutine(DelayedHit(enemy, Mathf.Max(0, (3.5f - enemy.transform.position.y) * delayScale)));
+        StartCoroutine(DelayedHit(enemy, Mathf.Max(0, (topY - enemy.transform.position.y) * delayScale)));
     }
 
     IEnumerator DelayedHit(EnemyBase enemy, float delay)

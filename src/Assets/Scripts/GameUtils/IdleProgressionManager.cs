@@ -79,7 +79,7 @@ public class IdleProgressionManager : MonoBehaviour
                 health += bossStagePool.GetStage(i).GetComponent<Stage>().GetTotalHealth(i);
             float stageIdleTime = Mathf.Max(idleBasedTimePerStae, health / totalDamage);
             idleTimeLeft -= stageIdleTime;
-            if (idleTimeLeft < idleBasedTimePerStae)
+            if (idleTimeLeft < 0)
                 return i - GameData.resource.data.stage;
         }
         return GameData.statistic.data.maxStage - GameData.resource.data.stage;

@@ -102,8 +102,10 @@ public class HelperTab : ShopTab
 
     private void Update()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.R))
             ResetHeroes();
+#endif
 
         if (dragging)
         {

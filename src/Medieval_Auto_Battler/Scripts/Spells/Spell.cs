@@ -75,7 +75,7 @@ public class Spell : ObjectPoolManager
     }
     protected void UseSpell()
     {
-        UseSpell(spellAnimPrefab.transform.position, Quaternion.identity);
+        UseSpell(spellAnimPrefab ? spellAnimPrefab.transform.position : transform.position, Quaternion.identity);
     }
     protected virtual void UseSpell(Transform transform)
     {

@@ -23,6 +23,6 @@ public class BossStage : Stage
     }
     public override int GetTotalHealth(int stageNo)
     {
-        return enemy.GetComponent<EnemyBase>().GetTotalHealth(stageNo);
+        return wave.GetCount() * enemy.GetComponent<EnemyBase>().GetTotalHealth(stageNo);
     }
 }

@@ -182,6 +182,7 @@ public class StageManager : MonoBehaviour
         return stageNo % bossStageStep == 0;
     }
 
+#if UNITY_EDITOR
     void Update()
     {
         if (Input.GetKeyDown(KeyCode.Z))
@@ -193,4 +194,5 @@ public class StageManager : MonoBehaviour
             gameState.OnDefeat();
         }
     }
+#endif
 }

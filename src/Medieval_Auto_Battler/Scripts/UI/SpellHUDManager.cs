@@ -51,6 +51,7 @@ public class SpellHUDManager : MonoBehaviour
             {
                 if (spellID != SPELL.Null)
                 {
+                    spell[availableSpellIndex] = spellID;
                     availableSpellIndex++;
                 }
             }
@@ -92,6 +93,7 @@ public class SpellHUDManager : MonoBehaviour
         }
     }
 
+#if UNITY_EDITOR
     void Update()
     {
         if (Input.GetKeyDown(KeyCode.F1))
@@ -100,4 +102,5 @@ public class SpellHUDManager : MonoBehaviour
             Base.RecoverMana(Base.GetTotalMana());
         }
     }
+#endif
 }

@@ -154,9 +154,9 @@ public class PlayerAnim : MonoBehaviour
                 break;
             case AnimState.Unstab:
                 animArms.lArm.position += (defaultArms.lArm.position - animArms.lArm.position) * Time.deltaTime * unstabAnimSpeed;
-                animArms.lArm.eulerAngles += (defaultArms.lArm.eulerAngles - animArms.lArm.eulerAngles) * Time.deltaTime * unstabAnimSpeed;
+                animArms.lArm.rotation = Quaternion.Slerp(animArms.lArm.rotation, defaultArms.lArm.rotation, Time.deltaTime * unstabAnimSpeed);
                 animArms.rArm.position += (defaultArms.rArm.position - animArms.rArm.position) * Time.deltaTime * unstabAnimSpeed;
-                animArms.rArm.eulerAngles += (defaultArms.rArm.eulerAngles - animArms.rArm.eulerAngles) * Time.deltaTime * unstabAnimSpeed;
+                animArms.rArm.rotation = Quaternion.Slerp(animArms.rArm.rotation, defaultArms.rArm.rotation, Time.deltaTime * unstabAnimSpeed);
                 if ((defaultArms.lArm.position - animArms.lArm.position).sqrMagnitude < 0.01f && (defaultArms.rArm.position - animArms.rArm.position).sqrMagnitude < 0.01f)
                 {
                     state = AnimState.Idle;
@@ -166,9 +166,9 @@ public class PlayerAnim : MonoBehaviour
                 break;
             case AnimState.Bow:
                 animArms.lArm.position += (bowArms.lArm.position - animArms.lArm.position) * Time.deltaTime * bowAnimSpeed;
-                animArms.lArm.eulerAngles += (bowArms.lArm.eulerAngles - animArms.lArm.eulerAngles) * Time.deltaTime * bowAnimSpeed;
+                animArms.lArm.rotation = Quaternion.Slerp(animArms.lArm.rotation, bowArms.lArm.rotation, Time.deltaTime * bowAnimSpeed);
                 animArms.rArm.position += (bowArms.rArm.position - animArms.rArm.position) * Time.deltaTime * bowAnimSpeed;
-                animArms.rArm.eulerAngles += (bowArms.rArm.eulerAngles - animArms.rArm.eulerAngles) * Time.deltaTime * bowAnimSpeed;
+                animArms.rArm.rotation = Quaternion.Slerp(animArms.rArm.rotation, bowArms.rArm.rotation, Time.deltaTime * bowAnimSpeed);
                 bowDrawActiveTimer -= Time.deltaTime;
                 if (bowDrawActiveTimer < 0 && AnimationCoroutine == null)
                 {

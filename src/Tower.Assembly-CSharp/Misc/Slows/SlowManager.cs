@@ -96,6 +96,11 @@ public class SlowManager : MonoBehaviour
             }
             else // This slow's duration is shorter than the current greatest slow --> just set this to the new greatest slow
             {
+                if (slow.type != greatestSlow.effect.type)
+                {
+                    RemoveIndicator(greatestSlow.effect.type);
+                    CreateIndicator(slow.type);
+                }
                 this.greatestSlowID = id;
             }
         }
@@ -143,7 +148,7 @@ public class SlowManager : MonoBehaviour
                         this.greatestSlowID = pair.Key;
                         first = false;
                     }
-                    else if (pair.Value.effect.percent >= slowToBeat)
+                    else if (pair.Value.effect.percent >= appliedSlows[this.greatestSlowID].effect.percent)
                     {
                         this.greatestSlowID = pair.Key;
                     }
@@ -172,7 +177,7 @@ public class SlowManager : MonoBehaviour
                         this.longestSlowID = pair.Key;
                         first = false;
                     }
-                    else if (pair.Value.GetDurationLeft() >= durationToBeat)
+                    else if (pair.Value.GetDurationLeft() >= appliedSlows[this.longestSlowID].GetDurationLeft())
                     {
                         this.longestSlowID = pair.Key;
                     }

@@ -45,6 +45,15 @@ public class BackgroundScript : MonoBehaviour
                     rectTransform.anchoredPosition += Vector2.up * rectTransform.sizeDelta.y;
                 }
                 break;
+
+            case ScrollDirection.Right:
+
+                transform.position += Vector3.right * scrollSpeed * Time.deltaTime;
+                if (rectTransform.anchoredPosition.x >= 0.0f)
+                {
+                    rectTransform.anchoredPosition += Vector2.left * rectTransform.sizeDelta.x;
+                }
+                break;
         }
     }
 }

@@ -150,7 +150,8 @@ public class Base : MonoBehaviour
                 }
                 damageStage--;
             }
-            anim.SetLayerWeight(damageStage, 1.0f);
+            if (anim)
+                anim.SetLayerWeight(damageStage, 1.0f);
         }
     }
 

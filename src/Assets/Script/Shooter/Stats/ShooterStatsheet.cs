@@ -27,7 +27,7 @@ public class ShooterStatsheet
         damage = data.GetStat("damage", level);
         firerate = data.GetStat("firerate", level);
         firerate = firerate > 0f ? firerate : 1f/data.GetStat("cooldown", level);
-        knockback = Mathf.Max(baseKnockback, (int)data.GetStat("knockback", level));
+        knockback = Mathf.Max(baseKnockback, data.GetStat("knockback", level));
         critChance = data.GetStat("crit", level);
         critDamage = Mathf.Max(2f, data.GetStat("crit_damage", level) * 0.01f);
         projectile = Mathf.Max(1, (int)data.GetStat("projectile", level));

@@ -107,7 +107,7 @@ public class Projectile : MonoBehaviour
 
     protected bool GenerateCrit()
     {
-        return Random.Range(0, 99.0f) < stat.critChance;
+        return Random.Range(0, 100.0f) < stat.critChance;
     }
 
     protected void DamageEnemy(EnemyBase enemy, float damage, Color damageColor)

@@ -104,6 +104,7 @@ public class WeaponTab : ShopTab
 		SelectWeapon(weapon.data.equippedSlot);
 	}
 
+#if UNITY_EDITOR
 	void Update()
 	{
 		if (Input.GetKeyDown(KeyCode.R))
@@ -111,6 +112,7 @@ public class WeaponTab : ShopTab
 			ResetWeapons();
 		}
 	}
+#endif
 	void SetSortState(SortState sortState)
 	{
 		if (weaponList.sortState == sortState)

@@ -6,7 +6,7 @@ public class LuciferMovementState : EnemyRangedMovementState
 
     public override void OnStateEnter()
     {
-        base.OnStateExit();
+        base.OnStateEnter();
 
         anim.SetBool("Move", true);
     }

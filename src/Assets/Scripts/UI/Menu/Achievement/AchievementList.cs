@@ -99,9 +99,11 @@ public class AchievementList : MonoBehaviour {
         }
     }
 
+#if UNITY_EDITOR
     private void Update() {
         if(Input.GetKeyDown(KeyCode.O)) {
             ResetAchievements();
         }
     }
+#endif
 }

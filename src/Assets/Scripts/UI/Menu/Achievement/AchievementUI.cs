@@ -84,7 +84,8 @@ public class AchievementUI : MonoBehaviour {
     }
 
     public void OnClaim() {
-        Shop.AddRuby(directory.GetReward(GetLevel()));
+        int reward = directory.GetReward(GetLevel());
+        Shop.AddRuby(reward);
         GameData.resource.Save();
 
         data.data.achievement[(int)content.id]++;
@@ -93,7 +94,7 @@ public class AchievementUI : MonoBehaviour {
         if(!OnLevelUp()) {
             notif.SubtractNotificationCount();
         }
-        reBar.PurchaseAnim(claimButton.transform.position, directory.GetReward(GetLevel()));
+        reBar.PurchaseAnim(claimButton.transform.position, reward);
     }
 
     public bool OnReset() {

@@ -32,8 +32,9 @@ public class WaveGenerator
 
 			if (reamainingMobs > maxCount)
 			{
-				waveMobCounts[i] += reamainingMobs / maxCount + 1;
-				reamainingMobs -= (reamainingMobs / maxCount + 1);
+				int extraMobs = Mathf.Min(reamainingMobs / maxCount + 1, reamainingMobs);
+				waveMobCounts[i] += extraMobs;
+				reamainingMobs -= extraMobs;
 			}
 			else
 			{
@@ -53,7 +54,7 @@ public class WaveGenerator
 			return null;
 
 		List<WavePool> wavePool = new List<WavePool>(1);
-		if (this.wavePool.Length > count && this.wavePool[count - 1] != null)
+		if (this.wavePool.Length >= count && this.wavePool[count - 1] != null)
 		{
 			wavePool.Add(this.wavePool[count - 1]);
 		}

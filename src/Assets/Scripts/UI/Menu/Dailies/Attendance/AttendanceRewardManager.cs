@@ -98,6 +98,7 @@ public class AttendanceRewardManager : MonoBehaviour {
         attendanceReward[currentDay].OnCurrentDay();
     }
 
+#if UNITY_EDITOR
     private void Update() {
         if(Input.GetKeyDown(KeyCode.V)) {
             OnDailyReset();
@@ -107,4 +108,5 @@ public class AttendanceRewardManager : MonoBehaviour {
             ResetAttendance();
         }
     }
+#endif
 }
