@@ -68,6 +68,10 @@ public class BattleTests : BattleGame
         Assert.Equal(2, battle.WavesSpawned);
         Assert.True(EnemyBase.count > enemies);
         Assert.Equal(1f, Field<UnityEngine.UI.Image>(nodes[0], "fill").fillAmount);
+
+        // each wave draws on the one pool of its size: the day's pools hold waves of one mob and of two
+        var waveGen = Field<WaveGenerator>(stage, "waveGen");
+        Assert.All(waveGen.GetWavePool(2, ((StageGenerator)stage).GetWaveCount(2)), wave => Assert.Single(wave));
     }
 
     [Fact]

@@ -34,6 +34,14 @@ public class CombatTests : BattleGame
         StandIn.Run(1f, 0.1f);
         Assert.Equal(1f, enemy.GetSlowPercent(), 3);
 
+        // the greatest slow wears off while two weaker ones run: the stronger of them takes over
+        enemy.OnSlow(new SlowEffect { type = SlowEffect.SlowType.Slow, percent = 0.2f, duration = 2f });
+        enemy.OnSlow(new SlowEffect { type = SlowEffect.SlowType.Slow, percent = 0.3f, duration = 1f });
+        enemy.OnSlow(new SlowEffect { type = SlowEffect.SlowType.Slow, percent = 0.4f, duration = 0.3f });
+        StandIn.Run(0.5f, 0.1f);
+        Assert.Equal(0.7f, enemy.GetSlowPercent(), 3);
+        StandIn.Run(2f, 0.1f);
+
         float health = enemy.GetCurrentHealth();
         var dot = new DoTEffect();
         dot.InitDoT(4f, 1f, 0.25f);
@@ -79,6 +87,27 @@ public class CombatTests : BattleGame
         Assert.True(GameplayStatistics.shotsFired > 0);
         Assert.True(enemy.GetCurrentHealth() < health || !enemy.gameObject.activeInHierarchy);
         Assert.True(GameplayStatistics.GetShotAccuracy() > 0);
+
+        // a controller whose prefab holds no shooter loads and fires nothing
+        Make<PlayerController>().Load();
+    }
+
+    // The arm turns back from a stab aimed below it the short way round, through 0 degrees.
+    [Fact]
+    public void AfterAStabTheArmTurnsBackTheShortWayRound()
+    {
+        Wield(0);
+        var player = battle.player;
+        Field<PlayerAnim.PlayerArms>(player, "defaultArms").lArm.rotation = Quaternion.Euler(0, 0, 10);
+        Field<PlayerAnim.PlayerArms>(player, "stabArms").lArm.rotation = Quaternion.Euler(0, 0, -30);
+        var arm = Field<PlayerAnim.PlayerArms>(player, "animArms").lArm;
+        FirstShot<Projectile>(new Vector3(5, -4, 0));
+        StandIn.PointerAtWorld(new Vector3(5, -4, 0), false);
+        StandIn.Step(0.05f);
+        Assert.Equal(330f, arm.eulerAngles.z, 1);
+        player.OnStabAnimEnd();
+        StandIn.Step(0.05f);
+        Assert.True(arm.eulerAngles.z > 330f || arm.eulerAngles.z <= 10f);
     }
 
     [Fact]

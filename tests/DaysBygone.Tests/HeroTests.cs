@@ -109,6 +109,9 @@ public class HeroTests : BattleGame
     public void ElainesWaveKnocksTheEnemiesBack()
     {
         var enemy = Equip(Staff, Elaine);
+        var stats = new ShooterStatsheet();
+        stats.Load(GameDirectory.hero.Get(Elaine), 6);
+        Assert.Equal(GameDirectory.hero.Get(Elaine).GetStat("knockback", 6), stats.knockback);   // not cut to a whole number
         float x = enemy.transform.position.x;
         Assert.True(Until(() =>
         {

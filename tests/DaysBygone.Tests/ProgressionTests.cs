@@ -105,6 +105,12 @@ public class ProgressionTests : ShopGame
         Assert.False(button.interactable);
         Assert.True(GameData.resource.data.gold > 0);
         Assert.Equal(1, GameData.dailies.data.attendanceStreak);
+        // keys pressed in play neither give the day's claim again nor wipe the streak
+        StandIn.PressKey(KeyCode.V);
+        StandIn.PressKey(KeyCode.P);
+        StandIn.Step(0.05f);
+        Assert.False(button.interactable);
+        Assert.Equal(1, GameData.dailies.data.attendanceStreak);
 
         attendance.OnClaimAttendance();
         Assert.Equal(1, GameData.resource.data.crate);
@@ -199,15 +205,15 @@ public class ProgressionTests : ShopGame
         Open(30, () =>
         {
             GameData.resource.data.stage = 4;
-            GameData.hero.data.heroList[3] = new HeroData { level = 5 };
-            GameData.statistic.data.idleStartTime = DateTime.Now.AddMinutes(-5);
+            GameData.hero.data.heroList[3] = new HeroData { level = 50 };
+            GameData.statistic.data.idleStartTime = DateTime.Now.AddMinutes(-5.5);
             GameData.dailies.data.nextReset = DateTime.Now.AddHours(1);
             GameData.dailies.data.claimedAttendance = true;
         });
         var popup = Field<IdleProgressPopup>(Menu<IdleProgressionManager>(), "popup");
         int days = (int)StandIn.Get(popup, "idleProgress");
         int gold = (int)StandIn.Get(popup, "idleProgressGold");
-        Assert.InRange(days, 1, 5);
+        Assert.Equal(5, days);   // a day a minute, the half minute left over not enough for a sixth
         for (int i = 0; i < 20 && !Field<CanvasEvents>(popup, "canvas").IsEnabled(); i++) { Tap(); StandIn.Run(2f, 0.1f); }
         Assert.True(Field<CanvasEvents>(popup, "canvas").IsEnabled());
 

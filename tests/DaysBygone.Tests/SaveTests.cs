@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +14,9 @@ public class SaveTests : Game
         GameData.resource.data.stage = 7;
         GameData.resource.data.AddGold(1234);
         GameData.stat.data.statLevel[(int)STAT.Damage] = 3;
+        GameData.hero.data.heroList[3] = new HeroData { level = 5, dateFound = DateTime.Now };
+        GameData.spell.data.equippedSpells.Add(SPELL.Fireball);
+        GameData.weapon.data.GetEquippedWeapon().id = 2;
         GameData.SaveData();
         GameData.ResetData();
 
@@ -18,6 +24,15 @@ public class SaveTests : Game
         Assert.Equal(7, GameData.resource.data.stage);
         Assert.Equal(1234, GameData.resource.data.gold);
         Assert.Equal(3, GameData.stat.data.statLevel[(int)STAT.Damage]);
+        Assert.Equal(5, GameData.hero.data.heroList[3].level);
+        Assert.Contains(SPELL.Fireball, GameData.spell.data.equippedSpells);
+        Assert.Equal(2, GameData.weapon.data.GetEquippedWeapon().id);
+
+        // A save file that holds any other kind of object is logged and reset, the object never built.
+        using (var file = File.Create(StatDataManager.filepath)) new BinaryFormatter().Serialize(file, new Version(1, 2));
+        GameData.stat.Load();
+        Assert.Contains(Debug.messages, m => m.StartsWith("Failed to load Stats"));
+        Assert.Equal(0, GameData.stat.data.statLevel[(int)STAT.Damage]);
 
         Application.persistentDataPath = NewFolder();
         GameData.LoadData();
