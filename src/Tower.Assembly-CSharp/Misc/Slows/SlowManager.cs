@@ -146,11 +146,13 @@ public class SlowManager : MonoBehaviour
                     if (first)
                     {
                         this.greatestSlowID = pair.Key;
+                        slowToBeat = pair.Value.effect.percent;
                         first = false;
                     }
-                    else if (pair.Value.effect.percent >= appliedSlows[this.greatestSlowID].effect.percent)
+                    else if (pair.Value.effect.percent >= slowToBeat)
                     {
                         this.greatestSlowID = pair.Key;
+                        slowToBeat = pair.Value.effect.percent;
                     }
                 }
             }
@@ -175,11 +177,13 @@ public class SlowManager : MonoBehaviour
                     if (first)
                     {
                         this.longestSlowID = pair.Key;
+                        durationToBeat = pair.Value.GetDurationLeft();
                         first = false;
                     }
-                    else if (pair.Value.GetDurationLeft() >= appliedSlows[this.longestSlowID].GetDurationLeft())
+                    else if (pair.Value.GetDurationLeft() >= durationToBeat)
                     {
                         this.longestSlowID = pair.Key;
+                        durationToBeat = pair.Value.GetDurationLeft();
                     }
                 }
             }
