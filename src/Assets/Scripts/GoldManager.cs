@@ -4,9 +4,9 @@ using UnityEngine.UI;
 
 public class GoldManager : MonoBehaviour
 {
-    [SerializeField] GameObject[] pickupPrefab = new GameObject[5];
-    [SerializeField] ObjectPool[] pickupPool = new ObjectPool[5];
-    [SerializeField] AudioSourceComponent[] pickupAudio = new AudioSourceComponent[5];
+    [SerializeField] GameObject[] pickupPrefab = new GameObject[(int)Resource.MAX_RESOURCE];
+    [SerializeField] ObjectPool[] pickupPool = new ObjectPool[(int)Resource.MAX_RESOURCE];
+    [SerializeField] AudioSourceComponent[] pickupAudio = new AudioSourceComponent[(int)Resource.MAX_RESOURCE];
 
     [SerializeField] TextMeshProUGUI goldText;
     float goldMultiplier = 1f;
