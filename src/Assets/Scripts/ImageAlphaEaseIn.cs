@@ -7,11 +7,11 @@ public class ImageAlphaEaseIn : MonoBehaviour
 {
     [SerializeField] Image image;
     [SerializeField] float easeInTime = 1f;
-    float a;
+    float alpha;
     Color color;
     void Awake()
     {
-        a = image.color.a;
+        alpha = image.color.a;
     }
 
     IEnumerator EaseIn()
@@ -20,12 +20,12 @@ public class ImageAlphaEaseIn : MonoBehaviour
         color = image.color;
         while (timer < easeInTime)
         {
-            color.a = Mathf.Lerp(0, a, timer / easeInTime);
+            color.a = Mathf.Lerp(0, alpha, timer / easeInTime);
             image.color = color;
             timer += Time.deltaTime;
             yield return null;
         }
-        color.a = a;
+        color.a = alpha;
         image.color = color;
     }
 

@@ -27,8 +27,8 @@ public class CameraShaker : MonoBehaviour
 
         while (shakeTimer <= shakeDuration)
         {
-            Vector2 sc = Random.insideUnitCircle * shakeAmount;
-            cameraPosition.Set(sc.x, sc.y, cameraGo.transform.localPosition.z);
+            Vector2 offset = Random.insideUnitCircle * shakeAmount;
+            cameraPosition.Set(offset.x, offset.y, cameraGo.transform.localPosition.z);
             cameraGo.transform.localPosition = cameraPosition;
 
             shakeTimer += Time.deltaTime;

@@ -102,8 +102,7 @@ public class Spell : ObjectPoolManager
     {
         if (spellAnimPrefab)
         {
-            GameObject temp = spellAnimPool.Instantiate(position, rotation);
-            PostGenerateSpellAnim(temp);
+            PostGenerateSpellAnim(spellAnimPool.Instantiate(position, rotation));
         }
     }
     protected virtual void PostGenerateSpellAnim(GameObject spellAnim)

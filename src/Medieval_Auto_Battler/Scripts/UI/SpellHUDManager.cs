@@ -82,11 +82,11 @@ public class SpellHUDManager : MonoBehaviour
                 GameObject obj = Instantiate(hudPrefab, transform);
                 obj.GetComponent<RectTransform>().anchoredPosition = new Vector2(activeSpellIndex * distBetweenHUD - 0.5f * (availableSpellIndex - 1) * distBetweenHUD, 0f);
 
-                SpellHUD temp = obj.GetComponent<SpellHUD>();
-                spellHUDList.Add(temp);
+                SpellHUD hud = obj.GetComponent<SpellHUD>();
+                spellHUDList.Add(hud);
 
-                temp.SetSpellHUD(GameDirectory.spell.Get(spellID).prefab, GameData.GetSkillStat(SKILL.Spell_Cooldown_Reduction) * 0.01f);
-                temp.SetStats(new SpellStatsheet(GameDirectory.spell.Get(spellID), Mathf.Max(1, GameData.spell.data.GetSpellLevel(spellID)), GameData.GetPlayerStat(STAT.Damage) * GameData.GetWeaponStat("spell_damage", 1f) * GameData.GetSkillStat(SKILL.Spell_Damage)));
+                hud.SetSpellHUD(GameDirectory.spell.Get(spellID).prefab, GameData.GetSkillStat(SKILL.Spell_Cooldown_Reduction) * 0.01f);
+                hud.SetStats(new SpellStatsheet(GameDirectory.spell.Get(spellID), Mathf.Max(1, GameData.spell.data.GetSpellLevel(spellID)), GameData.GetPlayerStat(STAT.Damage) * GameData.GetWeaponStat("spell_damage", 1f) * GameData.GetSkillStat(SKILL.Spell_Damage)));
 
                 activeSpellIndex++;
             }

@@ -160,9 +160,9 @@ public class EnemyBase : MonoBehaviour {
         float time = 0.1f + totalMagnitude * 0.2f;
         Vector3 direction = knockbackAmount.normalized;
 
-        float initialVelocity = (float)4 * Mathf.Pow(totalMagnitude, 0.65f);
+        float initialVelocity = 4f * Mathf.Pow(totalMagnitude, 0.65f);
 
-        float deceleration = (float)2 * (totalMagnitude - initialVelocity * time) / (time * time);
+        float deceleration = 2f * (totalMagnitude - initialVelocity * time) / (time * time);
 
         while (timer < time)
         {

@@ -15,31 +15,31 @@ public class WaveGenerator
 		int[] waveMobCounts = new int[waveCount];
 
 		// First Pass
-		int reamainingMobs = totalMobs;
+		int remainingMobs = totalMobs;
 		int maxCount;
 		for (int i = 0; i < waveCount; i++)
 		{
 			waveMobCounts[i] = totalMobs / waveCount;
-			reamainingMobs -= waveMobCounts[i];
+			remainingMobs -= waveMobCounts[i];
 		}
 
 		// Second Pass
 		maxCount = waveCount / 2;
 		for (int i = waveCount - 1; i >= 0; i -= 2)
 		{
-			if (reamainingMobs <= 0)
+			if (remainingMobs <= 0)
 				break;
 
-			if (reamainingMobs > maxCount)
+			if (remainingMobs > maxCount)
 			{
-				int extraMobs = Mathf.Min(reamainingMobs / maxCount + 1, reamainingMobs);
+				int extraMobs = Mathf.Min(remainingMobs / maxCount + 1, remainingMobs);
 				waveMobCounts[i] += extraMobs;
-				reamainingMobs -= extraMobs;
+				remainingMobs -= extraMobs;
 			}
 			else
 			{
 				waveMobCounts[i] += 1;
-				reamainingMobs -= 1;
+				remainingMobs -= 1;
 			}
 
 			maxCount--;

@@ -16,10 +16,10 @@ public class HeroPurchase : RarityPurchase
 			Shop.SpendRuby(cost);
 			GameData.resource.Save();
 
-			int sumID = heroPool.GetFromPool(rarity);
-			store.GetHeroTab().QueueSummon(sumID);
+			int summonID = heroPool.GetFromPool(rarity);
+			store.GetHeroTab().QueueSummon(summonID);
 			store.GetHeroAnim().SetRevealCount(1);
-			store.GetHeroAnim().SetHero(0, GameDirectory.hero.Get(sumID));
+			store.GetHeroAnim().SetHero(0, GameDirectory.hero.Get(summonID));
 			store.GetHeroAnim().OnAnimBegin(true);
 		}
 	}
