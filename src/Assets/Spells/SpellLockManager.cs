@@ -11,14 +11,14 @@ public class SpellLockManager : MonoBehaviour
 
         for(bool isOpen = true; isOpen && index < 3; index ++)
         {
-            for (int i = index; i < 15; i+=3)
+            for (int i = index; i < (int)SPELL.Null; i+=3)
             {
                 int unlockCondition = GameDirectory.spell.Get(i).stageUnlock;
                 if (GameData.resource.data.stage >= unlockCondition)
-                    ascendingList[(int)(i / 3.0f) % 5].SetDays(0, isOpen);
+                    ascendingList[i / 3 % 5].SetDays(0, isOpen);
                 else
                 {
-                    ascendingList[(int)(i / 3.0f) % 5].SetDays(unlockCondition, isOpen);
+                    ascendingList[i / 3 % 5].SetDays(unlockCondition, isOpen);
                     isOpen = false;
                 }
             }

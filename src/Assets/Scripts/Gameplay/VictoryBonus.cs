@@ -6,7 +6,7 @@ public class VictoryBonus : EndScreenHandler
     enum BonusType { Gold, Elixir, Crate, Ticket, Null };
 
     [SerializeField]
-    private GameObject[] bonusText = new GameObject[4];
+    private GameObject[] bonusText = new GameObject[(int)BonusType.Null];
     [SerializeField]
     private float spanWidth = 600;
 
@@ -15,7 +15,7 @@ public class VictoryBonus : EndScreenHandler
 
     [SerializeField]
     private ResourceDirectory formula;
-    private int[] bonus = new int[4];
+    private int[] bonus = new int[(int)BonusType.Null];
 
     public void OnVictory()
     {
@@ -33,10 +33,10 @@ public class VictoryBonus : EndScreenHandler
 
     public void ClaimBonuses()
     {
-        GameData.resource.data.AddGold(bonus[0]);
-        GameData.resource.data.AddElixir(bonus[1]);
-        GameData.resource.data.AddCrate(bonus[2]);
-        GameData.resource.data.AddTicket(bonus[3]);
+        GameData.resource.data.AddGold(bonus[(int)BonusType.Gold]);
+        GameData.resource.data.AddElixir(bonus[(int)BonusType.Elixir]);
+        GameData.resource.data.AddCrate(bonus[(int)BonusType.Crate]);
+        GameData.resource.data.AddTicket(bonus[(int)BonusType.Ticket]);
     }
 
     public void GenerateBonuses()

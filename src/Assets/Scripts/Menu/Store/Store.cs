@@ -15,7 +15,7 @@ public class Store : TabsHandler
     [SerializeField] private ConfirmationPopup confirmationPopup;
     [SerializeField] private NoAdsIAP noAds;
     [SerializeField] private Transform[] tabRectTransform = new Transform[1];
-    [SerializeField] private ResourceBar[] resourceBar = new ResourceBar[5];
+    [SerializeField] private ResourceBar[] resourceBar = new ResourceBar[(int)Resource.MAX_RESOURCE];
 
     private void SetUnlocked(Resource resource, bool unlocked)
     {
