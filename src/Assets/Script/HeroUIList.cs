@@ -27,10 +27,10 @@ public class HeroUIList : MonoBehaviour
     }
     public HeroUI Add(int id, HeroContent hero, HeroData data)
     {
-        GameObject heroPrefab = Instantiate(HeroUIPrefab);
-        heroPrefab.transform.localPosition = new Vector3((heroUI.Count % 4) * advance.x, (heroUI.Count / 4) * -advance.y, 0);
-        heroPrefab.transform.SetParent(listParent.transform, false);
-        heroUI.Add(id, heroPrefab.GetComponent<HeroUI>());
+        GameObject heroGo = Instantiate(HeroUIPrefab);
+        heroGo.transform.localPosition = new Vector3((heroUI.Count % 4) * advance.x, (heroUI.Count / 4) * -advance.y, 0);
+        heroGo.transform.SetParent(listParent.transform, false);
+        heroUI.Add(id, heroGo.GetComponent<HeroUI>());
         heroUI[id].SetHero(hero, data);
         sortList.Add(heroUI[id]);
 
@@ -45,36 +45,36 @@ public class HeroUIList : MonoBehaviour
         heroUI.Clear();
         sortList.Clear();
     }
-    private int CompareAlphabetically(HeroUI w1, HeroUI w2)
+    private int CompareAlphabetically(HeroUI h1, HeroUI h2)
     {
-        return (w1.GetHeroName().CompareTo(w2.GetHeroName()) * (int)sortOrder);
+        return (h1.GetHeroName().CompareTo(h2.GetHeroName()) * (int)sortOrder);
     }
-    private int CompareRarity(HeroUI w1, HeroUI w2)
+    private int CompareRarity(HeroUI h1, HeroUI h2)
     {
-        if (w1.rarity < w2.rarity)
+        if (h1.rarity < h2.rarity)
             return (int)sortOrder;
-        else if (w1.rarity > w2.rarity)
+        else if (h1.rarity > h2.rarity)
             return -1 * (int)sortOrder;
 
-        return (w1.GetHeroName().CompareTo(w2.GetHeroName()));
+        return (h1.GetHeroName().CompareTo(h2.GetHeroName()));
     }
-    private int CompareDamage(HeroUI w1, HeroUI w2)
+    private int CompareDamage(HeroUI h1, HeroUI h2)
     {
-        if (w1.GetHeroDamage() < w2.GetHeroDamage())
+        if (h1.GetHeroDamage() < h2.GetHeroDamage())
             return (int)sortOrder;
-        else if (w1.GetHeroDamage() > w2.GetHeroDamage())
+        else if (h1.GetHeroDamage() > h2.GetHeroDamage())
             return -1 * (int)sortOrder;
 
-        return (w1.GetHeroName().CompareTo(w2.GetHeroName()));
+        return (h1.GetHeroName().CompareTo(h2.GetHeroName()));
     }
-    private int CompareDPS(HeroUI w1, HeroUI w2)
+    private int CompareDPS(HeroUI h1, HeroUI h2)
     {
-        if (w1.GetHeroDPS() < w2.GetHeroDPS())
+        if (h1.GetHeroDPS() < h2.GetHeroDPS())
             return (int)sortOrder;
-        else if (w1.GetHeroDPS() > w2.GetHeroDPS())
+        else if (h1.GetHeroDPS() > h2.GetHeroDPS())
             return -1 * (int)sortOrder;
 
-        return (w1.GetHeroName().CompareTo(w2.GetHeroName()));
+        return (h1.GetHeroName().CompareTo(h2.GetHeroName()));
     }
     private System.Comparison<HeroUI> GetComparison()
     {

@@ -44,17 +44,17 @@ public class AnimatedText : MonoBehaviour
         while (timer < time)
         {
             timer += Time.unscaledDeltaTime * textPerSecond;
-            string f = "";
+            string revealed = "";
             while (timer > iterator && iterator < text.Length)
             {
-                f += text[iterator];
+                revealed += text[iterator];
                 ++iterator;
             }
-            if (f.Length > 0)
+            if (revealed.Length > 0)
             {
                 if (audioSource)
                     audioSource.Play();
-                textUI.text += f;
+                textUI.text += revealed;
             }
             yield return null;
         }

@@ -24,7 +24,7 @@ public class IdleProgressionManager : MonoBehaviour
             GameData.statistic.data.idleStartTime = System.DateTime.Now.AddHours(-debugHours);
         int idleProgression = CheckForIdleProgression();
         if (idleProgression > 0)
-            popup.SetIdleProgression(idleProgression, GetIdleProgessGold(idleProgression));
+            popup.SetIdleProgression(idleProgression, GetIdleProgressGold(idleProgression));
     }
 
     void OnApplicationFocus(bool focus)
@@ -35,7 +35,7 @@ public class IdleProgressionManager : MonoBehaviour
                 GameData.statistic.data.idleStartTime = System.DateTime.Now.AddHours(-debugHours);
             int idleProgression = CheckForIdleProgression();
             if (idleProgression > 0)
-                popup.SetIdleProgression(idleProgression, GetIdleProgessGold(idleProgression));
+                popup.SetIdleProgression(idleProgression, GetIdleProgressGold(idleProgression));
         }
     }
 
@@ -66,8 +66,8 @@ public class IdleProgressionManager : MonoBehaviour
     int GetIdleProgress(float idleTime)
     {
         float effectiveIdleSpeed = idleSpeed * (1 + GameData.GetSkillStat(SKILL.Idle_Speed) * 0.01f);
-        float idleBasedTimePerStae = timePerStage / effectiveIdleSpeed;
-        if (idleTime < idleBasedTimePerStae)
+        float idleBasedTimePerStage = timePerStage / effectiveIdleSpeed;
+        if (idleTime < idleBasedTimePerStage)
             return 0;
         float totalDamage = GetHeroTotalDPS() * effectiveIdleSpeed;
 
@@ -77,7 +77,7 @@ public class IdleProgressionManager : MonoBehaviour
             float health = stagePool.GetStage(i).GetComponent<Stage>().GetTotalHealth(i);
             if (i % 5 == 0)
                 health += bossStagePool.GetStage(i).GetComponent<Stage>().GetTotalHealth(i);
-            float stageIdleTime = Mathf.Max(idleBasedTimePerStae, health / totalDamage);
+            float stageIdleTime = Mathf.Max(idleBasedTimePerStage, health / totalDamage);
             idleTimeLeft -= stageIdleTime;
             if (idleTimeLeft < 0)
                 return i - GameData.resource.data.stage;
@@ -90,7 +90,7 @@ public class IdleProgressionManager : MonoBehaviour
         return formula.GetStageGold(stageNo) + stagePool.GetStage(stageNo).GetComponent<Stage>().GetGold(stageNo);
     }
 
-    int GetIdleProgessGold(int idleProgress)
+    int GetIdleProgressGold(int idleProgress)
     {
         int gold = 0;
         for (int i = 0; i < idleProgress; ++i)

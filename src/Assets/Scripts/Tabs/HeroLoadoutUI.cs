@@ -30,11 +30,11 @@ public class HeroLoadoutUI : MonoBehaviour,
     public void SetLocked(bool locked)
     {
         this.locked = locked;
-        Button b = GetComponent<Button>();
-        EventTrigger e = GetComponent<EventTrigger>();
+        Button button = GetComponent<Button>();
+        EventTrigger eventTrigger = GetComponent<EventTrigger>();
 
-        b.enabled = !locked;
-        e.enabled = !locked;
+        button.enabled = !locked;
+        eventTrigger.enabled = !locked;
         lockGo.SetActive(locked);
     }
 

@@ -70,7 +70,7 @@ public class Projectile : MonoBehaviour
 
     protected virtual void FixedUpdate()
     {
-        rigid.MovePosition((Vector3)rigid.position + (Vector3)direction * (Time.fixedDeltaTime * shotSpeed));
+        rigid.MovePosition(rigid.position + direction * (Time.fixedDeltaTime * shotSpeed));
         rigid.MoveRotation(rigid.rotation + rotationRate * Time.fixedDeltaTime);
 
         if (box.bounds.min.x > WorldBorder.rightBorder

@@ -118,7 +118,7 @@ public class QuestList : MonoBehaviour {
             System.TimeSpan timeLeft = GameData.dailies.data.GetTimeTillNextReset();
 
 
-            timerText.text = (long)timeLeft.Hours + "h " + (long)timeLeft.Minutes + "min";
+            timerText.text = timeLeft.Hours + "h " + timeLeft.Minutes + "min";
         }
     }
 
