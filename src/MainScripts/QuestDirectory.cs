@@ -14,7 +14,7 @@ public class QuestContent
 
 public class QuestDirectory : MonoBehaviour
 {
-	[SerializeField] private QuestContent[] node = new QuestContent[8];
+	[SerializeField] private QuestContent[] node = new QuestContent[(int)QUEST.NULL];
 
     public QuestContent Get(int index)
     {

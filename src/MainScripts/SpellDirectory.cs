@@ -4,7 +4,7 @@ using UnityEngine;
 [CreateAssetMenuAttribute(fileName = "SpellDirectory", menuName = "Directory/SpellDirectory")]
 public class SpellDirectory : ScriptableObject
 {
-    [SerializeField] private SpellContent[] node = new SpellContent[15];
+    [SerializeField] private SpellContent[] node = new SpellContent[(int)SPELL.Null];
 
     public SpellContent Get(int id)
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 [CreateAssetMenuAttribute(fileName = "StatDirectory", menuName = "Directory/StatDirectory")]
 public class StatDirectory : ScriptableObject
 {
-    [SerializeField] private StatContent[] node = new StatContent[8];
+    [SerializeField] private StatContent[] node = new StatContent[(int)STAT.Null];
 
     public StatContent Get(STAT id)
     {

@@ -5,21 +5,21 @@ using UnityEngine;
 // Use this data as reference to what is currently in the save data
 [Serializable]
 public class StatData {
-	public int[] statLevel = new int[8];
-	public bool[] statUnlocked = new bool[8];
+	public int[] statLevel = new int[(int)STAT.Null];
+	public bool[] statUnlocked = new bool[(int)STAT.Null];
 
 	public void SoftReset() {
-		for (int i = 0; i < 8; i++) { statLevel[i] = 0; }
+		for (int i = 0; i < (int)STAT.Null; i++) { statLevel[i] = 0; }
 	}
 	public void Reset() {
-		for (int i = 0; i < 8; i++) { statLevel[i] = 0; statUnlocked[i] = false; }
+		for (int i = 0; i < (int)STAT.Null; i++) { statLevel[i] = 0; statUnlocked[i] = false; }
 		statUnlocked[(int)STAT.Damage] = true;
 		statUnlocked[(int)STAT.FireRate] = true;
 	}
 	public void Update() {
 		if (statUnlocked == null) {
-			statUnlocked = new bool[8];
-			for (int i = 0; i < 8; i++) { statUnlocked[i] = false; }
+			statUnlocked = new bool[(int)STAT.Null];
+			for (int i = 0; i < (int)STAT.Null; i++) { statUnlocked[i] = false; }
 			statUnlocked[(int)STAT.Damage] = true;
 			statUnlocked[(int)STAT.FireRate] = true;
 		}

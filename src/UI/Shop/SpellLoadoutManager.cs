@@ -48,7 +48,7 @@ public class SpellLoadoutManager : MonoBehaviour
         spellLoadout[slot].id = id;
         spellLoadout[slot].SetLocked(locked);
 
-        if ((int)id >= 15)
+        if (id >= SPELL.Null)
         {
             spellLoadout[slot].GetComponent<Image>().sprite = null;
             spellLoadout[slot].GetComponent<Image>().color = new Color(0, 0, 0, 0.35f);

@@ -51,11 +51,11 @@ public class SpellTab : ShopTab
             UpgradeSpell, 
             OnSpellDown);
 
-        for (int i = 0; i < 15; i++)
+        for (int i = 0; i < (int)SPELL.Null; i++)
         {
-            for (int j = 0; j < 15; j++)
+            for (int j = 0; j < (int)SPELL.Null; j++)
             {
-                if ((int)(j / 3.0f + (j % 3) * 5) == i)
+                if (j / 3 + (j % 3) * 5 == i)
                 {
                     if (!spell.data.spellUnlocked[j] && spellList.Get(j).CanBeUnlocked())
                     {
@@ -72,7 +72,7 @@ public class SpellTab : ShopTab
             if (slot < spell.data.equippedSpells.Count)
             {
                 SPELL id = spell.data.equippedSpells[slot];
-                if ((int)id < 15)
+                if (id < SPELL.Null)
                     spellLoadout.SetSpell(
                         slot,
                         id,
@@ -265,7 +265,7 @@ public class SpellTab : ShopTab
 
     private void BeginDrag(SPELL id)
     {
-        if ((int)id < 15)
+        if (id < SPELL.Null)
         {
             dragging = true;
             draggedSpell.gameObject.SetActive(true);
@@ -305,7 +305,7 @@ public class SpellTab : ShopTab
     public void OnSpellEndDrag(BaseEventData baseEvent = null)
     {
         if (dragging && 
-            (int)draggedID < 15 && 
+            draggedID < SPELL.Null && 
             hoveredSlot >= 0 &&
             !spellLoadout.Get(hoveredSlot).IsLocked())
         {
@@ -325,7 +325,7 @@ public class SpellTab : ShopTab
 
     private void UnequipSpell(SPELL id)
     {
-        if ((int)id < 15)
+        if (id < SPELL.Null)
         {
             int slot = GetSpellSlot(id);
 
@@ -343,7 +343,7 @@ public class SpellTab : ShopTab
 
     private void EquipSpell(SPELL id, int slot)
     {     
-        if ((int)id < 15)
+        if (id < SPELL.Null)
         {
             spellLoadout.SetSpell(
                 slot,

@@ -11,7 +11,7 @@ public class ResourceData {
 	public int elixir, elixirSpent, totalElixir;
 	public int ruby, rubiesSpent, totalRubies;
 	
-	public bool[] tabUnlocked = new bool[5];
+	public bool[] tabUnlocked = new bool[(int)Shop.Tab.MAX_TAB];
 
 	public void AddGold(int gold) {
 		this.gold += gold;
@@ -70,10 +70,10 @@ public class ResourceData {
 		elixir = elixirSpent = totalElixir = 0;
 		ruby = rubiesSpent = totalRubies = 0;
 
-		for (int i = 0; i < 5; i++) { tabUnlocked[i] = false; }
+		for (int i = 0; i < (int)Shop.Tab.MAX_TAB; i++) { tabUnlocked[i] = false; }
 	}
 	public void Update() {
-		if (tabUnlocked == null) { tabUnlocked = new bool[5]; for (int i = 0; i < 5; i++)
+		if (tabUnlocked == null) { tabUnlocked = new bool[(int)Shop.Tab.MAX_TAB]; for (int i = 0; i < (int)Shop.Tab.MAX_TAB; i++)
 			{ tabUnlocked[i] = false; } }
 	}
 }

@@ -166,7 +166,7 @@ public class SpellUIList : MonoBehaviour
 	{
 		for (int j = 0; j < 3; j++)
 		{
-			for (int i = j; i < 15; i+=3)
+			for (int i = j; i < (int)SPELL.Null; i+=3)
 			{
 				SpellUI spell = Add((SPELL)i, dir.Get(i), dir, spellData, UpgradeSpell);
 

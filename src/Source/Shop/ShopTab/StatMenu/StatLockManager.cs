@@ -4,12 +4,12 @@ using UnityEngine;
 public class StatLockManager : MonoBehaviour
 {
 	[SerializeField]
-	private LockVisual[] ascendingList = new LockVisual[8];
+	private LockVisual[] ascendingList = new LockVisual[(int)STAT.Null];
 
 	public void UpdateLocks()
 	{
 		bool isOpen = true;
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < (int)STAT.Null; i++)
 		{
 			int unlockCondition = GameDirectory.stat.Get((STAT)i).dayUnlock;
 			if (GameData.resource.data.stage >= unlockCondition)

@@ -4,7 +4,7 @@ using UnityEngine.Events;
 public class StatsTab : ShopTab
 {
 	[SerializeField]
-	StatUI[] statUI = new StatUI[8];
+	StatUI[] statUI = new StatUI[(int)STAT.Null];
 	StatDataManager stat;
 	[SerializeField]
 	StatLockManager statLock;
@@ -16,7 +16,7 @@ public class StatsTab : ShopTab
 		base.LoadTab();
 		stat = GameData.stat;
 
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < (int)STAT.Null; i++)
 		{
 			if (statUI[i].IsUnlocked())
 			{
@@ -42,7 +42,7 @@ public class StatsTab : ShopTab
 	{
 		base.OnOpenTab();
 
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < (int)STAT.Null; i++)
 		{
 			if (statUI[i].gameObject.activeInHierarchy)
 			{
@@ -54,7 +54,7 @@ public class StatsTab : ShopTab
 
 	public void OnIdleProgression()
 	{
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < (int)STAT.Null; i++)
 		{
 			if (statUI[i].IsUnlocked())
 			{
@@ -75,7 +75,7 @@ public class StatsTab : ShopTab
 
 	protected void OnResetStats()
 	{
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < (int)STAT.Null; i++)
 		{
 			if (statUI[i].IsUnlocked())
 			{
