@@ -29,20 +29,12 @@ public class SpellUpgradeList : MonoBehaviour
 
 	public void SetUpgrades(List<UpgradableAttribute> statList, int level)
 	{
-		string _statName;
-		string _currentStat;
-		string _nextStat;
-
 		for (int i = 0; i < maxSlots; i++)
 		{
 			if (i < statList.Count)
 			{
-				_statName = statList[i].statName;
-				_currentStat = statList[i].statValue.GetString(level);
-				_nextStat = statList[i].statValue.GetString(level + 1);
-
 				upgradeUI[i].gameObject.SetActive(true);
-				upgradeUI[i].SetUpgrade(_statName, _currentStat, _nextStat);
+				upgradeUI[i].SetUpgrade(statList[i].statName, statList[i].statValue.GetString(level), statList[i].statValue.GetString(level + 1));
 			}
 			else
 			{
@@ -53,18 +45,12 @@ public class SpellUpgradeList : MonoBehaviour
 
 	public void SetUnlocks(List<UpgradableAttribute> statList)
 	{
-		string _statName;
-		string _stat;
-
 		for (int i = 0; i < maxSlots; i++)
 		{
 			if (i < statList.Count)
 			{
-				_statName = statList[i].statName;
-				_stat = statList[i].statValue.GetString(1);
-
 				upgradeUI[i].gameObject.SetActive(true);
-				upgradeUI[i].SetUnlock(_statName, _stat);
+				upgradeUI[i].SetUnlock(statList[i].statName, statList[i].statValue.GetString(1));
 			}
 			else
 			{

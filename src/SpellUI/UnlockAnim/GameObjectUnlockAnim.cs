@@ -18,8 +18,8 @@ public abstract class GameObjectUnlockAnim<T> : UnlockAnim where T : MonoBehavio
 	{
 		this.unlock = unlock;
 
-		((T)unlock).GetComponent<CanvasGroup>().blocksRaycasts = false;
-		((T)unlock).GetComponent<LerpComponent>().SetLerpBegin(1f);
+		unlock.GetComponent<CanvasGroup>().blocksRaycasts = false;
+		unlock.GetComponent<LerpComponent>().SetLerpBegin(1f);
 
 		OnAnimBegin();
 	}
@@ -27,7 +27,7 @@ public abstract class GameObjectUnlockAnim<T> : UnlockAnim where T : MonoBehavio
 	protected virtual void UnlockBeginAnim()
 	{
 		unlockAudio.Play();
-		((T)unlock).GetComponent<LerpComponent>().OnLerp();
+		unlock.GetComponent<LerpComponent>().OnLerp();
 	}
 
 	protected override void BeginAnim()

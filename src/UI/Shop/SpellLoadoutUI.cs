@@ -56,10 +56,10 @@ public class SpellLoadoutUI : MonoBehaviour,
     {
         EventTrigger trigger = GetComponent<EventTrigger>();
 
-        EventTrigger.Entry entryPD = new EventTrigger.Entry();
-        entryPD.eventID = EventTriggerType.BeginDrag;
-        entryPD.callback.AddListener(BeginDrag);
-        trigger.triggers.Add(entryPD);
+        EventTrigger.Entry entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.BeginDrag;
+        entry.callback.AddListener(BeginDrag);
+        trigger.triggers.Add(entry);
 
         PointerEnter = OnEnter;
         PointerExit = OnExit;

@@ -112,11 +112,11 @@ public class StatsTab : ShopTab
 
 	public void UpdateUpgradeButtons()
 	{
-		foreach (var _stat in statUI)
+		foreach (var ui in statUI)
 		{
-			if (_stat.gameObject.activeInHierarchy)
+			if (ui.gameObject.activeInHierarchy)
 			{
-				_stat.UpdateUpgradeButton();
+				ui.UpdateUpgradeButton();
 			}
 		}
 	}
