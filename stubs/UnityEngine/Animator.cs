@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Animator and AnimationClip: parameters, layer weight and speed, and animation
 // events. The controller is plain asset data given by the start or a test: `clips` maps a trigger or bool
-// name (or "" for the entry state) to a clip whose events call a method on the object at their time; a clip
-// plays at the value of the float parameter that its speedParameter names (the state's multiplier), if set.
+// name (or "" for the entry state) to a clip whose events call a method on the object at their time (an event
+// that sets its own clip again plays it again from its start); a clip plays at the value of the float parameter
+// that its speedParameter names (the state's multiplier), if set.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -67,7 +68,7 @@ namespace UnityEngine
                 if ((e.time > from || (from == 0 && e.time == 0)) && e.time <= to)
                 {
                     Scene.SendMessage(gameObject, e.function);
-                    if (playing != clip || destroyed) return;
+                    if (playing != clip || elapsed != from || destroyed) return;
                 }
             elapsed = to;
             if (elapsed >= clip.length)

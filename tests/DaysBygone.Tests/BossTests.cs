@@ -14,14 +14,7 @@ public class BossTests : BattleGame
     [InlineData(EnemyPool.ID.Lucifer, 25, typeof(LuciferAttackState))]
     public void EachFifthDaysBossInTurnFollowsItsStatesAndItsDeathWinsTheDay(EnemyPool.ID kind, int day, System.Type own)
     {
-        Day(day);
-        BossBase boss = null;
-        for (int i = 0; i < 1500 && boss == null; i++)
-        {
-            StandIn.Step(0.1f);
-            KillMobs();
-            boss = GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<BossBase>()).FirstOrDefault(b => b != null);
-        }
+        var boss = Boss(day);
         Assert.NotNull(boss);
         Assert.Equal(kind, boss.GetComponent<EnemyContent>().id);
         Assert.True(Field<AudioSourceController>(battle.stageBGM, "bossBGM").IsPlaying());
@@ -45,5 +38,39 @@ public class BossTests : BattleGame
         Assert.Equal(1, GameData.statistic.data.bossesKilled);
         Assert.Equal(day + 1, GameData.resource.data.stage);
         Assert.Equal(1, GameData.resource.data.crate);
+    }
+
+    // The Gatekeeper's Summon clip ends by setting its own trigger again until the rolled summons are out.
+    [Fact]
+    public void Day20sGatekeeperRollingTwoSummonsSummonsTwiceThenChargesAndHitsTheBase()
+    {
+        var boss = Boss(20);
+        var summon = boss.GetComponent<GatekeeperSummonState>();
+        StandIn.Set(boss.GetComponent<GatekeeperMovementState>(), "summonChance", 1f);
+        StandIn.Set(summon, "minSummons", Field<int>(summon, "maxSummons"));
+
+        int summonsOut = 0;
+        for (int i = 0; i < 400 && Base.GetHealth() == Base.GetTotalHealth(); i++)
+        {
+            StandIn.Step(0.1f);
+            KillMobs();
+            summonsOut = System.Math.Max(summonsOut, Field<int>(summon, "summonCount"));
+        }
+        Assert.Equal(2, summonsOut);
+        Assert.True(Base.GetHealth() < Base.GetTotalHealth());
+    }
+
+    // The day's scene, played with the mobs dying as they come, until its boss is out.
+    BossBase Boss(int day)
+    {
+        Day(day);
+        BossBase boss = null;
+        for (int i = 0; i < 1500 && boss == null; i++)
+        {
+            StandIn.Step(0.1f);
+            KillMobs();
+            boss = GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<BossBase>()).FirstOrDefault(b => b != null);
+        }
+        return boss;
     }
 }
